@@ -1,0 +1,33 @@
+using App_ConsoleDx.Components.Abstract;
+using DevExpress.Blazor;
+using Lib_Common.Shared.DataPush;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Localization;
+using Newtonsoft.Json;
+using Radzen;
+using TimeZoneConverter;
+using App_ConsoleDx.Shared.Blazor.Alert;
+using App_ConsoleDx.Shared.Blazor;
+using static App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
+using App_ConsoleDx.Shared.ResourceFiles;
+using Lib_Common.Shared.Models.OrderTypes;
+using Lib_Common.Shared;
+using static Lib_Common.Shared.ConstantManager;
+using static Lib_Common.Shared.ConstantManager.OTKey;
+
+namespace App_ConsoleDx.Features.MenuManagement.Coupons;
+
+[Authorize]
+public partial class CouponManagement : LocalizedComponent
+{
+    /// <summary>
+    /// Lower bound for the start date picker; the end picker's upper bound is _posEndDate, and each
+    /// picker's other bound follows the opposite date chosen.
+    /// </summary>
+    private DateTime _posStartDate;
+    /// <summary>
+    /// Upper bound for the end date picker.
+    /// </summary>
+    private DateTime _posEndDate;
+}
