@@ -1,0 +1,71 @@
+// Coupon store details: the store tree (stores > price points > codes) with a search box, CSV download and print.
+(function () {
+    var csv = '';
+
+    function date(d) { return d ? String(d).substring(0, 10) : ''; }
+
+    function render(items, term) {
+        var container = document.getElementById('treeListContainer');
+        if (!container) return;
+        container.innerHTML = '';
+        var byParent = {};
+        items.forEach(function (i) { (byParent[i.parentId || ''] = byParent[i.parentId || ''] || []).push(i); });
+        function matches(i) {
+            return !term || (i.displayValue || '').toLowerCase().indexOf(term) >= 0 || (byParent[i.id] || []).some(matches);
+        }
+        function build(parentId) {
+            var ul = document.createElement('ul');
+            ul.className = 'default-tree-view-ul coupon-tree';
+            (byParent[parentId] || []).filter(matches).forEach(function (i) {
+                var li = document.createElement('li');
+                var row = document.createElement('span');
+                row.textContent = i.displayValue + (i.activationStartDate || i.activationEndDate ? '  (' + date(i.activationStartDate) + ' - ' + date(i.activationEndDate) + ')' : '');
+                if (term && (i.displayValue || '').toLowerCase().indexOf(term) >= 0) row.className = 'dx-treelist-search-text';
+                li.appendChild(row);
+                if (byParent[i.id]) li.appendChild(build(i.id));
+                ul.appendChild(li);
+            });
+            return ul;
+        }
+        container.appendChild(build(''));
+    }
+
+    window.createCouponTreeView = function (items) {
+        items = items || [];
+        var box = document.getElementById('searchBox');
+        if (box) {
+            box.innerHTML = '';
+            var input = document.createElement('input');
+            input.className = 'form-control';
+            input.placeholder = 'Search...';
+            input.oninput = function () { render(items, input.value.trim().toLowerCase()); };
+            box.appendChild(input);
+        }
+        render(items, '');
+    };
+
+    window.appendCSVContentToDownload = function (content) { csv += content; };
+
+    window.downloadCSVFile = function (name) {
+        var a = document.createElement('a');
+        a.href = URL.createObjectURL(new Blob([csv], { type: 'text/csv' }));
+        a.download = name + '.csv';
+        document.body.appendChild(a);
+        a.click();
+        a.remove();
+        csv = '';
+    };
+
+    // Prints the tree through an iframe placed in the given div.
+    window.addIframeToDiv = function (divId) {
+        var div = document.getElementById(divId);
+        var content = document.getElementById('print-wrapper');
+        if (!div || !content) return;
+        div.innerHTML = '';
+        var frame = document.createElement('iframe');
+        frame.style.display = 'none';
+        div.appendChild(frame);
+        frame.contentDocument.body.innerHTML = content.innerHTML;
+        frame.contentWindow.print();
+    };
+})();
