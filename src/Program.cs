@@ -1,9 +1,63 @@
+using App_ConsoleDx;
+using App_ConsoleDx.Auth;
+using App_ConsoleDx.Repos;
+using App_ConsoleDx.Repos.Abstract;
+using App_ConsoleDx.Repos.Shared;
+using App_ConsoleDx.Services;
+using App_ConsoleDx.Shared;
+using App_ConsoleDx.Shared.Abstract;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
-using App_ConsoleDx;
 
 var builder = WebAssemblyHostBuilder.CreateDefault(args);
 builder.RootComponents.Add<App>("#app");
 builder.RootComponents.Add<HeadOutlet>("head::after");
+
 builder.Services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
+builder.Services.AddOidcAuthentication(options => builder.Configuration.Bind("Oidc", options.ProviderOptions))
+    .AddAccountClaimsPrincipalFactory<UserClaimsFactory>();
+builder.Services.AddCascadingAuthenticationState();
+Program.AddConsoleServices(builder.Services, builder.Configuration);
+
 await builder.Build().RunAsync();
+
+public partial class Program
+{
+    /// <summary>
+    /// The console's services and the HTTP repo of each repo interface.
+    /// </summary>
+    public static void AddConsoleServices(IServiceCollection services, IConfiguration configuration)
+    {
+        services.AddLocalization();
+
+        services.AddScoped<AppStateService>();
+        services.AddScoped<TreeViewSelectedItemsService>();
+        services.AddScoped<AccessTokenHandlerService>();
+        services.AddScoped<UserProfileService>();
+        services.AddScoped<BrandService>();
+        services.AddScoped<SessionStorageService>();
+        services.AddScoped<SideBarMenuItemsService>();
+        services.AddScoped<ApiExceptionHandler>();
+        services.AddScoped<IGenericListFactory, GenericListFactory>();
+
+        services.AddScoped<ICultureRepo, CultureRepo>();
+        services.AddScoped<IDbRepo, DbRepo>();
+        services.AddScoped<IDonationRepo, DonationRepo>();
+        services.AddScoped<IEmailSenderRepo, EmailSenderRepo>();
+        services.AddScoped<IEmailTemplatesRepo, EmailTemplateRepo>();
+        services.AddScoped<IFeatureRepo, FeatureRepo>();
+        services.AddScoped<IGeoRepo, GeoRepo>();
+        services.AddScoped<IItemRepo, ItemRepo>();
+        services.AddScoped<IPermissionRepo, PermissionRepo>();
+        services.AddScoped<IPricePushRepo, PricePushRepo>();
+        services.AddScoped<IReportRepo, ReportRepo>();
+        services.AddScoped<IRoleRepo, RoleRepo>();
+        services.AddScoped<ISideBarMenuItemsRepo, SideBarMenuItemsRepo>();
+        services.AddScoped<IStoreHierarchyRepo, StoreHierarchyRepo>();
+        services.AddScoped<IStoreRepo, StoreRepo>();
+        services.AddScoped<ISurveyRepo, SurveyRepo>();
+        services.AddScoped<IUserProfileRepo, UserProfileRepo>();
+        services.AddScoped<IUserRepo, UserRepo>();
+        services.AddScoped<IUserStoresRepo, UserStoresRepo>();
+    }
+}

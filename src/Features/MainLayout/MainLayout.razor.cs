@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Claims;
 using System.Threading.Tasks;
 using App_ConsoleDx.Components;
+using App_ConsoleDx.Components.MessageBox;
 using App_ConsoleDx.Models.Misc;
 using App_ConsoleDx.Services;
 using DevExpress.Blazor;
@@ -329,7 +330,7 @@ namespace App_ConsoleDx.Features.MainLayout
         }
 
         public void MessageBox(string header, string message, 
-            List<MessageBox.MessageBoxButtonArgs> buttons, bool showCloseButton = true)
+            List<MessageBoxButtonArgs> buttons, bool showCloseButton = true)
         {
             _msgBox.Header = header;
             _msgBox.Message = message;
@@ -340,8 +341,8 @@ namespace App_ConsoleDx.Features.MainLayout
 
         public void NoPermsMsgBox()
         {
-            MessageBox("Information", _localizer["Msg_HigherPermissionLevelRequired"], new List<MessageBox.MessageBoxButtonArgs>() {
-                new MessageBox.MessageBoxButtonArgs()
+            MessageBox("Information", _localizer["Msg_HigherPermissionLevelRequired"], new List<MessageBoxButtonArgs>() {
+                new MessageBoxButtonArgs()
                 {
                     Caption = _localizer["Close"],
                     IsPrimary = true,
