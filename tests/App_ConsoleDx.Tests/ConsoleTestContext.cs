@@ -1,0 +1,84 @@
+using App_ConsoleDx.Features.MainLayout;
+using Bunit.TestDoubles;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace App_ConsoleDx.Tests;
+
+/// <summary>
+/// Renders the console's pages inside MainLayout with the services Program registers, the HTTP repos
+/// talking to the stand-in server in-process, and bUnit's test authorization with the given role codes.
+/// </summary>
+public class ConsoleTestContext : BunitContext
+{
+    public const string AdminId = ServerHost.AdminId;
+
+    public ConsoleTestContext(string userId = AdminId, params string[] roles)
+    {
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        var config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
+        {
+            ["ApiEndpoints:ConsoleApi"] = "http://localhost/console",
+            ["ApiEndpoints:IdentityApi"] = "http://localhost/identity",
+            ["ApiEndpoints:MomsApi"] = "http://localhost/moms",
+            ["ImageUrl"] = "http://localhost/images/",
+        }).Build();
+        Services.AddSingleton<IConfiguration>(config);
+        Services.AddSingleton(ServerHost.CreateClient());
+        Services.AddSingleton<IAccessTokenProvider>(new TestTokenProvider(ServerHost.CreateAccessToken(userId)));
+        Services.AddScoped<SignOutSessionStateManager>();
+        Program.AddConsoleServices(Services, config);
+
+        var auth = AddAuthorization();
+        auth.SetAuthorized(userId);
+        auth.SetRoles(roles);
+    }
+
+    /// <summary>
+    /// Renders page T as the body of the main layout, as the router does, and waits for the layout to load the user.
+    /// </summary>
+    public IRenderedComponent<MainLayout> RenderPage<T>(Action<ComponentParameterCollectionBuilder<T>>? parameters = null) where T : IComponent
+    {
+        var layout = Render<MainLayout>(p => p.Add(x => x.Body, (RenderFragment)(b =>
+        {
+            b.OpenComponent<T>(0);
+            if (parameters != null)
+            {
+                var builder = new ComponentParameterCollectionBuilder<T>(parameters);
+                var seq = 1;
+                foreach (var param in builder.Build())
+                    b.AddAttribute(seq++, param.Name!, param.Value);
+            }
+            b.CloseComponent();
+        })));
+        layout.WaitForState(() => Services.GetRequiredService<App_ConsoleDx.Services.AppStateService>().User != null, TimeSpan.FromSeconds(10));
+        return layout;
+    }
+
+    private sealed class TestTokenProvider(string token) : IAccessTokenProvider
+    {
+        public ValueTask<AccessTokenResult> RequestAccessToken() => RequestAccessToken(new AccessTokenRequestOptions());
+
+        public ValueTask<AccessTokenResult> RequestAccessToken(AccessTokenRequestOptions options) =>
+            ValueTask.FromResult(new AccessTokenResult(AccessTokenResultStatus.Success,
+                new AccessToken { Value = token, Expires = DateTimeOffset.Now.AddHours(1) }, null, null));
+    }
+}
+
+/// <summary>
+/// One in-process stand-in server for the whole test run.
+/// </summary>
+public static class ServerHost
+{
+    public const string AdminId = "TODO";
+
+    private static readonly Lazy<WebApplicationFactory<ConsoleServer.Program>> _factory = new(() => new WebApplicationFactory<ConsoleServer.Program>());
+
+    public static HttpClient CreateClient() => new(_factory.Value.Server.CreateHandler());
+
+    public static string CreateAccessToken(string userId) =>
+        _factory.Value.Services.GetRequiredService<ConsoleServer.TokenIssuer>().CreateAccessToken(userId);
+}
