@@ -1,0 +1,52 @@
+using Lib_Common.Shared.Dto;
+
+namespace Lib_Common.Shared.Model;
+
+public enum StoreStatus
+{
+    Inactive,
+    Active
+}
+
+public enum FeatureProviderType
+{
+    Internal,
+    External
+}
+
+public enum FeaturePaymentType
+{
+}
+
+public class StoreFeature
+{
+    public int? StoreFeatureId { get; set; }
+    public int FeatureId { get; set; }
+    public FeatureDTO Feature { get; set; }
+    public decimal MonthlyCost { get; set; }
+    public bool Purchased { get; set; }
+    public bool ForceChainWide { get; set; }
+}
+
+public enum StoreCreateAction
+{
+    FirstOne
+}
+
+public class CopyFromOption
+{
+    public string Key { get; set; }
+    public string Value { get; set; }
+}
+
+public class BrandFeature
+{
+}
+
+public class SharingSettings
+{
+}
+
+public class BrandSharingGroups
+{
+}
