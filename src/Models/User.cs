@@ -33,7 +33,7 @@ public class User
 
     private IEnumerable<string> PermissionCodes => Roles.SelectMany(x => x.RolePermissions).Select(x => x.Permission?.Code);
 
-    public bool HasPermissionByCode(string code) => PermissionCodes.Contains(code);
+    public bool HasPermissionByCode(string code) => IsAdmin || PermissionCodes.Contains(code);
 
     /// <summary>
     /// An admin outranks everyone but another admin; otherwise this user must hold every permission of the other.
