@@ -85,7 +85,7 @@ public class DxGrid : ComponentBase, IGrid
         _sortField ??= DataColumns.Where(c => c.SortOrder != null).OrderBy(c => c.SortIndex).FirstOrDefault()?.FieldName;
         var rows = Dx.Items(Data).Where(r => _search == "" || DataColumns.Any(c => c.SearchEnabled && Cell(c, r).Contains(_search, StringComparison.OrdinalIgnoreCase)));
         if (_sortField != null)
-            rows = _sortDesc ? rows.OrderByDescending(r => Dx.Get(r, _sortField), Comparer<object>.Default) : rows.OrderBy(r => Dx.Get(r, _sortField), Comparer<object>.Default);
+            rows = _sortDesc ? rows.OrderByDescending(r => Dx.Get(r, _sortField)) : rows.OrderBy(r => Dx.Get(r, _sortField));
         _rows = rows.ToList();
     }
 
