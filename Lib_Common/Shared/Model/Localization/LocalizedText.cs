@@ -16,3 +16,10 @@ public class LocalizedDescription
     public string CultureCode { get; set; }
     public string Name { get; set; }
 }
+
+public class LocalizedName
+{
+    public int NameId { get; set; }
+    public string CultureCode { get; set; }
+    public string Name { get; set; }
+}

@@ -1,0 +1,3 @@
+namespace Lib_Common.Db;
+
+public class DaltatixDatabaseDTO { }

@@ -1,0 +1,5 @@
+namespace Lib_Common.Shared.Email;
+
+public enum EmailService
+{
+}

@@ -1,0 +1,3 @@
+namespace Lib_Common.Shared.Model.Coupon;
+
+public class CouponCode { }

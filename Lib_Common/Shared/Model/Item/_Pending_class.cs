@@ -1,0 +1,4 @@
+namespace Lib_Common.Shared.Model.Item;
+
+public class Item { }
+public class ItemCategory { }

@@ -1,0 +1,3 @@
+namespace Lib_Common.Shared.Model.PricePush;
+
+public class PriceGroup { }

@@ -1,0 +1,4 @@
+namespace Lib_Common.Shared.Model.Survey;
+
+public enum BodyItemType { }
+public enum EqualityCondition { }
