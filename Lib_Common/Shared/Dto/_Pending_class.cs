@@ -1,26 +1,8 @@
 namespace Lib_Common.Shared.Dto;
 
-public class ChannelDTO { }
-public class CouponAvailabilityDTO { }
-public class CouponCodeChannelDTO { }
-public class CouponCodeChannelSummaryDTO { }
-public class CouponCodeDTO { }
-public class CouponDTO { }
-public class CouponPushEditDataDTO { }
-public class CouponPushGlobalEditDataDTO { }
-public class CouponStoreDetailDataDTO { }
 public class DeliveryMethodDTO { }
-public class EmailDTO { }
-public class ItemCategoryDTO { }
-public class ItemDTO { }
-public class MenuDTO { }
-public class MenusRequestDTO { }
-public class OrderSubTypeDTO { }
-public class OrderTypeDTO { }
 public class OrderServingMethodDTO { }
 public class SurveyOrderSourceDTO { }
-public class PriceGroupDTO { }
-public class PushDTO { }
 public class ReportDTO { }
 public class ReportGroupDTO { }
 public class ReportSP { }
@@ -53,4 +35,3 @@ public class FollowUpQuestionTriggerDTO { }
 public class SurveyBodyItem_QuestionsBlockDTO { }
 public class SurveyBody_CreateDTO { }
 public class SurveyBodyItem_CreateDTO { }
-public class PushTypedDTO<TMeta, TInfo> : PushDTO { }

@@ -18,3 +18,9 @@ public static class EnumExtension
         return field?.GetCustomAttribute<DisplayAttribute>()?.GetName() ?? value.GetDescription();
     }
 }
+
+public static class LocalizedTextExtension
+{
+    public static string Localize(this IEnumerable<Lib_Common.Shared.Model.Localization.LocalizedText>? list, string culture) =>
+        list?.FirstOrDefault(x => x.LanguageCode == culture)?.Text ?? list?.FirstOrDefault(x => x.LanguageCode == "en-US")?.Text ?? string.Empty;
+}

@@ -1,3 +1,0 @@
-namespace Lib_Common.Shared.Model.Coupon;
-
-public class CouponCode { }

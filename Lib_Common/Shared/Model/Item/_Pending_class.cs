@@ -1,4 +1,0 @@
-namespace Lib_Common.Shared.Model.Item;
-
-public class Item { }
-public class ItemCategory { }
