@@ -3,13 +3,6 @@ namespace Lib_Common.Shared.Dto;
 public class DeliveryMethodDTO { }
 public class OrderServingMethodDTO { }
 public class SurveyOrderSourceDTO { }
-public class ReportDTO { }
-public class ReportGroupDTO { }
-public class ReportSP { }
-public class ReportData { }
-public class ReportRequest { }
-public class FilterData { }
-public class Filter { }
 public class SurveyDTO { }
 public class Survey_CreateDTO { }
 public class SurveyIncentive_CreateDTO { }

@@ -1,3 +1,0 @@
-namespace Lib_Common.Db;
-
-public class DaltatixDatabaseDTO { }
