@@ -1,18 +1,15 @@
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using Lib_Common.Shared.Misc;
 using App_ConsoleDx.Models.Reports;
 using Microsoft.JSInterop;
 using System.Threading.Tasks;
 using System.Linq;
 using System;
 using Lib_Common.Shared.Exceptions;
-using App_ConsoleDx.Models.Shared;
 using App_ConsoleDx.Models.Misc;
 using Microsoft.Extensions.Localization;
 using App_ConsoleDx.Shared.ResourceFiles;
 using App_ConsoleDx.Repos.Shared;
-using App_ConsoleDx.Models.Misc.ApiMessage;
 using Microsoft.AspNetCore.Components.Forms;
 using App_ConsoleDx.Components.Abstract;
 

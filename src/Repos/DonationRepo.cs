@@ -5,7 +5,6 @@ using App_ConsoleDx.Services;
 using Lib_Common.Error;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Exceptions;
-using Lib_Common.Shared.Json;
 using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 using Newtonsoft.Json;
 

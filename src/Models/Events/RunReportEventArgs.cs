@@ -1,5 +1,4 @@
 using App_ConsoleDx.Models.Reports;
-using Lib_Common.Shared.Model.Common;
 using System;
 
 namespace App_ConsoleDx.Models.Events

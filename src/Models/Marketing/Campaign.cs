@@ -3,7 +3,6 @@ using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Email;
 using Lib_Common.Shared.Extensions;
 using Lib_Common.Shared.Model.Campaign;
-using Lib_Common.Shared.Model.Common;
 using Lib_Common.Shared.Model.Coupon;
 using Lib_Common.Shared.Model.Schedule;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
 using App_ConsoleDx.Models;
-using App_ConsoleDx.Shared.Cache;
 using Lib_Common.Identity.Dto;
 using Lib_Common.Shared.Dto;
 using System.Threading.Tasks;

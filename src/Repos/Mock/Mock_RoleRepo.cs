@@ -1,7 +1,6 @@
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Mock.Store;
-using Lib_Common.Identity.Consts;
 using Lib_Common.Identity.Dto;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,13 +1,9 @@
     #region Using Directives
-    using App_ConsoleDx.Client;
     using App_ConsoleDx.Components.Abstract;
-    using App_ConsoleDx.Features.Common.Clients;
-    using App_ConsoleDx.Features.Common.HttpClients;
     using App_ConsoleDx.Features.StoreHierarchy;
     using App_ConsoleDx.Models.Marketing;
     using App_ConsoleDx.Shared;
     using Lib_Common.Shared.Dto;
-    using Lib_Common.Shared.Model.Account;
     using Lib_Common.Shared.Model.Campaign;
     using Lib_Common.Shared.Model.Schedule;
     using Microsoft.AspNetCore.Authorization;

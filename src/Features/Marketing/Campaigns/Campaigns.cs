@@ -1,5 +1,3 @@
-using DevExpress.Dashboard.Blazor;
-using Lib_Common.Shared.Interfaces;
 using Lib_Common.Shared;
 using Lib_Common.Shared.Model;
 using Lib_Common.Shared.Model.Schedule;
@@ -12,12 +10,9 @@ using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Shared;
 using Lib_Common.Shared.Email;
 using Blazor.Cropper;
-using Blazor_Components;
-using Lib_Common.Shared.Model.mssql;
 using System.Web;
 using App_ConsoleDx.Models.Marketing;
 using Microsoft.Extensions.Options;
-using Lib_Common.Shared.Model.StoreObj;
 
 namespace App_ConsoleDx.Features.Marketing.Campaigns
 {

@@ -2,31 +2,21 @@ using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Features.StoreHierarchy;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Marketing;
-using App_ConsoleDx.Models.Organisation.Culture;
 using App_ConsoleDx.Shared;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
-using Blazor.Cropper.Extensions;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal.Editors;
-using DevExpress.Blazor.Popup.Parameter;
-using DevExpress.Blazor.Popup.Rendering.Parameter;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Model.Campaign;
 using Lib_Common.Shared.Model.Coupon;
-using Lib_Common.Shared.Model.Customer;
 using Lib_Common.Shared.Model.Localization;
 using Lib_Common.Shared.Model.Schedule;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Radzen.Blazor.Rendering;
 using Lib_Common.Shared.Exceptions;
 using Newtonsoft.Json.Linq;
 using System;
-using Lib_Common.Shared.Models;
-using App_ConsoleDx.Features.Marketing.Customers;
-using Lib_Common.Shared.Enums;
 
 namespace App_ConsoleDx.Features.Marketing.Campaigns
 {

@@ -5,16 +5,10 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using Newtonsoft.Json;
-using Radzen;
 using TimeZoneConverter;
-using App_ConsoleDx.Shared.Blazor.Alert;
-using App_ConsoleDx.Shared.Blazor;
 using static App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
 using App_ConsoleDx.Shared.ResourceFiles;
-using Lib_Common.Shared.Models.OrderTypes;
 using Lib_Common.Shared;
-using static Lib_Common.Shared.ConstantManager;
-using static Lib_Common.Shared.ConstantManager.OTKey;
 
 namespace App_ConsoleDx.Features.MenuManagement.Coupons;
 

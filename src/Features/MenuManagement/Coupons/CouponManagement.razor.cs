@@ -12,7 +12,6 @@ using App_ConsoleDx.Repos.Shared;
 using Lib_Common.Shared.Exceptions;
 using Lib_Common.Shared.Extensions;
 using System.Web;
-using App_ConsoleDx.Features.MenuManagement.Coupons.CouponComponents;
 using Microsoft.AspNetCore.Components.Web;
 
 namespace App_ConsoleDx.Features.MenuManagement.Coupons

@@ -1,8 +1,4 @@
 using DevExpress.Blazor;
-using DevExpress.Data.Filtering;
-using Lib_Common.Enums;
-using Lib_Common.Features.Identity.Models;
-using Lib_Common.Features.MenuManagement.Models;
 using Lib_Common.Shared.Dto;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

@@ -16,7 +16,6 @@ using Lib_Common.Shared.Exceptions;
 using Lib_Common.Shared.Extensions;
 using Lib_Common.Shared.Model.Item;
 using Lib_Common.Shared.Model.PricePush;
-using Lib_Common.Shared.Model.StoreHierarchy;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;

@@ -2,7 +2,6 @@ using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Features.Reports.Params;
 using App_ConsoleDx.Features.Reports.Params.ParamModel;
 using App_ConsoleDx.Features.StoreHierarchy;
-using App_ConsoleDx.Features.Website;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Events;
 using App_ConsoleDx.Models.Reports;

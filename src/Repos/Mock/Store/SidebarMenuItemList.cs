@@ -1,6 +1,5 @@
 using App_ConsoleDx.Models;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal;
 using System.Diagnostics.CodeAnalysis;
 
 namespace App_ConsoleDx.Repos.Mock.Store

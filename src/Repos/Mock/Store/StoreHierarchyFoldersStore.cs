@@ -1,4 +1,3 @@
-using Lib_Common.Main.Common.Helpers;
 using Lib_Common.Shared.Dto;
 
 namespace App_ConsoleDx.Repos.Mock.Store
