@@ -8,6 +8,7 @@ using Microsoft.AspNetCore.Components;
 using App_ConsoleDx.Features.StoreHierarchy;
 using DevExpress.Blazor;
 using App_ConsoleDx.Components;
+using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys;
 

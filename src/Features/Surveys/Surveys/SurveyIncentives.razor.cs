@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Linq.Expressions;
+using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {

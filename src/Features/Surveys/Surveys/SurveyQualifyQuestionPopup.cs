@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using System.Net;
 using System.Text;
+using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {

@@ -25,12 +25,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 {
     public partial class Surveys : LocalizedComponent
     {
-        private List<Survey> _allSurveys;
-
-        private bool _isNewEntity;
-
-        private SurveyEditDataDTO _editData;
-
         /// <summary>
         /// Saves a survey from the grid's edit form. New surveys go to CreateSurveyAsync and the
         /// new row is added to both lists. Existing surveys go to SaveSurveyAsync, and only the

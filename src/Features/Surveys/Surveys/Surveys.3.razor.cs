@@ -16,10 +16,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 {
     public partial class Surveys : LocalizedComponent
     {
-        #region Fields
         bool _isNewEntity = false;
-        SurveyEditDataDTO _editData;
-        #endregion
 
         private async Task Grid_CustomizeEditModel(GridCustomizeEditModelEventArgs e)
         {

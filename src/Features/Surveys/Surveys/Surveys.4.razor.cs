@@ -36,8 +36,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         [Inject]
         private ISurveyRepo _surveyRepo { get; set; } = null!;
 
-        private List<Survey> _allSurveys = null!;
-
         private List<Hour> _hours = new List<Hour>();
 
         private List<TreeViewNestedItem> _menuItems = new List<TreeViewNestedItem>();
@@ -51,8 +49,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         DxContextMenu _contextMenu = null!;
 
         string _searchText = String.Empty;
-
-        int _editEntityId = 0;
 
         private async void ShowContextMenu(MouseEventArgs e, int id)
         {
@@ -145,7 +141,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                }, customMessageBox: true);
+                }, showCloseButton: true);
             }
             else
                 AppState.MainLayout.MessageBox("Confirmation", ResourceLocalizer["Survey_Msg_DeleteConfirm"],
@@ -163,7 +159,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                    }, customMessageBox: true);
+                    }, showCloseButton: true);
         }
 
         private async void DeleteSurvey()

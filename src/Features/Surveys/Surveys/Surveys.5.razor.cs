@@ -211,7 +211,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 				{
 					if (item is SurveyBodyItem_Question question)
 					{
-						foreach (var trigger in question.Triggers)
+						foreach (FollowUpQuestionTrigger trigger in question.Triggers)
 						{
 							// An empty string or "[]" counts as no trigger answer; each trigger on
 							// the question must carry a non-empty answer for it to pass.

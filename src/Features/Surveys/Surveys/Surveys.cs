@@ -25,7 +25,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 {
     public partial class Surveys : LocalizedComponent
 	{
-        private List<Survey> _allSurveys = default!;
         private SurveyEditDataDTO _editData = default!;
 
         [Parameter] public ObservableCollection<Survey> _surveys { get; set; } = default!;

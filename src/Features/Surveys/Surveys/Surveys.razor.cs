@@ -10,8 +10,6 @@ using Microsoft.Extensions.Localization;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
-    [Authorize]
-    [Route("/surveys")]
     public partial class Surveys : LocalizedComponent
     {
         /// <summary>
@@ -19,14 +17,11 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         /// filtered subset.
         /// </summary>
         private List<Survey> _allSurveys;
-        private DxContextMenu _contextMenu;
         /// <summary>
         /// Identifies the survey being edited; read together with _isNewEntity, since a new survey
         /// has no stored id yet.
         /// </summary>
         private int _editEntityId;
-        private bool _isNewEntity;
-        private SurveyEditDataDTO _editData;
         /// <summary>
         /// Child editor references let the page reach each section's component directly.
         /// </summary>
