@@ -150,7 +150,7 @@ public class SurveyIncentive
     public int? SurveyIncentiveId { get; set; }
     public int CouponId { get; set; }
     public Coupon Coupon { get; set; }
-    public int? ExpireDays { get; set; }
+    public short? ExpireDays { get; set; }
     public KeyValuePair<short, string> Days { get; set; }
     /// <summary>The chosen expiry in days, null when none is chosen.</summary>
     public short? Day => Days.Key == 0 ? null : Days.Key;
@@ -208,16 +208,4 @@ public class SurveyOrderSource_ListItem : BaseSelectedItem
 public class SurveyCustomerType_ListItem : BaseSelectedItem
 {
     public CustomerTypeDTO CustomerType_ { get; set; }
-}
-
-public enum DeliveryMethodType
-{
-    Email = 1,
-    MessageReceipt = 2,
-    SMS = 3
-}
-
-public enum SurveyTypeEnum
-{
-    Item = 2
 }

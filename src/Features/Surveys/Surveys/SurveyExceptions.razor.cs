@@ -1,8 +1,6 @@
 using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Services;
-using App_ConsoleDx.Features.Account.Role.Pages;
 using Lib_Common.Shared.Dto;
-using Lib_Common.Shared.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using App_ConsoleDx.Features.StoreHierarchy;

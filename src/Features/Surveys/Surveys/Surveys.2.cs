@@ -13,12 +13,10 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Newtonsoft.Json;
 using App_ConsoleDx.Features.StoreHierarchy;
-using App_ConsoleDx.Features.Users;
 using App_ConsoleDx.Models.Surveys;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Shared;
-using Bogus;
 using Newtonsoft.Json.Linq;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys

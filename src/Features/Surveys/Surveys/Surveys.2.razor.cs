@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Infrastructure;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Shared;
 using DevExpress.Blazor;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Model.Localization;
-using Lib_Common.Shared.Search;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using ContextMenuItemClickEventArgs = DevExpress.Blazor.ContextMenuItemClickEventArgs;

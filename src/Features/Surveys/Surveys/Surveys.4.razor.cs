@@ -1,10 +1,6 @@
-using App_ConsoleDx.Components.CategoryEditor;
-using App_ConsoleDx.Components.Layout;
 using App_ConsoleDx.Components.MessageBox;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal;
 using Lib_Common.Shared.Model;
-using Lib_Common.Shared.Model.Brand;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Model.Localization;
 using Microsoft.AspNetCore.Components;
@@ -19,7 +15,6 @@ using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Surveys;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
-using Lib_Common.Shared.Dto.Surveys;
 using App_ConsoleDx.Components.Abstract;
 using Microsoft.Extensions.Localization;
 

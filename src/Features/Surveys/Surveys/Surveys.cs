@@ -1,6 +1,4 @@
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Jwt;
-using App_ConsoleDx.Models.AppState;
 using App_ConsoleDx.Models.Surveys;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
@@ -9,8 +7,6 @@ using DevExpress.Blazor;
 using Lib_Common.Shared;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Exceptions;
-using Lib_Common.Shared.Filter.Comparison;
-using LocalizationResources.Abstract;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
