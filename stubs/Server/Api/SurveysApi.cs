@@ -33,8 +33,8 @@ public class SurveysApi : IApiArea
             db.AnswerGroups.Select(g => g!["surveyAnswerSelectionType"]!).DistinctBy(t => (int)t["surveyAnswerSelectionTypeId"]!));
 
         app.MapPost(Api + "/preview_url", (HttpContext ctx, JsonObject dto) =>
-            Results.Json($"{ctx.Request.Scheme}://{ctx.Request.Host}/console/survey-preview/{Text(dto, "SurveyId")}?culture={Text(dto, "Culture")}"));
-        app.MapGet("/console/survey-preview/{id:int}", (int id, string? culture) =>
+            Results.Json($"{ctx.Request.Scheme}://{ctx.Request.Host}/survey-preview/{Text(dto, "SurveyId")}?culture={Text(dto, "Culture")}"));
+        app.MapGet("/survey-preview/{id:int}", (int id, string? culture) =>
             db.FindSurvey(id) is { } s ? Results.Content(Preview(s, culture ?? "en-US"), "text/html") : Results.NotFound());
     }
 

@@ -14,7 +14,7 @@ public partial class Db
     /// <summary>Answer groups: the app's SurveyAnswerGroupStore.</summary>
     public readonly JsonArray AnswerGroups = (JsonArray)JsonSerializer.SerializeToNode(SurveyAnswerGroupStore.AnswerGroupsDTO, Json)!;
 
-    /// <summary>Survey types, delivery methods, order channels, customer types, email templates and questions.</summary>
+    /// <summary>Survey types, delivery methods, order channels, customer types, the survey email templates (types as Consts.SURVEY_*_TEMPLATE_IDS) and questions.</summary>
     public static readonly JsonNode SurveySeed = JsonNode.Parse("""
     {
       "surveyTypes": [ { "surveyTypeId": 1, "names": [ { "lc": "en-US", "text": "General" }, { "lc": "es-MX", "text": "General" } ] },
@@ -31,6 +31,9 @@ public partial class Db
                           { "orderServingMethodId": 2, "names": [ { "lc": "en-US", "text": "Drive Thru" }, { "lc": "es-MX", "text": "Autoservicio" } ] } ],
       "customerTypes": [ { "customerTypeId": 1, "names": [ { "lc": "en-US", "text": "New" }, { "lc": "es-MX", "text": "Nuevo" } ] },
                          { "customerTypeId": 2, "names": [ { "lc": "en-US", "text": "Returning" }, { "lc": "es-MX", "text": "Recurrente" } ] } ],
+      "emailTemplates": [ { "id": 1, "emailTemplateTypeId": 1, "name": "Survey invite" },
+                          { "id": 2, "emailTemplateTypeId": 2, "name": "Survey reminder" },
+                          { "id": 3, "emailTemplateTypeId": 3, "name": "Survey thank you" } ],
       "questionTypes": [ { "surveyQuestionTypeId": 1, "names": [ { "lc": "en-US", "text": "Single choice" } ] },
                          { "surveyQuestionTypeId": 2, "names": [ { "lc": "en-US", "text": "Multiple choice" } ] },
                          { "surveyQuestionTypeId": 3, "names": [ { "lc": "en-US", "text": "Rating" } ] },
@@ -63,7 +66,7 @@ public partial class Db
         var d = new JsonObject();
         foreach (var f in new[] { "surveyTypes", "deliveryMethods", "orderTypes", "surveyOrderSources", "servingMethods", "customerTypes" })
             d[f] = SurveySeed[f]!.DeepClone();
-        d["defaultEmailTemplates"] = new JsonArray();
+        d["defaultEmailTemplates"] = SurveySeed["emailTemplates"]!.DeepClone();
         d["storeHierarchies"] = new JsonArray();
         d["coupons"] = new JsonArray();
         d["categories"] = new JsonArray();
