@@ -1,0 +1,99 @@
+using Lib_Common.Error;
+using Lib_Common.Shared.Dto;
+
+namespace ConsoleServer;
+
+// Console API of the stores area: stores, banking info, features and the users of a store.
+public class StoresApi : IApiArea
+{
+    public void Map(WebApplication app)
+    {
+        var api = app.MapGroup("/console/v1.0");
+        var db = app.Services.GetRequiredService<Db>();
+
+        StoreDTO Out(StoreDTO s) { s.StoreFeatures = db.FeaturesOf(s.StoreKey); return s; }
+        IResult NotFound(string key) => Results.Json(new ErrorModelDTO { Message = $"Store {key} not found." }, statusCode: 404);
+
+        api.MapGet("/store", (HttpContext ctx) => { ctx.UserId(); return db.Stores.Select(Out).ToList(); });
+        api.MapGet("/store/brand/{brandId}", (HttpContext ctx, string brandId) =>
+        {
+            ctx.UserId();
+            lock (db) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
+        });
+        api.MapGet("/store/{key}", (HttpContext ctx, string key) =>
+        {
+            ctx.UserId();
+            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
+        });
+        api.MapGet("/store/{brand}/{key}", (HttpContext ctx, string brand, string key) =>
+        {
+            ctx.UserId();
+            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
+                ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key) })
+                : NotFound(key);
+        });
+        api.MapPost("/store", (HttpContext ctx, StorePos_CreateDTO dto) =>
+        {
+            ctx.UserId();
+            if (string.IsNullOrWhiteSpace(dto.Name) || string.IsNullOrWhiteSpace(dto.StoreCode))
+                return Results.Json(new ErrorModelDTO { Message = "A store needs a code and a name." }, statusCode: 400);
+            lock (db)
+            {
+                var s = new StoreDTO
+                {
+                    StoreKey = Guid.NewGuid().ToString("N")[..6].ToUpperInvariant(), BrandId = dto.BrandId, StoreCode = dto.StoreCode,
+                    Name = dto.Name, Nickname = dto.Nickname ?? dto.Name, Address1 = dto.Address1, City = dto.City, State = dto.State,
+                    Zip = dto.Zip, Country = dto.Country, Phone = dto.Phone, StatusId = dto.StatusId, RegionId = dto.RegionId, TimeZone = dto.TimeZone,
+                };
+                db.Stores.Add(s);
+                if (dto.Features != null) db.StoreFeatureRows[s.StoreKey] = dto.Features;
+                db.StoreMenuGroups[s.StoreKey] = db.MenuGroupFor(dto);
+                return Results.Ok(Out(s));
+            }
+        });
+        api.MapPatch("/store", (HttpContext ctx, StorePos_UpdateDTO dto) =>
+        {
+            ctx.UserId();
+            lock (db)
+            {
+                if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
+                db.StoreFeatureRows[dto.StoreKey] = dto.Features ?? new();
+                return Results.NoContent();
+            }
+        });
+
+        api.MapGet("/store/bank/{key}", (HttpContext ctx, string key) =>
+        {
+            ctx.UserId();
+            lock (db) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
+        });
+        api.MapPost("/store/bank", (HttpContext ctx, StoreBankingDTO dto) =>
+        {
+            ctx.UserId();
+            lock (db)
+            {
+                if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
+                db.StoreBanking[dto.StoreKey] = dto;
+                return Results.Ok(dto);
+            }
+        });
+
+        api.MapGet("/feature", (HttpContext ctx) => { ctx.UserId(); return db.Features; });
+
+        api.MapGet("/user/store_users/{key}", (HttpContext ctx, string key) =>
+        {
+            ctx.UserId();
+            lock (db) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
+        });
+        api.MapPost("/user/store_users/{key}", (HttpContext ctx, string key, StoreUsersDTO dto) =>
+        {
+            ctx.UserId();
+            lock (db)
+            {
+                db.UserStoreLinks.RemoveAll(x => x.StoreKey == key);
+                db.UserStoreLinks.AddRange((dto.Users ?? new()).Select(u => (u, key)));
+            }
+            return Results.NoContent();
+        });
+    }
+}
