@@ -5,10 +5,7 @@
     var FOLDER = 0, STORE = 1;
     var hier = { stores: [], list: [], allowDup: false, readOnly: false, nodes: [], treeDiv: null, listDiv: null };
 
-    window.App = window.App || {};
-    function setRef() { window.App.setBlazorHierarhyEditorReference = function (ref) { window.App.hierEditorRef = ref; }; }
-    setRef();
-    document.addEventListener('DOMContentLoaded', function () { window.App = window.App || {}; setRef(); });
+    App.setBlazorHierarhyEditorReference = function (ref) { App.hierEditorRef = ref; };
 
     function el(tag, cls, text) {
         var e = document.createElement(tag);
@@ -17,7 +14,7 @@
         return e;
     }
     function call(method, payload) {
-        if (window.App.hierEditorRef) window.App.hierEditorRef.invokeMethodAsync(method, JSON.stringify(payload));
+        if (App.hierEditorRef) App.hierEditorRef.invokeMethodAsync(method, JSON.stringify(payload));
     }
     function storeKey(id) { var i = id.indexOf('*'); return i < 0 ? id : id.substring(0, i); }
     function node(id) { return hier.nodes.find(function (n) { return n.id === id; }); }
@@ -218,8 +215,8 @@
                 var x = b.item;
                 return { Id: x.id, ParentId: x.parentId, Name: x.name, ObjectType: x.objectType, Selected: true };
             });
-            if (window.App.blazorRef)
-                window.App.blazorRef.invokeMethodAsync('TreeViewItemsSelectedChanged', JSON.stringify({ TreeView: divId, Items: checked }));
+            if (App.blazorRef)
+                App.blazorRef.invokeMethodAsync('TreeViewItemsSelectedChanged', JSON.stringify({ TreeView: divId, Items: checked }));
         }
         function sync(li) {
             // parent state from its children: all checked -> checked, some -> indeterminate

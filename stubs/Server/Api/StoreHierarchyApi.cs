@@ -1,5 +1,6 @@
 using Lib_Common.Error;
 using Lib_Common.Shared.Dto;
+using Microsoft.AspNetCore.Mvc;
 
 namespace ConsoleServer;
 
@@ -69,7 +70,7 @@ public class StoreHierarchyApi : IApiArea
                 return Results.NoContent();
             }
         });
-        api.MapDelete("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
+        api.MapDelete("/storehierarchy", (HttpContext ctx, [FromBody] StoreHierarchyDTO dto) =>
         {
             ctx.UserId();
             lock (db) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();

@@ -1,5 +1,6 @@
 using Lib_Common.Error;
 using Lib_Common.Shared.Dto;
+using Lib_Common.Shared.Model;
 
 namespace ConsoleServer;
 
@@ -42,11 +43,9 @@ public class StoresApi : IApiArea
                 var s = new StoreDTO
                 {
                     StoreKey = Guid.NewGuid().ToString("N")[..6].ToUpperInvariant(), BrandId = dto.BrandId, StoreCode = dto.StoreCode,
-                    Name = dto.Name, Nickname = dto.Nickname ?? dto.Name, Address1 = dto.Address1, City = dto.City, State = dto.State,
-                    Zip = dto.Zip, Country = dto.Country, Phone = dto.Phone, StatusId = dto.StatusId, RegionId = dto.RegionId, TimeZone = dto.TimeZone,
+                    Name = dto.Name, Nickname = dto.Name, Alias = $"{dto.StoreCode} - {dto.Name}", StatusId = StoreStatus.Active,
                 };
                 db.Stores.Add(s);
-                if (dto.Features != null) db.StoreFeatureRows[s.StoreKey] = dto.Features;
                 db.StoreMenuGroups[s.StoreKey] = db.MenuGroupFor(dto);
                 return Results.Ok(Out(s));
             }

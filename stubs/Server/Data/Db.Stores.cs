@@ -14,7 +14,7 @@ public partial class Db
     {
         new() { FeatureId = 1, Name = "Another new ", MonthlyCost = 0.05m, GLCode = "AN" },
         new() { FeatureId = 2, Name = "New Feature", MonthlyCost = 0.23m, GLCode = "NF" },
-        new() { FeatureId = 3, Name = "Delivery - Door Dash", BrandLevel = true, MonthlyCost = 10m, GLCode = "DDASH", ProviderType = (FeatureProviderType)1 },
+        new() { FeatureId = 3, Name = "Delivery - Door Dash", BrandLevel = true, MonthlyCost = 10m, GLCode = "DDASH", ProviderType = FeatureProviderType.External },
         new() { FeatureId = 4, Name = "BI", MonthlyCost = 7.59m, GLCode = "BI" },
         new() { FeatureId = 5, Name = "Loyalty", BrandLevel = true, MonthlyCost = 10.11m, GLCode = "LOY" },
         new() { FeatureId = 6, Name = "Core Station", MonthlyCost = 59.99m, GLCode = "CS" },
@@ -34,9 +34,9 @@ public partial class Db
         ("ULVD6", "108", "Test Store", "Test Street", "Test City 1", "CA", "95209"),
     }.Select(s => new StoreDTO
     {
-        StoreKey = s.Item1, BrandId = BrandId, StoreCode = s.Item2, Name = s.Item3, Nickname = s.Item3,
+        StoreKey = s.Item1, BrandId = BrandId, StoreCode = s.Item2, Name = s.Item3, Nickname = s.Item3, Alias = $"{s.Item2} - {s.Item3}",
         Address1 = s.Item4, City = s.Item5, State = s.Item6, Zip = s.Item7, Country = "USA", Phone = "1234567890",
-        StatusId = (StoreStatus)1, TimeZone = "Pacific Standard Time",
+        StatusId = StoreStatus.Active, TimeZone = "Pacific Standard Time",
     }).ToList();
 
     // Feature rows saved for a store (store key -> rows).
@@ -46,6 +46,10 @@ public partial class Db
 
     // Menu group of each store (key -> group name), set by the store-create group action.
     public Dictionary<string, string> StoreMenuGroups { get; } = new() { ["61wz"] = "Corporate Menu" };
+
+    // The group action of a new store: a group of its own, or the corporate store's group.
+    public string MenuGroupFor(StorePos_CreateDTO dto) => dto.StoreMenuGroupId == (int)StoreCreateAction.CorporateGroup
+        ? StoreMenuGroups["61wz"] : $"{dto.StoreCode} Menu";
 
     // (user id, store key) pairs: the users of a store.
     public List<(string UserId, string StoreKey)> UserStoreLinks { get; } = new[]
