@@ -1,7 +1,7 @@
 namespace App_ConsoleDx.Models;
 
 using System.ComponentModel.DataAnnotations;
-using App_ConsoleDx.Features.Brands.Brands;
+using static App_ConsoleDx.Features.Brands.Brands;
 using Lib_Common.Shared.Exceptions;
 using Lib_Common.Shared.Model;
 

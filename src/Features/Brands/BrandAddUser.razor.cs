@@ -5,7 +5,7 @@ using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Services;
 using App_ConsoleDx.Shared;
 using App_ConsoleDx.Features.Users;
-using App_ConsoleDx.Features.Users.Users;
+using static App_ConsoleDx.Features.Users.Users;
 using DevExpress.Blazor;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Exceptions;
@@ -170,7 +170,7 @@ namespace App_ConsoleDx.Features.Brands
             // Roles are loaded again on every open, so the list reflects the current set of roles.
             _roles = await _roleRepo.GetRolesAsync();
             User = new();
-            _permLevelsPOS = new();
+            _permLevelsPOS = await _brandRepo.GetPermissionLevelsAsync(null);
             // The EditContext must wrap the new User instance; otherwise validation and field
             // tracking would still point at the previous model.
             _editContext = new EditContext(User);

@@ -17,7 +17,7 @@ public partial class UserEdit : ComponentBase
     private Guid _listKey = Guid.NewGuid();
     private DxListBox<Role, Role> _listBox;
 
-    [Parameter] public UserEditModel User { get; set; } = null!;
+    [Parameter] public Users.UserEditModel User { get; set; } = null!;
     [Parameter] public List<Role> Roles { get; set; } = null!;
     [Parameter] public bool IsReadOnly { get; set; }
     [Parameter] public EditContext EditContext { get; set; } = null!;
