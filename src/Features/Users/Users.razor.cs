@@ -7,7 +7,6 @@ using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Services;
 using App_ConsoleDx.Shared;
 using App_ConsoleDx.Shared.ResourceFiles;
-using App_ConsoleDx.Store;
 using DevExpress.Blazor;
 using Lib_Common.Identity.Dto;
 using Lib_Common.Shared.Dto;
@@ -21,7 +20,6 @@ using Microsoft.JSInterop;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json;
-using static App_ConsoleDx.Shared.Enums;
 
 namespace App_ConsoleDx.Features.Users;
 
@@ -150,7 +148,7 @@ public partial class Users : LocalizedComponent
     {
         if (firstRender)
         {
-            await UIHelper.ValidationAnimation(JSRuntime, "createUserAnimId");
+            await UIHelper.ValidationAnimation(JSRuntime, "createUserAnimId", 0, 0, false);
         }
     }
 
