@@ -1,9 +1,7 @@
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
+using static App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
 using App_ConsoleDx.Shared.ResourceFiles;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal;
-using Lib_Common.Shared;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;

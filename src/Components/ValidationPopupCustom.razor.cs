@@ -1,6 +1,3 @@
-using App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
-using DevExpress.Blazor.Internal;
-using Lib_Common.Shared;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 

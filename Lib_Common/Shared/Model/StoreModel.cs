@@ -16,6 +16,8 @@ public enum FeatureProviderType
 
 public enum FeaturePaymentType
 {
+    Store,
+    Brand
 }
 
 public class StoreFeature
@@ -41,6 +43,11 @@ public class CopyFromOption
 
 public class BrandFeature
 {
+    public int FeatureId { get; set; }
+    public decimal MonthlyCost { get; set; }
+    public bool Active { get; set; }
+    public bool ForceChainWide { get; set; }
+    public FeaturePaymentType FeaturePaymentType { get; set; }
 }
 
 public class SharingSettings
