@@ -1,5 +1,6 @@
 namespace App_ConsoleDx.Models;
 
+using System.ComponentModel.DataAnnotations;
 using Lib_Common.Identity.Dto;
 
 /// <summary>
@@ -9,8 +10,11 @@ public class User
 {
     public string Id { get; set; }
     public string UserName { get; set; }
+    [Required]
     public string FirstName { get; set; }
+    [Required]
     public string LastName { get; set; }
+    [Required]
     public string Email { get; set; }
     public string PhoneNumber { get; set; }
     public long? PhoneNum => long.TryParse(PhoneNumber, out var result) ? result : null;
