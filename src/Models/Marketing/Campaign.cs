@@ -1,4 +1,4 @@
-using App_ConsoleDx.Features.Marketing.Campaigns.Campaigns;
+using static App_ConsoleDx.Features.Marketing.Campaigns.Campaigns;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Email;
 using Lib_Common.Shared.Extensions;

@@ -36,7 +36,6 @@ public partial class Campaigns : LocalizedComponent
 {
     #region "Misc. Variables"
     private bool _isNewEntity;
-    private EditContext _editContext;
     #endregion
 
     #region "Converters"

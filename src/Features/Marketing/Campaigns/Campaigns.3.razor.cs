@@ -31,8 +31,6 @@ using App_ConsoleDx.Models.Marketing;
 
 namespace App_ConsoleDx.Features.Marketing.Campaigns
 {
-    [Authorize]
-    [Route("/campaigns")]
     public partial class Campaigns : LocalizedComponent
     {
         private EditContext _editContext;

@@ -18,8 +18,6 @@
     
     namespace App_ConsoleDx.Features.Marketing.Campaigns;
     
-    [Authorize]
-    [Route("/campaigns")]
     public partial class Campaigns : LocalizedComponent
     {
           /// <summary>
@@ -588,7 +586,7 @@
     /// The edit model for the campaign form. The validators above cast the validated object to this
     /// type and read its sibling fields.
     /// </summary>
-    public class EditCampaign: App_ConsoleDx.Models.Marketing.Campaign, IEditModel
+    public partial class EditCampaign: App_ConsoleDx.Models.Marketing.Campaign, IEditModel
         {
     
             public LocalizedComponent Component { get; }

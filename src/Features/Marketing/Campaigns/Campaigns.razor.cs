@@ -36,14 +36,10 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
     {
         #region Properties
 
-        [Inject] private ICampaignRepo _campRepo { get; set; }
-        [Inject] private ApiExceptionHandler apiExHandler { get; set; }
-        [Inject] private ICouponRepo _couponRepo { get; set; }
         public List<Campaign>? _campaigns { get; set; }
         private string TextMessage { get; set; }
         public EditCampaign? _editCamp { get; set; }
         private CampaignEditDataDTO _editData = new();
-        private List<string> _couponCodes = new();
 
         #endregion
 

@@ -10,6 +10,7 @@ using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Shared.ResourceFiles;
 using DevExpress.Blazor;
 using App_ConsoleDx.Services;
+using static App_ConsoleDx.Features.Marketing.Campaigns.Campaigns;
 
 namespace App_ConsoleDx.Features.Marketing.Campaigns;
 
