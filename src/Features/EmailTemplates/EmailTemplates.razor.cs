@@ -514,7 +514,7 @@ private async Task GetData()
 /// </summary>
 private ObservableCollection<EmailTemplate> GetTemplates(IEnumerable<EmailTemplateDTO> emailTemplates)
 {
-    return new ObservableCollection<EmailTemplate>(emailTemplates.DtoToEmailTemplate(appState?.Culture));
+    return new ObservableCollection<EmailTemplate>(EmailTemplateModelsConvertor.DtoToEmailTemplate(emailTemplates, appState?.Culture));
 }
 
 }
