@@ -82,6 +82,7 @@ public enum GridSelectionMode { Single, Multiple }
 public enum GridEditMode { PopupEditForm }
 public enum GridPagerPosition { Bottom }
 public enum GridColumnSortOrder { Ascending }
+public enum GridColumnSortMode { Default, Custom }
 public enum GridTextAlignment { Left, Center, Right }
 public enum GridElementType { DataRow }
 public enum DataGridFilteringMode { Contains }

@@ -168,6 +168,7 @@ public class DxDateEdit<T> : ComponentBase
     [Parameter] public string? NullText { get; set; }
     [Parameter] public bool ReadOnly { get; set; }
     [Parameter] public bool Enabled { get; set; } = true;
+    [Parameter] public EventCallback<CalendarCustomDisabledDateEventArgs> CustomDisabledDate { get; set; }
 
     static string? Iso(object? date) => (date as DateTime?)?.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
@@ -175,6 +176,9 @@ public class DxDateEdit<T> : ComponentBase
     {
         var isDate = DateTime.TryParse(e.Value?.ToString(), CultureInfo.InvariantCulture, out var date);
         if (!isDate && Nullable.GetUnderlyingType(typeof(T)) == null) return;
+        var check = new CalendarCustomDisabledDateEventArgs { Date = date };
+        await CustomDisabledDate.InvokeAsync(check);
+        if (isDate && check.IsDisabled) return;
         Date = isDate ? (T)(object)date : default!;
         await Dx.Set(Date, DateChanged, EditContext, DateExpression);
     }

@@ -19,6 +19,7 @@ public class DxGridDataColumn : DxPart
     [Parameter] public int SortIndex { get; set; }
     [Parameter] public bool SearchEnabled { get; set; } = true;
     [Parameter] public string? DisplayFormat { get; set; }
+    [Parameter] public GridColumnSortMode SortMode { get; set; }
     [Parameter] public RenderFragment<GridDataColumnCellDisplayTemplateContext>? CellDisplayTemplate { get; set; }
     [Parameter] public RenderFragment<GridColumnHeaderCaptionTemplateContext>? HeaderCaptionTemplate { get; set; }
 }
@@ -52,6 +53,7 @@ public class DxGrid : ComponentBase, IGrid
     [Parameter] public bool ValidationEnabled { get; set; } = true;
     [Parameter] public EventCallback<GridCustomizeEditModelEventArgs> CustomizeEditModel { get; set; }
     [Parameter] public EventCallback<GridEditModelSavingEventArgs> EditModelSaving { get; set; }
+    [Parameter] public Action<GridCustomSortEventArgs>? CustomSort { get; set; }
     [Parameter] public EventCallback<GridEditCancelingEventArgs> EditCanceling { get; set; }
     [Parameter] public EventCallback<GridEditStartEventArgs> EditStart { get; set; }
     [Parameter] public Action<GridCustomizeElementEventArgs>? CustomizeElement { get; set; }
@@ -84,8 +86,11 @@ public class DxGrid : ComponentBase, IGrid
         _columns = Dx.Parts<DxPart>(Columns);
         _sortField ??= DataColumns.Where(c => c.SortOrder != null).OrderBy(c => c.SortIndex).FirstOrDefault()?.FieldName;
         var rows = Dx.Items(Data).Where(r => _search == "" || DataColumns.Any(c => c.SearchEnabled && Cell(c, r).Contains(_search, StringComparison.OrdinalIgnoreCase)));
+        var comparer = CustomSort != null && DataColumns.Any(c => c.FieldName == _sortField && c.SortMode == GridColumnSortMode.Custom)
+            ? Comparer<object>.Create((a, b) => { var e = new GridCustomSortEventArgs { FieldName = _sortField!, Value1 = a, Value2 = b }; CustomSort(e); return e.Handled ? e.Result : Comparer<object>.Default.Compare(a, b); })
+            : Comparer<object>.Default;
         if (_sortField != null)
-            rows = _sortDesc ? rows.OrderByDescending(r => Dx.Get(r, _sortField), Comparer<object>.Default) : rows.OrderBy(r => Dx.Get(r, _sortField), Comparer<object>.Default);
+            rows = _sortDesc ? rows.OrderByDescending(r => Dx.Get(r, _sortField), comparer) : rows.OrderBy(r => Dx.Get(r, _sortField), comparer);
         _rows = rows.ToList();
     }
 
