@@ -13,8 +13,8 @@ public class StorageApi : IApiArea
     {
         app.MapGet("/moms/v1.0/AWSObject", (HttpContext ctx) => Images.Keys.Select(k => new
         {
-            Url = $"{ctx.Request.Scheme}://{ctx.Request.Host}/moms/storage/{k}", Key = k, BucketName = "brand-images"
+            Url = $"{ctx.Request.Scheme}://{ctx.Request.Host}/storage/{k}", Key = k, BucketName = "brand-images"
         }));
-        app.MapGet("/moms/storage/{key}", (string key) => Images.TryGetValue(key, out var svg) ? Results.Content(svg, "image/svg+xml") : Results.NotFound());
+        app.MapGet("/storage/{key}", (string key) => Images.TryGetValue(key, out var svg) ? Results.Content(svg, "image/svg+xml") : Results.NotFound());
     }
 }

@@ -1,0 +1,134 @@
+using System.ComponentModel.DataAnnotations;
+using App_ConsoleDx.Features.Marketing.Campaigns;
+using App_ConsoleDx.Features.StoreHierarchy;
+using App_ConsoleDx.Repos.Abstract;
+using App_ConsoleDx.Services;
+using App_ConsoleDx.Shared;
+using Lib_Common.Shared.Dto;
+using Lib_Common.Shared.Model.Campaign;
+using Lib_Common.Shared.Model.Schedule;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace App_ConsoleDx.Tests;
+
+public class CampaignsTests
+{
+    static readonly string[] TwoStores = { "61wz", "1096284" };
+
+    static async Task<CampaignDTO> CreateAsync(ConsoleTestContext ctx, string name, DateTime start, DateTime end)
+    {
+        var brandId = ctx.Services.GetRequiredService<AppStateService>().User.Brand.BrandId;
+        return await ctx.Services.GetRequiredService<ICampaignRepo>().CreateCampaignAsync(new Campaign_CreateDTO
+        {
+            Name = name, BrandId = brandId, CouponId = null, IsActive = true, Stores = TwoStores, CustomerTypes = new byte[] { 1 },
+            CommunicationMethod = CampaignCommMethod.Email, DeliveryTime = TimeSpan.Zero, DeliveryConfigTypeId = DeliveryConfigIdEnum.Recurring,
+            DeliveryConfig = new DeliveryConfig_Recurring
+            {
+                StartDate = start, EndDate = end, Occurs = RecurrOccurencyEnum.Weekly,
+                RecurrecyWeekly = new RecurrecyWeekly { EveryWeeks = 1, DaysOfWeek = Enum.GetValues<DayOfWeek>() }
+            },
+        });
+    }
+
+    [Fact]
+    public async Task ListsTheBrandsCampaignsWithTheCustomSort()
+    {
+        using var ctx = new ConsoleTestContext();
+        ctx.RenderPage<Campaigns>();
+        await CreateAsync(ctx, "Zeta list", DateTime.Today, DateTime.Today.AddDays(7));
+        await CreateAsync(ctx, "Alpha list", DateTime.Today, DateTime.Today.AddDays(7));
+        var cut = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
+        cut.WaitForAssertion(() => Assert.Contains("Zeta list", cut.Markup));
+        cut.FindAll("th").First(th => th.TextContent.StartsWith("Name")).Click();
+        var names = cut.FindAll("tbody tr td:first-child").Select(td => td.TextContent).ToList();
+        Assert.True(names.IndexOf("Alpha list") < names.IndexOf("Zeta list"));
+    }
+
+    [Fact]
+    public async Task CreatesAWeeklyEmailCampaignForTwoStoresAfterRefusingOneWithoutName()
+    {
+        using var ctx = new ConsoleTestContext();
+        var layout = ctx.RenderPage<Campaigns>();
+        var page = layout.FindComponent<Campaigns>();
+        page.WaitForAssertion(() => Assert.NotNull(page.Instance._campaigns));
+        page.Find("#add-campaign-btn").Click();
+        page.Find("#save-campaign-btn").Click();
+        Assert.Contains("The Campaign Name must be entered.", page.Markup);
+
+        page.Find(".camp-name").Change("Weekly mail");
+        page.Find(".camp-email").Click();
+        var camp = page.Instance._editCamp!;
+        camp.EmailTemplate = new EmailTemplateDTO { Bodies = new[] { new EmailBodyDTO { GlobalCulture = new GlobalCultureDTO { CultureCode = "en-US" }, Json = "{}" } } };
+        page.Find(".camp-step-1").Click();
+        page.Find("select.camp-hier").Change("0");
+        camp.TreeDataItems.AddRange(TwoStores.Select(k => new TreeDataItem { Id = k, ObjectType = ObjectType.Store }));
+        camp.CustomerTypes[0].IsSelected = true;
+        page.Find(".camp-step-3").Click();
+        page.Find(".camp-recurring").Click();
+        camp.RecObj.StartDate = DateTime.Today;
+        camp.RecObj.EndDate = DateTime.Today.AddDays(30);
+        page.Find(".camp-occ-2").Click();
+        page.Find(".camp-weeks").Change("1");
+        page.Find($".camp-day-{DayOfWeek.Monday}").Change(true);
+        page.Find("select.camp-time").Change("9");
+        page.Find("#save-campaign-btn").Click();
+
+        var saved = (await ctx.Services.GetRequiredService<ICampaignRepo>().GetAllCampaignsAsync(camp.Component.AppState.User.Brand.BrandId)).Single(x => x.Name == "Weekly mail");
+        Assert.Equal(2, saved.Stores.Count);
+        Assert.Equal(DeliveryConfigIdEnum.Recurring, saved.DeliveryConfigTypeId);
+        page.WaitForAssertion(() => Assert.Contains("Recurring Weekly", page.Markup));
+    }
+
+    [Fact]
+    public async Task EditsAndDeletesACampaign()
+    {
+        using var ctx = new ConsoleTestContext();
+        ctx.RenderPage<Campaigns>();
+        var created = await CreateAsync(ctx, "Edit me", DateTime.Today, DateTime.Today.AddDays(7));
+        var repo = ctx.Services.GetRequiredService<ICampaignRepo>();
+        var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
+        page.WaitForAssertion(() => Assert.Contains("Edit me", page.Markup));
+        var row = () => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains($"Edit me"));
+        row().QuerySelector(".edit-campaign-btn")!.Click();
+        page.Find(".camp-name").Change("Edited");
+        page.Find("#save-campaign-btn").Click();
+        Assert.Equal("Edited", (await repo.GetCampaignByIdAsync(created.BrandId, created.CampaignId!.Value)).Name);
+
+        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edited")).QuerySelector(".delete-campaign-btn")!.Click();
+        Assert.DoesNotContain(await repo.GetAllCampaignsAsync(created.BrandId), x => x.CampaignId == created.CampaignId);
+    }
+
+    [Fact]
+    public async Task ShowsRunsAndExportsPerformanceByStore()
+    {
+        using var ctx = new ConsoleTestContext();
+        ctx.RenderPage<Campaigns>();
+        await CreateAsync(ctx, "Ran daily", DateTime.Today.AddDays(-3), DateTime.Today.AddDays(3));
+        var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
+        page.WaitForAssertion(() => Assert.Contains("Ran daily", page.Markup));
+        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Ran daily")).QuerySelector(".runs-campaign-btn")!.Click();
+        page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".past-runs .perf-store-btn").Count));
+        Assert.Equal(3, page.FindAll(".sched-runs tbody tr").Count);
+
+        page.Find(".past-runs .perf-store-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("Harbor", page.Markup));
+        page.Find("#export-btn-perf-details").Click();
+        Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[1]!.ToString()!.Contains("Hillside"));
+    }
+
+    [Fact]
+    public void RefusesAWeeklyScheduleWithoutADay()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>().Instance;
+        var weekly = new Campaigns.EditCampaign(page)
+        {
+            DeliveryConfigTypeId = DeliveryConfigIdEnum.Recurring, OccurEnum = RecurrOccurencyEnum.Weekly, _recurWeeks = 1,
+            RecObj = new DeliveryConfig_Recurring(), SpecObj = new DeliveryConfig_SpecificDate(),
+        };
+        weekly._recurWeeklyDayCheckbox.Add(new Campaigns.DayWeekCheckBox { Day = DayOfWeek.Monday });
+        Assert.False(Validator.TryValidateProperty(weekly._recurWeeks, new ValidationContext(weekly) { MemberName = nameof(weekly._recurWeeks) }, new List<ValidationResult>()));
+        weekly._recurWeeklyDayCheckbox[0].IsChecked = true;
+        Assert.True(Validator.TryValidateProperty(weekly._recurWeeks, new ValidationContext(weekly) { MemberName = nameof(weekly._recurWeeks) }, new List<ValidationResult>()));
+    }
+}
