@@ -1,26 +1,16 @@
 using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Features.StoreHierarchy;
 using App_ConsoleDx.Shared;
-using Blazor_Components.NuGet_Parameter_Form;
-using Blazor_Components.NuGet_Wizard;
 using DevExpress.Blazor;
-using Lib_Common.Services.Interfaces;
 using Lib_Common.Shared;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Extensions;
 using Lib_Common.Shared.Model.Campaign;
-using Lib_Common.Shared.Model.Images;
-using Lib_Common.Shared.Model.Offer;
-using Lib_Common.Shared.Model.ReportDesigner;
 using Lib_Common.Shared.Model.Schedule;
-using Lib_Common.Shared.Model.Store;
-using Lib_Common.Shared.Model.User;
-using Lib_Common.Shared.Request;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
-using Radzen;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
@@ -36,7 +26,6 @@ public partial class Campaigns : LocalizedComponent
 {
     #region "Misc. Variables"
     private bool _isNewEntity;
-    private EditContext _editContext;
     #endregion
 
     #region "Converters"

@@ -1,13 +1,12 @@
 using App_ConsoleDx.Components.Abstract;
 using App_ConsoleDx.Services;
-using App_ConsoleDx.Features.Account.Role.Pages;
 using Lib_Common.Shared.Dto;
-using Lib_Common.Shared.Models;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using App_ConsoleDx.Features.StoreHierarchy;
 using DevExpress.Blazor;
 using App_ConsoleDx.Components;
+using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys;
 

@@ -1,10 +1,6 @@
-using App_ConsoleDx.Components.CategoryEditor;
-using App_ConsoleDx.Components.Layout;
 using App_ConsoleDx.Components.MessageBox;
 using DevExpress.Blazor;
-using DevExpress.Blazor.Internal;
 using Lib_Common.Shared.Model;
-using Lib_Common.Shared.Model.Brand;
 using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Model.Localization;
 using Microsoft.AspNetCore.Components;
@@ -19,7 +15,6 @@ using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Surveys;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
-using Lib_Common.Shared.Dto.Surveys;
 using App_ConsoleDx.Components.Abstract;
 using Microsoft.Extensions.Localization;
 
@@ -36,8 +31,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         [Inject]
         private ISurveyRepo _surveyRepo { get; set; } = null!;
 
-        private List<Survey> _allSurveys = null!;
-
         private List<Hour> _hours = new List<Hour>();
 
         private List<TreeViewNestedItem> _menuItems = new List<TreeViewNestedItem>();
@@ -51,8 +44,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         DxContextMenu _contextMenu = null!;
 
         string _searchText = String.Empty;
-
-        int _editEntityId = 0;
 
         private async void ShowContextMenu(MouseEventArgs e, int id)
         {
@@ -145,7 +136,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                }, customMessageBox: true);
+                }, showCloseButton: true);
             }
             else
                 AppState.MainLayout.MessageBox("Confirmation", ResourceLocalizer["Survey_Msg_DeleteConfirm"],
@@ -163,7 +154,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                    }, customMessageBox: true);
+                    }, showCloseButton: true);
         }
 
         private async void DeleteSurvey()
