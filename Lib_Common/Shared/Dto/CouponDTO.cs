@@ -84,10 +84,17 @@ public class OrderSubTypeDTO
 
 public class CouponPushEditDataDTO
 {
+    public List<CouponCodeDTO> Codes { get; set; } = new();
+    public List<ChannelDTO> Channels { get; set; } = new();
+    public List<CouponCodeChannelSummaryDTO> Summaries { get; set; } = new();
 }
 
 public class CouponPushGlobalEditDataDTO
 {
+    public List<CouponDTO> Coupons { get; set; } = new();
+    public List<OrderTypeDTO> OrderTypes { get; set; } = new();
+    public List<OrderSubTypeDTO> OrderSubTypes { get; set; } = new();
+    public List<StoreDTO> Stores { get; set; } = new();
 }
 
 public class EmailDTO
