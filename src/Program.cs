@@ -42,6 +42,7 @@ public partial class Program
 
         services.AddScoped<IBrandRepo, BrandRepo>();
         services.AddScoped<ICampaignRepo, CampaignRepo>();
+        services.AddScoped<ICouponRepo, CouponRepo>();
         services.AddScoped<ICultureRepo, CultureRepo>();
         services.AddScoped<IDbRepo, DbRepo>();
         services.AddScoped<IDonationRepo, DonationRepo>();

@@ -22,7 +22,6 @@ using Newtonsoft.Json;
 
 namespace App_ConsoleDx.Features.MenuManagement.Coupons {
     [Authorize]
-    [Route("/coupon")]
     public partial class CouponManagement : LocalizedComponent {
         
         #region Properties

@@ -12,11 +12,6 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
 {
     public partial class CouponManagement
     {
-        private SetCouponCodes _setCouponCodesRef;
-        private bool _setCoupCodePop;
-        private DateTime _posStartDate;
-        private DateTime _posEndDate;
-
         private void BuildCouponFormItems(RenderTreeBuilder builder)
         {
             // Opens the code-setting dialog ahead of the form items so its Visible flag and
@@ -64,7 +59,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
             builder.AddAttribute(660, "ChildContent", (RenderFragment<object>)(context => searchBuilder =>
             {
                 searchBuilder.OpenElement(661, "div");
-                searchBuilder.AddAttribute(662, "class");
+                searchBuilder.AddAttribute(662, "class", "col-md-4");
                 searchBuilder.OpenComponent<DxTextBox>(663);
                 // Refilters on every keystroke instead of on blur. This handler and TextChanged
                 // both run for each input, so the filter relies on _searchTxtMainTbl already
@@ -94,9 +89,9 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
                 // selector all work on search results only.
                 gridBuilder.AddAttribute(677, "Data", (object)_couponCodesMain);
                 gridBuilder.AddAttribute(678, "SelectionMode", GridSelectionMode.Single);
-                // Rows are keyed by CouponCode, so selection and row identity assume each code is
+                // Rows are keyed by CouponCodeId, so selection and row identity assume each code is
                 // unique in the list.
-                gridBuilder.AddAttribute(679, "KeyFieldName", "CouponCode");
+                gridBuilder.AddAttribute(679, "KeyFieldName", "CouponCodeId");
                 gridBuilder.AddAttribute(680, "CssClass", "grd CouponCodeTable");
                 // The page-size selector shows only when there are more than 10 rows. With 10 or
                 // fewer, one default page of 50 already holds them all.

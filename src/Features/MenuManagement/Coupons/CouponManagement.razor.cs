@@ -18,10 +18,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
 {
     public partial class CouponManagement : LocalizedComponent
     {
-        private bool _isNewEntity = false;
         private List<StoreHierarchyDTO> _hiers = null!;
-        private DateTime _posStartDate;
-        private DateTime _posEndDate;
 
         private async Task Grid_CustomizeEditModel(GridCustomizeEditModelEventArgs e)
         {
