@@ -1,4 +1,4 @@
-using App_ConsoleDx.Features.MenuManagement.PricePushes.PricePushes;
+using static App_ConsoleDx.Features.MenuManagement.PricePushes.PricePushes;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Marketing;
 using App_ConsoleDx.Models.Surveys;
