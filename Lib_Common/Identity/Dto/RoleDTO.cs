@@ -17,13 +17,11 @@ public class RolePermissionDTO
 {
     public string RoleId { get; set; }
     public string PermissionId { get; set; }
-    public RoleDTO Role { get; set; }
     public PermissionDTO Permission { get; set; }
 }
 
 public class PermissionDTO
 {
-    public string Id { get; set; }
     public string PermissionName { get; set; }
     public string Code { get; set; }
 }

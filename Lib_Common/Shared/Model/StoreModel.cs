@@ -20,8 +20,6 @@ public enum FeaturePaymentType
 
 public class StoreFeature
 {
-    public int? StoreFeatureId { get; set; }
-    public int FeatureId { get; set; }
     public FeatureDTO Feature { get; set; }
     public decimal MonthlyCost { get; set; }
     public bool Purchased { get; set; }

@@ -18,9 +18,7 @@ public enum CampaignOrderCount
 public enum CampaignStatus
 {
     [Description("Active")]
-    Active,
-    [Description("Inactive")]
-    Inactive
+    Active
 }
 
 public enum CampaignCommMethod
