@@ -73,7 +73,7 @@ public class ConsoleTestContext : BunitContext
 /// </summary>
 public static class ServerHost
 {
-    public const string AdminId = "TODO";
+    public const string AdminId = "35fcf856-7d3e-45a8-b26a-b88ea09437e7";
 
     private static readonly Lazy<WebApplicationFactory<ConsoleServer.Program>> _factory = new(() => new WebApplicationFactory<ConsoleServer.Program>());
 
