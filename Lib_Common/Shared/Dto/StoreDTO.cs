@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Lib_Common.Shared.Model;
 
 namespace Lib_Common.Shared.Dto;
@@ -26,6 +27,7 @@ public class StoreDTO
 public class StoreHierarchyDTO
 {
     public string StoreHierarchyId { get; set; }
+    [Required]
     public string Name { get; set; }
     public bool Shared { get; set; }
     public bool AllowDuplicates { get; set; }
@@ -38,6 +40,7 @@ public class StoreHierarchyDTO
 public class StoreHierarchyFolderDTO
 {
     public string StoreHierarchyFolderId { get; set; }
+    [Required]
     public string Name { get; set; }
     public string ParentId { get; set; }
     public string StoreHierarchyId { get; set; }
@@ -64,13 +67,21 @@ public class StorePosDTO
     public double? Latitude { get; set; }
     public double? Longitude { get; set; }
     public string LogoURL { get; set; }
+    public string StoreMenuGroupName { get; set; }
     public string ContentFolderUrl { get; set; }
 }
 
 public class StorePos_CreateDTO
 {
+    public bool IsFirstCorporateStore { get; set; }
+    public string BrandId { get; set; }
+    public string StoreCode { get; set; }
+    public string Name { get; set; }
+    public int StoreMenuGroupId { get; set; }
 }
 
 public class StorePos_UpdateDTO
 {
+    public string StoreKey { get; set; }
+    public List<StoreFeature> Features { get; set; } = new();
 }

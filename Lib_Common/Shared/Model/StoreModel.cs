@@ -30,7 +30,9 @@ public class StoreFeature
 
 public enum StoreCreateAction
 {
-    FirstOne
+    FirstOne,
+    NewGroup = -2,
+    CorporateGroup = -1
 }
 
 public class CopyFromOption

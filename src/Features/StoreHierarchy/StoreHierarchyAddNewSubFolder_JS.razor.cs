@@ -1,5 +1,4 @@
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Resources;
 using App_ConsoleDx.Services;
 using DevExpress.Blazor;
 using Lib_Common.Shared.Dto;

@@ -1,5 +1,4 @@
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Extensions;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Models.Misc;
 using App_ConsoleDx.Repos.Abstract;

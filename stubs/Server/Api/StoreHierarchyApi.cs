@@ -47,12 +47,12 @@ public class StoreHierarchyApi : IApiArea
         api.MapGet("/storehierarchy", (HttpContext ctx) =>
         {
             var user = ctx.UserId();
-            lock (db) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
+            lock (db.Lock) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
         });
         api.MapPost("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
         {
             ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 var h = In(dto, Guid.NewGuid().ToString());
                 db.StoreHierarchies.Add(h);
@@ -62,7 +62,7 @@ public class StoreHierarchyApi : IApiArea
         api.MapPatch("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
         {
             ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 var i = db.StoreHierarchies.FindIndex(x => x.StoreHierarchyId == dto.StoreHierarchyId);
                 if (i < 0) return NotFound();
@@ -73,7 +73,7 @@ public class StoreHierarchyApi : IApiArea
         api.MapDelete("/storehierarchy", (HttpContext ctx, [FromBody] StoreHierarchyDTO dto) =>
         {
             ctx.UserId();
-            lock (db) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();
+            lock (db.Lock) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();
         });
     }
 }

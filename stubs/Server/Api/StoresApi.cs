@@ -19,17 +19,17 @@ public class StoresApi : IApiArea
         api.MapGet("/store/brand/{brandId}", (HttpContext ctx, string brandId) =>
         {
             ctx.UserId();
-            lock (db) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
+            lock (db.Lock) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
         });
         api.MapGet("/store/{key}", (HttpContext ctx, string key) =>
         {
             ctx.UserId();
-            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
+            lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
         });
         api.MapGet("/store/{brand}/{key}", (HttpContext ctx, string brand, string key) =>
         {
             ctx.UserId();
-            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
+            lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
                 ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key) })
                 : NotFound(key);
         });
@@ -38,7 +38,7 @@ public class StoresApi : IApiArea
             ctx.UserId();
             if (string.IsNullOrWhiteSpace(dto.Name) || string.IsNullOrWhiteSpace(dto.StoreCode))
                 return Results.Json(new ErrorModelDTO { Message = "A store needs a code and a name." }, statusCode: 400);
-            lock (db)
+            lock (db.Lock)
             {
                 var s = new StoreDTO
                 {
@@ -53,7 +53,7 @@ public class StoresApi : IApiArea
         api.MapPatch("/store", (HttpContext ctx, StorePos_UpdateDTO dto) =>
         {
             ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
                 db.StoreFeatureRows[dto.StoreKey] = dto.Features ?? new();
@@ -64,12 +64,12 @@ public class StoresApi : IApiArea
         api.MapGet("/store/bank/{key}", (HttpContext ctx, string key) =>
         {
             ctx.UserId();
-            lock (db) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
+            lock (db.Lock) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
         });
         api.MapPost("/store/bank", (HttpContext ctx, StoreBankingDTO dto) =>
         {
             ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
                 db.StoreBanking[dto.StoreKey] = dto;
@@ -82,12 +82,12 @@ public class StoresApi : IApiArea
         api.MapGet("/user/store_users/{key}", (HttpContext ctx, string key) =>
         {
             ctx.UserId();
-            lock (db) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
+            lock (db.Lock) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
         });
         api.MapPost("/user/store_users/{key}", (HttpContext ctx, string key, StoreUsersDTO dto) =>
         {
             ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 db.UserStoreLinks.RemoveAll(x => x.StoreKey == key);
                 db.UserStoreLinks.AddRange((dto.Users ?? new()).Select(u => (u, key)));
