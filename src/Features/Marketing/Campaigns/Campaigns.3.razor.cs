@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using App_ConsoleDx.Components.Abstract;
 using System.Resources;
-using Contracts = Lib_Common.Shared.Model.Campaign.Contracts;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
@@ -10,15 +9,11 @@ using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Shared;
 using App_ConsoleDx.Shared.ResourceFiles;
-using Radzen;
 using Lib_Common.Shared.Dto;
-using DevExpress.Data.Internal;
 using System.IdentityModel.Tokens.Jwt;
 using System;
 using App_ConsoleDx.Features.StoreHierarchy;
 using App_ConsoleDx.Features.Marketing.Campaigns;
-using Dtos = Lib_Common.Shared.Model.Campaign.CampaignDtos;
-using Lib_Common.Shared.Model.Message;
 using DevExpress.Blazor;
 using App_ConsoleDx.Models;
 using System.Security.Claims;
@@ -31,8 +26,6 @@ using App_ConsoleDx.Models.Marketing;
 
 namespace App_ConsoleDx.Features.Marketing.Campaigns
 {
-    [Authorize]
-    [Route("/campaigns")]
     public partial class Campaigns : LocalizedComponent
     {
         private EditContext _editContext;

@@ -1,13 +1,9 @@
     #region Using Directives
-    using App_ConsoleDx.Client;
     using App_ConsoleDx.Components.Abstract;
-    using App_ConsoleDx.Features.Common.Clients;
-    using App_ConsoleDx.Features.Common.HttpClients;
     using App_ConsoleDx.Features.StoreHierarchy;
     using App_ConsoleDx.Models.Marketing;
     using App_ConsoleDx.Shared;
     using Lib_Common.Shared.Dto;
-    using Lib_Common.Shared.Model.Account;
     using Lib_Common.Shared.Model.Campaign;
     using Lib_Common.Shared.Model.Schedule;
     using Microsoft.AspNetCore.Authorization;
@@ -18,8 +14,6 @@
     
     namespace App_ConsoleDx.Features.Marketing.Campaigns;
     
-    [Authorize]
-    [Route("/campaigns")]
     public partial class Campaigns : LocalizedComponent
     {
           /// <summary>
@@ -588,7 +582,7 @@
     /// The edit model for the campaign form. The validators above cast the validated object to this
     /// type and read its sibling fields.
     /// </summary>
-    public class EditCampaign: App_ConsoleDx.Models.Marketing.Campaign, IEditModel
+    public partial class EditCampaign: App_ConsoleDx.Models.Marketing.Campaign, IEditModel
         {
     
             public LocalizedComponent Component { get; }

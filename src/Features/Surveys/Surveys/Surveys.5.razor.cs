@@ -1,38 +1,12 @@
 using App_ConsoleDx.Components;
 using App_ConsoleDx.Components.Abstract;
-using App_ConsoleDx.Components.ComponentParameters;
-using App_ConsoleDx.Features.Communications.Templates;
-using App_ConsoleDx.Features.CustomerInsights;
-using App_ConsoleDx.Features.Dashboard.Control;
-using App_ConsoleDx.Features.Dashboard.Designer;
-using App_ConsoleDx.Features.Shared.Builders;
-using App_ConsoleDx.Features.Shared.Constants;
-using App_ConsoleDx.Features.Shared.Constants.Enums;
-using App_ConsoleDx.Features.Shared.Constants.Types;
-using App_ConsoleDx.Features.Shared.Providers;
 using App_ConsoleDx.Features.StoreHierarchy;
-using App_ConsoleDx.Features.StoreHierarchy.Selector;
-using App_ConsoleDx.Features.Surveys.SurveyBody;
-using App_ConsoleDx.Features.Surveys.SurveyTriggers;
-using App_ConsoleDx.Features.Surveys.SurveyTypes;
-using App_ConsoleDx.Features.Surveys.SurveySubmissions;
 using App_ConsoleDx.Models;
-using App_ConsoleDx.Models.Part;
 using App_ConsoleDx.Models.Surveys;
-using App_ConsoleDx.Services.Http;
 using App_ConsoleDx.Shared;
-using App_ConsoleDx.Shared.Overlay;
 using Lib_Common.Shared.Dto;
-using Lib_Common.Shared.Dto.Card;
-using Lib_Common.Shared.Dto.Extend;
-using Lib_Common.Shared.Model.Common;
-using Lib_Common.Shared.Model.Email;
 using Lib_Common.Shared.Model.Localization;
-using Lib_Common.Shared.Model.OrderServingMethod;
-using Lib_Common.Shared.Model.Response;
 using Lib_Common.Shared.Model.Survey;
-using Lib_Common.Shared.Model.Table;
-using Lib_Common.Utility;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -40,10 +14,7 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Text.Encodings.Web;
 using System.Linq;
-using Radzen.Blazor;
-using static System.Net.Mime.MediaTypeNames;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
@@ -211,7 +182,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 				{
 					if (item is SurveyBodyItem_Question question)
 					{
-						foreach (var trigger in question.Triggers)
+						foreach (FollowUpQuestionTrigger trigger in question.Triggers)
 						{
 							// An empty string or "[]" counts as no trigger answer; each trigger on
 							// the question must carry a non-empty answer for it to pass.
