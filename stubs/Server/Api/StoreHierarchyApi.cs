@@ -49,9 +49,8 @@ public class StoreHierarchyApi : IApiArea
             var user = ctx.UserId();
             lock (db.Lock) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
         });
-        api.MapPost("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
+        api.MapPost("/storehierarchy", (StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock)
             {
                 var h = In(dto, Guid.NewGuid().ToString());
@@ -59,9 +58,8 @@ public class StoreHierarchyApi : IApiArea
                 return Out(h);
             }
         });
-        api.MapPatch("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
+        api.MapPatch("/storehierarchy", (StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock)
             {
                 var i = db.StoreHierarchies.FindIndex(x => x.StoreHierarchyId == dto.StoreHierarchyId);
@@ -70,9 +68,8 @@ public class StoreHierarchyApi : IApiArea
                 return Results.NoContent();
             }
         });
-        api.MapDelete("/storehierarchy", (HttpContext ctx, [FromBody] StoreHierarchyDTO dto) =>
+        api.MapDelete("/storehierarchy", ([FromBody] StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();
         });
     }

@@ -15,27 +15,23 @@ public class StoresApi : IApiArea
         StoreDTO Out(StoreDTO s) { s.StoreFeatures = db.FeaturesOf(s.StoreKey); return s; }
         IResult NotFound(string key) => Results.Json(new ErrorModelDTO { Message = $"Store {key} not found." }, statusCode: 404);
 
-        api.MapGet("/store", (HttpContext ctx) => { ctx.UserId(); return db.Stores.Select(Out).ToList(); });
-        api.MapGet("/store/brand/{brandId}", (HttpContext ctx, string brandId) =>
+        api.MapGet("/store", () => db.Stores.Select(Out).ToList());
+        api.MapGet("/store/brand/{brandId}", (string brandId) =>
         {
-            ctx.UserId();
             lock (db.Lock) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
         });
-        api.MapGet("/store/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/store/{key}", (string key) =>
         {
-            ctx.UserId();
             lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
         });
-        api.MapGet("/store/{brand}/{key}", (HttpContext ctx, string brand, string key) =>
+        api.MapGet("/store/{brand}/{key}", (string brand, string key) =>
         {
-            ctx.UserId();
             lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
                 ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key) })
                 : NotFound(key);
         });
-        api.MapPost("/store", (HttpContext ctx, StorePos_CreateDTO dto) =>
+        api.MapPost("/store", (StorePos_CreateDTO dto) =>
         {
-            ctx.UserId();
             if (string.IsNullOrWhiteSpace(dto.Name) || string.IsNullOrWhiteSpace(dto.StoreCode))
                 return Results.Json(new ErrorModelDTO { Message = "A store needs a code and a name." }, statusCode: 400);
             lock (db.Lock)
@@ -50,9 +46,8 @@ public class StoresApi : IApiArea
                 return Results.Ok(Out(s));
             }
         });
-        api.MapPatch("/store", (HttpContext ctx, StorePos_UpdateDTO dto) =>
+        api.MapPatch("/store", (StorePos_UpdateDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
@@ -61,14 +56,12 @@ public class StoresApi : IApiArea
             }
         });
 
-        api.MapGet("/store/bank/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/store/bank/{key}", (string key) =>
         {
-            ctx.UserId();
             lock (db.Lock) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
         });
-        api.MapPost("/store/bank", (HttpContext ctx, StoreBankingDTO dto) =>
+        api.MapPost("/store/bank", (StoreBankingDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
@@ -77,16 +70,14 @@ public class StoresApi : IApiArea
             }
         });
 
-        api.MapGet("/feature", (HttpContext ctx) => { ctx.UserId(); return db.Features; });
+        api.MapGet("/feature", () => db.Features);
 
-        api.MapGet("/user/store_users/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/user/store_users/{key}", (string key) =>
         {
-            ctx.UserId();
             lock (db.Lock) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
         });
-        api.MapPost("/user/store_users/{key}", (HttpContext ctx, string key, StoreUsersDTO dto) =>
+        api.MapPost("/user/store_users/{key}", (string key, StoreUsersDTO dto) =>
         {
-            ctx.UserId();
             lock (db.Lock)
             {
                 db.UserStoreLinks.RemoveAll(x => x.StoreKey == key);

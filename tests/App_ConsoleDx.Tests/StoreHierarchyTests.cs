@@ -1,0 +1,103 @@
+using App_ConsoleDx.Components;
+using App_ConsoleDx.Features.StoreHierarchy;
+using App_ConsoleDx.Models.Misc;
+using App_ConsoleDx.Repos.Abstract;
+using App_ConsoleDx.Services;
+using App_ConsoleDx.Shared;
+using Lib_Common.Shared.Dto;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace App_ConsoleDx.Tests;
+
+public class StoreHierarchyTests
+{
+    private static TreeDataItem Item(string id, string name, string? parent, ObjectType type) =>
+        new() { Id = id, Name = name, ParentId = parent, ObjectType = type };
+
+    private static IRenderedComponent<Features.MainLayout.MainLayout> OpenNew(ConsoleTestContext ctx, string name)
+    {
+        var page = ctx.RenderPage<StoreHierarchy>();
+        page.WaitForAssertion(() => Assert.Contains("All Stores", page.Markup), TimeSpan.FromSeconds(10));
+        page.FindAll("button").First(b => b.TextContent.Contains("Add")).Click();
+        page.WaitForAssertion(() => Assert.Contains("New Hierarchy Configuration", page.Markup));
+        page.Find("input[placeholder='<New Hierarchy>']").Input(name);
+        return page;
+    }
+
+    [Fact]
+    public void NewHierarchyIsSavedWithTheTreesFoldersAndStores()
+    {
+        using var ctx = new ConsoleTestContext(roles: "110");
+        ctx.JSInterop.Setup<List<TreeDataItem>>("getTreeItems").SetResult(new()
+        {
+            Item("-1", "West", null, ObjectType.Folder),
+            Item("-2", "Bay", "-1", ObjectType.Folder),
+            Item("61wz*-1", "101 - Hillside", "-1", ObjectType.Store),
+            Item("1096284*-2", "102 - Harbor", "-2", ObjectType.Store),
+            Item("1114506*-2", "103 - Sacramento", "-2", ObjectType.Store),
+        });
+        var page = OpenNew(ctx, "West");
+
+        page.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+
+        var saved = ctx.Services.GetRequiredService<IStoreHierarchyRepo>().GetStoreHierarchiesAsync().Result!.Single(x => x.Name == "West");
+        var bay = saved.HierarchyFolders.Single(x => x.Name == "Bay");
+        Assert.Equal(saved.HierarchyFolders.Single(x => x.Name == "West").StoreHierarchyFolderId, bay.ParentId);
+        Assert.Equal(new[] { "1096284", "1114506" }, bay.Stores.Select(x => x.StoreKey));
+        Assert.DoesNotContain(saved.HierarchyFolders, x => x.StoreHierarchyFolderId.StartsWith('-'));
+    }
+
+    [Fact]
+    public void HierarchyWithoutNameIsRefused()
+    {
+        using var ctx = new ConsoleTestContext(roles: "110");
+        var page = OpenNew(ctx, "");
+
+        page.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+
+        page.WaitForAssertion(() => Assert.Contains("Attention", page.Markup));
+        Assert.DoesNotContain(ctx.JSInterop.Invocations, x => x.Identifier == "getTreeItems");
+    }
+
+    [Fact]
+    public async Task SavedHierarchyIsReadBackAndDeleted()
+    {
+        using var ctx = new ConsoleTestContext(roles: "110");
+        var repo = ctx.Services.GetRequiredService<IStoreHierarchyRepo>();
+        var created = (await repo.CreateStoreHierarchyAsync(new StoreHierarchyDTO
+        {
+            Name = "To edit", Shared = true,
+            HierarchyFolders = { new() { StoreHierarchyFolderId = "-1", Name = "Root", Stores = { new() { StoreKey = "61wz" } } } }
+        }))!;
+        created.HierarchyFolders.Add(new() { StoreHierarchyFolderId = "-2", Name = "Sub", ParentId = created.HierarchyFolders[0].StoreHierarchyFolderId });
+        created.HierarchyFolders[0].Stores.Clear();
+        created.HierarchyFolders[1].Stores.Add(new() { StoreKey = "61wz" });
+
+        Assert.True(await repo.SaveStoreHierarchyAsync(created));
+        var read = (await repo.GetStoreHierarchiesAsync())!.Single(x => x.StoreHierarchyId == created.StoreHierarchyId);
+        Assert.Equal("101 - Hillside", read.HierarchyFolders.Single(x => x.Name == "Sub").Stores.Single().Alias);
+
+        Assert.True(await repo.DeleteStoreHierarchyAsync(read));
+        Assert.DoesNotContain((await repo.GetStoreHierarchiesAsync())!, x => x.StoreHierarchyId == created.StoreHierarchyId);
+    }
+
+    [Fact]
+    public async Task CheckedStoresReachTheHost()
+    {
+        using var ctx = new ConsoleTestContext(roles: "110");
+        var hierarchy = (await ctx.Services.GetRequiredService<IStoreHierarchyRepo>().GetStoreHierarchiesAsync())!.First(x => x.Name == "All Stores");
+        var selected = new List<TreeDataItem>();
+        var tree = ctx.Render<CascadingValue<List<TreeDataItem>>>(p => p.Add(x => x.Value, selected)
+            .AddChildContent<StoreHierarchyWCheckbox>(c => c.Add(x => x.StoreHierarchy, hierarchy)));
+
+        var rendered = ctx.JSInterop.Invocations.Single(x => x.Identifier == "renderTreeViewPlain");
+        Assert.DoesNotContain((List<JSTreeItem>)rendered.Arguments[1]!, x => x.Name == "Southern");
+        ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO
+        {
+            TreeView = (string)rendered.Arguments[0]!,
+            Items = new() { new() { Id = "fc049b95-e64e-4a84-add6-78f0b9bdfaaa", ObjectType = ObjectType.Folder }, new() { Id = "1400609*be10f898-5ac1-4964-97b7-9108137556cf", ObjectType = ObjectType.Store } }
+        });
+
+        Assert.Equal("1400609", Assert.Single(selected).Id);
+    }
+}
