@@ -4,6 +4,7 @@ using App_ConsoleDx.Models.Misc;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Services;
 using App_ConsoleDx.Shared;
+using Microsoft.AspNetCore.Components;
 using Lib_Common.Shared.Dto;
 using Microsoft.Extensions.DependencyInjection;
 
