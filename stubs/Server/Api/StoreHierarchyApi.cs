@@ -47,22 +47,20 @@ public class StoreHierarchyApi : IApiArea
         api.MapGet("/storehierarchy", (HttpContext ctx) =>
         {
             var user = ctx.UserId();
-            lock (db) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
+            lock (db.Lock) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
         });
-        api.MapPost("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
+        api.MapPost("/storehierarchy", (StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 var h = In(dto, Guid.NewGuid().ToString());
                 db.StoreHierarchies.Add(h);
                 return Out(h);
             }
         });
-        api.MapPatch("/storehierarchy", (HttpContext ctx, StoreHierarchyDTO dto) =>
+        api.MapPatch("/storehierarchy", (StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 var i = db.StoreHierarchies.FindIndex(x => x.StoreHierarchyId == dto.StoreHierarchyId);
                 if (i < 0) return NotFound();
@@ -70,10 +68,9 @@ public class StoreHierarchyApi : IApiArea
                 return Results.NoContent();
             }
         });
-        api.MapDelete("/storehierarchy", (HttpContext ctx, [FromBody] StoreHierarchyDTO dto) =>
+        api.MapDelete("/storehierarchy", ([FromBody] StoreHierarchyDTO dto) =>
         {
-            ctx.UserId();
-            lock (db) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();
+            lock (db.Lock) return db.StoreHierarchies.RemoveAll(x => x.StoreHierarchyId == dto.StoreHierarchyId) > 0 ? Results.NoContent() : NotFound();
         });
     }
 }
