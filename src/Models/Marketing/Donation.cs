@@ -1,4 +1,4 @@
-using App_ConsoleDx.Features.Marketing.Donations.Donations;
+using static App_ConsoleDx.Features.Marketing.Donations.Donations;
 using App_ConsoleDx.Shared;
 using Lib_Common.Shared.Model.Localization;
 using System.ComponentModel.DataAnnotations;

@@ -10,7 +10,6 @@ using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Shared;
 using App_ConsoleDx.Shared.ResourceFiles;
 using Lib_Common.Shared.Dto;
-using System.IdentityModel.Tokens.Jwt;
 using System;
 using App_ConsoleDx.Features.StoreHierarchy;
 using App_ConsoleDx.Features.Marketing.Campaigns;
