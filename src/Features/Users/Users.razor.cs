@@ -148,7 +148,7 @@ public partial class Users : LocalizedComponent
     {
         if (firstRender)
         {
-            await UIHelper.ValidationAnimation(JSRuntime, "createUserAnimId");
+            await UIHelper.ValidationAnimation(JSRuntime, "createUserAnimId", 0, 0, false);
         }
     }
 

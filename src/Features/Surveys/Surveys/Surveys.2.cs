@@ -13,24 +13,16 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Newtonsoft.Json;
 using App_ConsoleDx.Features.StoreHierarchy;
-using App_ConsoleDx.Features.Users;
 using App_ConsoleDx.Models.Surveys;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Shared;
-using Bogus;
 using Newtonsoft.Json.Linq;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
     public partial class Surveys : LocalizedComponent
     {
-        private List<Survey> _allSurveys;
-
-        private bool _isNewEntity;
-
-        private SurveyEditDataDTO _editData;
-
         /// <summary>
         /// Saves a survey from the grid's edit form. New surveys go to CreateSurveyAsync and the
         /// new row is added to both lists. Existing surveys go to SaveSurveyAsync, and only the

@@ -31,8 +31,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         [Inject]
         private ISurveyRepo _surveyRepo { get; set; } = null!;
 
-        private List<Survey> _allSurveys = null!;
-
         private List<Hour> _hours = new List<Hour>();
 
         private List<TreeViewNestedItem> _menuItems = new List<TreeViewNestedItem>();
@@ -46,8 +44,6 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
         DxContextMenu _contextMenu = null!;
 
         string _searchText = String.Empty;
-
-        int _editEntityId = 0;
 
         private async void ShowContextMenu(MouseEventArgs e, int id)
         {
@@ -140,7 +136,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                }, customMessageBox: true);
+                }, showCloseButton: true);
             }
             else
                 AppState.MainLayout.MessageBox("Confirmation", ResourceLocalizer["Survey_Msg_DeleteConfirm"],
@@ -158,7 +154,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                    }, customMessageBox: true);
+                    }, showCloseButton: true);
         }
 
         private async void DeleteSurvey()

@@ -14,9 +14,7 @@ using Microsoft.JSInterop;
 using Newtonsoft.Json;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using System.Text.Encodings.Web;
 using System.Linq;
-using static System.Net.Mime.MediaTypeNames;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
@@ -184,7 +182,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 				{
 					if (item is SurveyBodyItem_Question question)
 					{
-						foreach (var trigger in question.Triggers)
+						foreach (FollowUpQuestionTrigger trigger in question.Triggers)
 						{
 							// An empty string or "[]" counts as no trigger answer; each trigger on
 							// the question must carry a non-empty answer for it to pass.
