@@ -77,6 +77,7 @@ public class CustomerTypeDTO
 public class CampaignEditDataDTO
 {
     public List<CouponDTO> Coupons { get; set; } = new();
+    public List<CustomerTypeDTO> CustomerTypes { get; set; } = new();
 }
 
 public enum TimeBucket

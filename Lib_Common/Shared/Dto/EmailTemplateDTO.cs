@@ -33,4 +33,6 @@ public class GlobalCultureDTO
 public class KeyedItemDTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
+    public string Value { get; set; }
 }
