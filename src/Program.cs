@@ -40,6 +40,7 @@ public partial class Program
         services.AddScoped<ApiExceptionHandler>();
         services.AddScoped<IGenericListFactory, GenericListFactory>();
 
+        services.AddScoped<IChallengeRepo, ChallengeRepo>();
         services.AddScoped<ICultureRepo, CultureRepo>();
         services.AddScoped<IDbRepo, DbRepo>();
         services.AddScoped<IDonationRepo, DonationRepo>();
