@@ -40,6 +40,8 @@ public partial class Program
         services.AddScoped<ApiExceptionHandler>();
         services.AddScoped<IGenericListFactory, GenericListFactory>();
 
+        services.AddScoped<IBrandRepo, BrandRepo>();
+        services.AddScoped<ICampaignRepo, CampaignRepo>();
         services.AddScoped<IChallengeRepo, ChallengeRepo>();
         services.AddScoped<ICultureRepo, CultureRepo>();
         services.AddScoped<IDbRepo, DbRepo>();

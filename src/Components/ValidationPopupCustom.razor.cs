@@ -1,5 +1,3 @@
-using App_ConsoleDx.Features.MenuManagement.Coupons.CouponManagement;
-using Lib_Common.Shared;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 

@@ -26,7 +26,6 @@ public partial class Campaigns : LocalizedComponent
 {
     #region "Misc. Variables"
     private bool _isNewEntity;
-    private EditContext _editContext;
     #endregion
 
     #region "Converters"
