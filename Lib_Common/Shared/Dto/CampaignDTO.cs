@@ -149,6 +149,7 @@ public class CampaignRunEngagementStoreDTO
 
 public class ChallengeDTO
 {
+    public int Id { get; set; }
     public IEnumerable<LocalizedText> Names { get; set; } = new List<LocalizedText>();
     public string LocalizedName { get; set; }
 }

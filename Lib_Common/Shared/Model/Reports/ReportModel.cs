@@ -65,10 +65,15 @@ public class ReportFilters
 
 public class Filter
 {
+    public int Id { get; set; }
+    public string Name { get; set; }
 }
 
 public class FilterData
 {
+    public int FilterId { get; set; }
+    public int Id { get; set; }
+    public string Name { get; set; }
 }
 
 public class ReportHyperLink
