@@ -42,6 +42,7 @@ public partial class Program
 
         services.AddScoped<IBrandRepo, BrandRepo>();
         services.AddScoped<ICampaignRepo, CampaignRepo>();
+        services.AddScoped<IChallengeRepo, ChallengeRepo>();
         services.AddScoped<ICultureRepo, CultureRepo>();
         services.AddScoped<IDbRepo, DbRepo>();
         services.AddScoped<IDonationRepo, DonationRepo>();
