@@ -36,7 +36,7 @@ public partial class Db
         } },
     };
 
-    public readonly List<FilterData> OrderTypes = new()
+    public readonly List<FilterData> ReportOrderTypes = new()
     {
         new() { FilterId = 1, Id = 1, Name = "Dine In" }, new() { FilterId = 1, Id = 2, Name = "Carry Out" }, new() { FilterId = 1, Id = 3, Name = "Delivery" },
     };
@@ -138,7 +138,7 @@ public partial class Db
                 data.Style = new() { S("S"), S("S"), S("I", 3), S("I", 3), S("%", 3) };
                 break;
             case 201:
-                var types = OrderTypes.Where(t => r.Filter is null or "" or "0" || r.Filter.Split(',').Contains(t.Id.ToString())).ToList();
+                var types = ReportOrderTypes.Where(t => r.Filter is null or "" or "0" || r.Filter.Split(',').Contains(t.Id.ToString())).ToList();
                 foreach (var d in days)
                     foreach (var t in types)
                     {
