@@ -60,7 +60,7 @@ public partial class Db
 
     // A store's feature rows: what was saved for it, else the brand's feature at its list price.
     public List<StoreFeature> FeaturesOf(string storeKey) => Features.Select(f =>
-        StoreFeatureRows.GetValueOrDefault(storeKey, new()).FirstOrDefault(x => x.FeatureId == f.FeatureId) is { } saved
-            ? new StoreFeature { StoreFeatureId = saved.StoreFeatureId, FeatureId = f.FeatureId, Feature = f, MonthlyCost = saved.MonthlyCost, Purchased = saved.Purchased, ForceChainWide = f.BrandLevel }
-            : new StoreFeature { FeatureId = f.FeatureId, Feature = f, MonthlyCost = f.MonthlyCost, ForceChainWide = f.BrandLevel }).ToList();
+        StoreFeatureRows.GetValueOrDefault(storeKey, new()).FirstOrDefault(x => x.Feature?.FeatureId == f.FeatureId) is { } saved
+            ? new StoreFeature { Feature = f, MonthlyCost = saved.MonthlyCost, Purchased = saved.Purchased, ForceChainWide = f.BrandLevel }
+            : new StoreFeature { Feature = f, MonthlyCost = f.MonthlyCost, ForceChainWide = f.BrandLevel }).ToList();
 }
