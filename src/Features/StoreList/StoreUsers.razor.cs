@@ -406,7 +406,7 @@ public class StoreUsers : ComponentBase
                             IsPrimary = true,
                             Callback = EventCallback.Empty
                         }
-                    }, showCloseAction: true
+                    }, showCloseButton: true
                 );
             }
         }
