@@ -75,7 +75,7 @@ namespace App_ConsoleDx.Components {
                     await GridEditFormContext.Grid.SaveChangesAsync();
                 }), IsSubmit = true},
                 new MessageBox.MessageBoxButtonArgs {Caption = _localizer["No"], IsPrimary = false, Callback = EventCallback.Empty}
-            }, allowClose: true);
+            }, showCloseButton: true);
         }
 
         [Inject]
