@@ -1,0 +1,31 @@
+using App_ConsoleDx.Features.Roles;
+using App_ConsoleDx.Models.Misc;
+using App_ConsoleDx.Repos.Abstract;
+using App_ConsoleDx.Services;
+using App_ConsoleDx.Shared;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace App_ConsoleDx.Tests;
+
+public class RolesTests
+{
+    [Fact]
+    public void Roles_CreateRefusesAnEmptyNameThenStoresTheRoleWithItsPermissions()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "134");
+        var page = ctx.RenderPage<Roles>();
+        page.WaitForElement("#add-role-btn").Click();
+        var tree = page.WaitForElement(".menu-items-list").Id;
+        var perms = ctx.Services.GetRequiredService<IPermissionRepo>().GetPermissionsAsync().Result.Take(3)
+            .Select(p => new JSTreeItem { Id = p.Id, Name = p.PermissionName, ObjectType = ObjectType.Permission }).ToList();
+        page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO { TreeView = tree, Items = perms }));
+        page.Find("#save-role-btn").Click();
+        Assert.Contains("The name must be entered.", page.Markup);
+
+        page.Find("#role-name-input").Change("Night Shift");
+        page.Find("#save-role-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("Night Shift", page.Markup));
+        var role = ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync().Result.Single(r => r.Name == "Night Shift");
+        Assert.Equal(3, role.RolePermissions.Count);
+    }
+}
