@@ -49,7 +49,7 @@ public class DisperasionMap : ComponentBase
     IStoreRepo _storeRepo { get; set; }
 
     [Parameter]
-    public StoreDTOList Store { get; set; }
+    public Reports.StoreDTOList Store { get; set; }
     [Parameter]
     public string DelAreas { get; set; }
 

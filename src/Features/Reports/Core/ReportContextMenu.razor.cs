@@ -128,7 +128,8 @@ public class ReportContextMenu : LocalizedComponent
     private async Task OpenEmailSenderAsync()
     {
         // Does nothing if the popup reference has not been captured yet.
-        await _emailPopupRef?.OpenEmailSenderAsync(PageTitle, EmailSenderPopupType.ReportEmail);
+        if (_emailPopupRef is not null)
+            await _emailPopupRef.OpenEmailSenderAsync(PageTitle, EmailSenderPopupType.ReportEmail);
     }
 
     private async Task SendEmailWithXLSAsync() 

@@ -233,7 +233,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 builder.OpenComponent<ReportStores>(66);
                 builder.AddAttribute(67, "ClearReportData", EventCallback.Factory.Create<Task>(this, ClearReportData));
                 builder.AddAttribute(68, "GetFilterData", EventCallback.Factory.Create<Task>(this, GetFilterData));
-                builder.AddAttribute(69, "Filter", "_filterFromReport");
+                builder.AddAttribute(69, "Filter", _filterFromReport);
                 builder.AddAttribute(70, "StoreHierarchies", _storeHierList);
                 builder.AddAttribute(71, "StoresListOriginal", _storeList);
                 builder.AddAttribute(72, "PosWeekStartType", _posWeekStartDay);

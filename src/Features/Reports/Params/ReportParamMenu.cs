@@ -30,7 +30,7 @@ public class ReportParamMenu : ReportParamBase<int, KeyedItem<int>>
 
         switch (param)
         {
-            case ReportParamEnum.Store:
+            case ReportParamEnum.Stores:
                 var stores = (string[])value;
                 // Has content changed? no further action.
                 if (value is not null)
