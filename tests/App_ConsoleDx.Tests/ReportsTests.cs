@@ -1,0 +1,161 @@
+using App_ConsoleDx.Features.MainLayout;
+using App_ConsoleDx.Features.Reports.Core;
+using App_ConsoleDx.Models.Misc;
+using App_ConsoleDx.Services;
+using App_ConsoleDx.Shared;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace App_ConsoleDx.Tests;
+
+public class ReportsTests
+{
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+    private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId)
+    {
+        var page = ctx.RenderPage<Reports>(p => p.Add(x => x.PageIndex, reportId));
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".rp-period-btn")), Wait);
+        return page;
+    }
+
+    /// <summary>Ticks stores in the hierarchy tree, as its script reports a selection.</summary>
+    private static void SelectStores(ConsoleTestContext ctx, IRenderedComponent<MainLayout> page, params string[] keys)
+    {
+        page.WaitForAssertion(() => page.Find(".rp-stores div.form-control"), Wait);
+        var tree = page.Find(".rp-stores div.form-control").Id!;
+        var items = keys.Select(k => new JSTreeItem { Id = k, ObjectType = ObjectType.Store }).ToList();
+        page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO { TreeView = tree, Items = items }));
+    }
+
+    private static void Period(IRenderedComponent<MainLayout> page, string name) =>
+        page.FindAll(".rp-period-btn").First(b => b.TextContent == name).Click();
+
+    private static List<string[]> Rows(IRenderedComponent<MainLayout> page) =>
+        page.FindAll("table.rp-table tbody tr").Select(r => r.QuerySelectorAll("td.td_text").Select(c => c.TextContent).ToArray()).Where(r => r.Length > 0).ToList();
+
+    [Fact]
+    public void OpensAReportWithItsTitleStoresAndFilters()
+    {
+        using var ctx = new ConsoleTestContext();
+
+        var page = Open(ctx, 201);
+
+        page.WaitForAssertion(() => Assert.Contains("101 - Hillside", page.Markup), Wait);
+        Assert.Contains("Order Types", page.Markup);
+        Assert.Contains("Dine In", page.Find("select.rp-filter").InnerHtml);
+    }
+
+    [Fact]
+    public void RunWithoutStoresIsRefused()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = Open(ctx, 101);
+
+        Period(page, "Today");
+
+        page.WaitForAssertion(() => Assert.Contains("Select a store hierarchy.", page.Markup), Wait);
+        Assert.Empty(Rows(page));
+    }
+
+    [Fact]
+    public void RunsForTwoStoresOverAPeriodAndSorts()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = Open(ctx, 101);
+        SelectStores(ctx, page, "61wz", "1096284");
+
+        Period(page, "Last Week");
+
+        page.WaitForAssertion(() => Assert.Equal(14, Rows(page).Count), Wait);
+        Assert.Contains("Hillside", page.Markup);
+        Assert.Contains("Harbor", page.Markup);
+        page.FindAll("th").First(h => h.TextContent == "Orders").Click();
+        var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
+        Assert.Equal(orders.Order(), orders);
+    }
+
+    [Fact]
+    public void CsvReportIsDownloaded()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = Open(ctx, 102);
+        SelectStores(ctx, page, "61wz");
+
+        Period(page, "Today");
+
+        page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("downloadCSVFile"), Wait);
+        Assert.Contains(ctx.JSInterop.Invocations["appendCSVContentToDownload"], i => ((string)i.Arguments[0]!).Contains("\"Hillside\""));
+    }
+
+    [Fact]
+    public void EmailsTheReport()
+    {
+        using var ctx = new ConsoleTestContext();
+        ctx.JSInterop.Setup<string>("HtmlToTable").SetResult("<table></table>");
+        var page = Open(ctx, 101);
+        SelectStores(ctx, page, "61wz");
+        Period(page, "Today");
+        page.WaitForAssertion(() => Assert.NotEmpty(Rows(page)), Wait);
+
+        page.FindAll("button").First(b => b.TextContent.Contains("Email")).Click();
+        var inputs = page.FindAll(".dxbl-popup input, .dxbl-popup textarea, dialog input, dialog textarea");
+        inputs[0].Change("boss@example.com");
+        inputs[1].Change("Sales");
+        page.FindAll("textarea").Last().Change("Attached.");
+        page.FindAll("button").First(b => b.TextContent == "Send").Click();
+
+        page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("renderToast"), Wait);
+    }
+
+    [Fact]
+    public void MenuParametersNarrowTheReport()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = Open(ctx, 103);
+        SelectStores(ctx, page, "61wz");
+        page.WaitForAssertion(() => Assert.Contains("Drinks", page.FindAll("select.form-select")[1].InnerHtml), Wait);
+
+        var menu = page.FindAll("select.form-select")[1];
+        menu.Change(menu.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value"));
+        page.WaitForAssertion(() => Assert.Contains("Soda", page.FindAll("select.form-select")[2].InnerHtml), Wait);
+        var item = page.FindAll("select.form-select")[2];
+        item.Change(item.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value"));
+        page.Find("button.run-button").Click();
+
+        page.WaitForAssertion(() => Assert.Single(Rows(page)), Wait);
+        Assert.Equal("Soda", Rows(page)[0][0]);
+    }
+
+    [Fact]
+    public void ChallengeListNarrowsTheReport()
+    {
+        using var ctx = new ConsoleTestContext();
+        var page = Open(ctx, 104);
+        SelectStores(ctx, page, "61wz", "1096284");
+        page.WaitForAssertion(() => Assert.Contains("Fast Delivery", page.Markup), Wait);
+
+        var list = page.FindAll("select").First(s => s.InnerHtml.Contains("Fast Delivery"));
+        list.Change(list.QuerySelectorAll("option").First(o => o.TextContent == "Fast Delivery").GetAttribute("value"));
+        Period(page, "Today");
+
+        page.WaitForAssertion(() => Assert.Equal(2, Rows(page).Count), Wait);
+        Assert.All(Rows(page), r => Assert.Equal("Fast Delivery", r[1]));
+    }
+
+    [Fact]
+    public void DispersionMapPlacesTheStoreAndItsOrders()
+    {
+        using var ctx = new ConsoleTestContext();
+        var map = ctx.JSInterop.SetupModule("./js/disperasionMap.js");
+        var page = Open(ctx, 150087);
+        page.WaitForAssertion(() => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), Wait);
+
+        page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside").Click();
+        Period(page, "Today");
+
+        page.WaitForAssertion(() => Assert.Contains(map.Invocations["reloadMarkers"], i => ((string)i.Arguments[0]!).Contains("Order")), Wait);
+        var markers = Newtonsoft.Json.Linq.JArray.Parse((string)map.Invocations["reloadMarkers"].Last().Arguments[0]!);
+        Assert.True(markers.Count >= 3);
+        Assert.NotNull((double?)markers[0]["Location"]!["Lat"]);
+    }
+}
