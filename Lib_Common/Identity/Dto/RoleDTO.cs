@@ -22,6 +22,7 @@ public class RolePermissionDTO
 
 public class PermissionDTO
 {
+    public string Id { get; set; }
     public string PermissionName { get; set; }
     public string Code { get; set; }
 }

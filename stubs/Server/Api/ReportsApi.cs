@@ -23,7 +23,7 @@ public class ReportsApi : IApiArea
         {
             ctx.UserId();
             var ids = db.FindReport(reportId)?.Filters?.Filters.Select(f => f.Id).ToList() ?? new();
-            return db.OrderTypes.Where(o => ids.Contains(o.FilterId));
+            return db.ReportOrderTypes.Where(o => ids.Contains(o.FilterId));
         });
         api.MapPost("/Report/report/", (HttpContext ctx, ReportRequest req) =>
         {
