@@ -2,6 +2,8 @@ using App_ConsoleDx;
 using App_ConsoleDx.Auth;
 using App_ConsoleDx.Repos;
 using App_ConsoleDx.Repos.Abstract;
+using App_ConsoleDx.Repos.Mock;
+using App_ConsoleDx.Repos.Mock.Store;
 using App_ConsoleDx.Repos.Shared;
 using App_ConsoleDx.Services;
 using App_ConsoleDx.Shared;
@@ -14,10 +16,16 @@ builder.RootComponents.Add<App>("#app");
 builder.RootComponents.Add<HeadOutlet>("head::after");
 
 builder.Services.AddScoped(sp => new HttpClient { BaseAddress = new Uri(builder.HostEnvironment.BaseAddress) });
-builder.Services.AddOidcAuthentication(options => builder.Configuration.Bind("Oidc", options.ProviderOptions))
-    .AddAccountClaimsPrincipalFactory<UserClaimsFactory>();
+var useMockRepos = builder.Configuration.GetValue<bool>("UseMockRepos");
+var authentication = builder.Services.AddOidcAuthentication(options => builder.Configuration.Bind("Oidc", options.ProviderOptions));
+if (useMockRepos)
+    authentication.AddAccountClaimsPrincipalFactory<MockUserClaimsFactory>();
+else
+    authentication.AddAccountClaimsPrincipalFactory<UserClaimsFactory>();
 builder.Services.AddCascadingAuthenticationState();
 Program.AddConsoleServices(builder.Services, builder.Configuration);
+if (useMockRepos)
+    Program.AddMockRepos(builder.Services);
 
 await builder.Build().RunAsync();
 
@@ -62,5 +70,27 @@ public partial class Program
         services.AddScoped<IUserProfileRepo, UserProfileRepo>();
         services.AddScoped<IUserRepo, UserRepo>();
         services.AddScoped<IUserStoresRepo, UserStoresRepo>();
+    }
+
+    /// <summary>
+    /// The mock repos and their stores, in place of the HTTP repos that have one.
+    /// </summary>
+    public static void AddMockRepos(IServiceCollection services)
+    {
+        services.AddScoped<UsersStore>();
+        services.AddScoped<RolesStore>();
+        services.AddScoped<UserStoresStore>();
+        services.AddScoped<StoreHierarchyStore>();
+        services.AddScoped<StoreHierarchyFoldersStore>();
+
+        services.AddScoped<IBrandRepo, Mock_BrandRepo>();
+        services.AddScoped<IPermissionRepo, Mock_PermissionRepo>();
+        services.AddScoped<IRoleRepo, Mock_RoleRepo>();
+        services.AddScoped<ISideBarMenuItemsRepo, Mock_SideBarMenuItemsRepo>();
+        services.AddScoped<IStoreHierarchyRepo, Mock_StoreHierarchyRepo>();
+        services.AddScoped<IStoreRepo, Mock_StoreRepo>();
+        services.AddScoped<IUserProfileRepo, Mock_UserProfileRepo>();
+        services.AddScoped<IUserRepo, Mock_UserRepo>();
+        services.AddScoped<IUserStoresRepo, Mock_UserStoresRepo>();
     }
 }

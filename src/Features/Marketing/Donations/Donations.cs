@@ -36,4 +36,11 @@ public class Donations
     {
         public override bool IsValid(object? value) => value is not decimal d || d >= 0;
     }
+
+    /// <summary>
+    /// A donor's participation as the mock store reads it.
+    /// </summary>
+    public class EditParticpate
+    {
+    }
 }

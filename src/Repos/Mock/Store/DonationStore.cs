@@ -1,5 +1,5 @@
 namespace App_ConsoleDx.Repos.Mock.Store;
-using App_ConsoleDx.Features.Marketing.Donations.Donations;
+using static App_ConsoleDx.Features.Marketing.Donations.Donations;
 using Lib_Common.Shared.Dto;
 using System.Diagnostics.CodeAnalysis;
 
