@@ -17,7 +17,6 @@ public class RolePermissionDTO
 {
     public string RoleId { get; set; }
     public string PermissionId { get; set; }
-    public RoleDTO Role { get; set; }
     public PermissionDTO Permission { get; set; }
 }
 

@@ -77,6 +77,7 @@ public class CustomerTypeDTO
 public class CampaignEditDataDTO
 {
     public List<CouponDTO> Coupons { get; set; } = new();
+    public List<CustomerTypeDTO> CustomerTypes { get; set; } = new();
 }
 
 public enum TimeBucket
@@ -149,6 +150,7 @@ public class CampaignRunEngagementStoreDTO
 
 public class ChallengeDTO
 {
+    public int Id { get; set; }
     public IEnumerable<LocalizedText> Names { get; set; } = new List<LocalizedText>();
     public string LocalizedName { get; set; }
 }

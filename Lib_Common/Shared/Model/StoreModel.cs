@@ -22,8 +22,6 @@ public enum FeaturePaymentType
 
 public class StoreFeature
 {
-    public int? StoreFeatureId { get; set; }
-    public int FeatureId { get; set; }
     public FeatureDTO Feature { get; set; }
     public decimal MonthlyCost { get; set; }
     public bool Purchased { get; set; }
@@ -32,7 +30,9 @@ public class StoreFeature
 
 public enum StoreCreateAction
 {
-    FirstOne
+    FirstOne,
+    NewGroup = -2,
+    CorporateGroup = -1
 }
 
 public class CopyFromOption

@@ -15,30 +15,26 @@ public class StoresApi : IApiArea
         StoreDTO Out(StoreDTO s) { s.StoreFeatures = db.FeaturesOf(s.StoreKey); return s; }
         IResult NotFound(string key) => Results.Json(new ErrorModelDTO { Message = $"Store {key} not found." }, statusCode: 404);
 
-        api.MapGet("/store", (HttpContext ctx) => { ctx.UserId(); return db.Stores.Select(Out).ToList(); });
-        api.MapGet("/store/brand/{brandId}", (HttpContext ctx, string brandId) =>
+        api.MapGet("/store", () => db.Stores.Select(Out).ToList());
+        api.MapGet("/store/brand/{brandId}", (string brandId) =>
         {
-            ctx.UserId();
-            lock (db) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
+            lock (db.Lock) return db.Stores.Where(x => x.BrandId == brandId).Select(Out).ToList();
         });
-        api.MapGet("/store/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/store/{key}", (string key) =>
         {
-            ctx.UserId();
-            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
+            lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s ? Results.Ok(Out(s)) : NotFound(key);
         });
-        api.MapGet("/store/{brand}/{key}", (HttpContext ctx, string brand, string key) =>
+        api.MapGet("/store/{brand}/{key}", (string brand, string key) =>
         {
-            ctx.UserId();
-            lock (db) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
+            lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
                 ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key) })
                 : NotFound(key);
         });
-        api.MapPost("/store", (HttpContext ctx, StorePos_CreateDTO dto) =>
+        api.MapPost("/store", (StorePos_CreateDTO dto) =>
         {
-            ctx.UserId();
             if (string.IsNullOrWhiteSpace(dto.Name) || string.IsNullOrWhiteSpace(dto.StoreCode))
                 return Results.Json(new ErrorModelDTO { Message = "A store needs a code and a name." }, statusCode: 400);
-            lock (db)
+            lock (db.Lock)
             {
                 var s = new StoreDTO
                 {
@@ -50,10 +46,9 @@ public class StoresApi : IApiArea
                 return Results.Ok(Out(s));
             }
         });
-        api.MapPatch("/store", (HttpContext ctx, StorePos_UpdateDTO dto) =>
+        api.MapPatch("/store", (StorePos_UpdateDTO dto) =>
         {
-            ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
                 db.StoreFeatureRows[dto.StoreKey] = dto.Features ?? new();
@@ -61,15 +56,13 @@ public class StoresApi : IApiArea
             }
         });
 
-        api.MapGet("/store/bank/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/store/bank/{key}", (string key) =>
         {
-            ctx.UserId();
-            lock (db) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
+            lock (db.Lock) return Results.Ok(db.StoreBanking.GetValueOrDefault(key));
         });
-        api.MapPost("/store/bank", (HttpContext ctx, StoreBankingDTO dto) =>
+        api.MapPost("/store/bank", (StoreBankingDTO dto) =>
         {
-            ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 if (!db.Stores.Any(x => x.StoreKey == dto.StoreKey)) return NotFound(dto.StoreKey);
                 db.StoreBanking[dto.StoreKey] = dto;
@@ -77,17 +70,15 @@ public class StoresApi : IApiArea
             }
         });
 
-        api.MapGet("/feature", (HttpContext ctx) => { ctx.UserId(); return db.Features; });
+        api.MapGet("/feature", () => db.Features);
 
-        api.MapGet("/user/store_users/{key}", (HttpContext ctx, string key) =>
+        api.MapGet("/user/store_users/{key}", (string key) =>
         {
-            ctx.UserId();
-            lock (db) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
+            lock (db.Lock) return new StoreUsersDTO { StoreKey = key, Users = db.UserStoreLinks.Where(x => x.StoreKey == key).Select(x => x.UserId).ToList() };
         });
-        api.MapPost("/user/store_users/{key}", (HttpContext ctx, string key, StoreUsersDTO dto) =>
+        api.MapPost("/user/store_users/{key}", (string key, StoreUsersDTO dto) =>
         {
-            ctx.UserId();
-            lock (db)
+            lock (db.Lock)
             {
                 db.UserStoreLinks.RemoveAll(x => x.StoreKey == key);
                 db.UserStoreLinks.AddRange((dto.Users ?? new()).Select(u => (u, key)));
