@@ -46,6 +46,10 @@ public class CouponsApi : IApiArea
         {
             if (post.Action != PushAction.Delete && !db.Coupons.Any(c => c.CouponId == post.Push.Data?.Object?.CouponId))
                 return Results.BadRequest(new ErrorModelDTO { Message = "Unknown coupon." });
+            // A pushed code is stored as activated; codes the push leaves alone are not stored.
+            if (post.Push.Data?.Object is { } info)
+                info.CouponInfoCodeChannels = info.CouponInfoCodeChannels.Where(c => c.Action != CouponCodeActivateAction.None)
+                    .Select(c => { if (c.Action == CouponCodeActivateAction.Push) c.Action = CouponCodeActivateAction.Activate; return c; }).ToList();
             return db.Execute(db.CouponPushes, post, ctx.UserId()) is { } p ? Results.Ok(p) : Results.NoContent();
         });
     }

@@ -16,6 +16,9 @@ using Lib_Common.Shared.DataPush;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
+using Microsoft.AspNetCore.Components.Rendering;
+using Microsoft.AspNetCore.Components.Web;
+using Lib_Common.Shared.Exceptions;
 using Microsoft.Extensions.Localization;
 using Microsoft.JSInterop;
 using Newtonsoft.Json;
@@ -32,6 +35,14 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons {
 
         [Inject] private ICouponRepo _couponRepo { get; set; } = null!;
         [Inject] private IGeoRepo _geoRepo { get; set; } = null!;
+        [Inject] private IStoreHierarchyRepo _hierRepo { get; set; } = null!;
+        private PushCoupon _pushCoupon = null!;
+        private PushScheduler PushSchedulerRef { get; set; } = null!;
+        private ValidationPopup _validationPopupRef = null!;
+        private DxGrid _grid = null!;
+        private DxContextMenu _contextMenu = null!;
+        private DeactivateCoupon _deactivateRef = null!;
+        private bool _validPopupOpen;
         private bool _isNewEntity;
 
         [Parameter]
@@ -85,6 +96,120 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons {
         private DateTime _posStartDate;
         private DateTime _posEndDate;
         #endregion
+
+        protected override async Task OnInitializedAsync()
+        {
+            try
+            {
+                AppState.InProgress = true;
+                var brandId = AppState.User.Brand.BrandId;
+                _couponPushes = new((await _couponRepo.GetCouponPushesAsync(brandId)).Select(x => ConsoleModelConvertor.CouponPushFromDTO(x, AppState.Culture)));
+                var data = await _couponRepo.GetCouponGlobalDataAsync(brandId);
+                _couponDtos = data.Coupons;
+                _coupons = data.Coupons.Select(x => ConsoleModelConvertor.CouponFromDTO(x, AppState.Culture)).ToList();
+                _orderTypes = data.OrderTypes;
+                _orderSubTypes = data.OrderSubTypes;
+                _allStores = data.Stores.ToDictionary(x => x.StoreKey);
+                _hiers = await _hierRepo.GetStoreHierarchiesAsync() ?? new();
+            }
+            catch (ApiException aex)
+            {
+                apiExHandler.HandleApiException(aex);
+            }
+            finally
+            {
+                AppState.InProgress = false;
+            }
+        }
+
+        /// <summary>
+        /// Selects the coupon and loads its codes per channel; its validity bounds the activation dates.
+        /// </summary>
+        private async Task GetCouponEditDataAsync(Coupon coupon)
+        {
+            _pushCoupon.SelectedCoupon = _coupons.FirstOrDefault(x => x.CouponId == coupon.CouponId) ?? coupon;
+            _posStartDate = coupon.StartDate;
+            _posEndDate = coupon.EndDate;
+            var data = await _couponRepo.GetCouponEditDataAsync(AppState.User.Brand.BrandId, coupon.CouponId, _isNewEntity ? null : _pushCoupon.PushId);
+            _couponChannelsListsOriginal = ConcatCouponsAndChannels(data.Codes, data.Channels, data.Summaries);
+            _couponChannelsLists = DeepCopy.CloneJson(_couponChannelsListsOriginal);
+            _couponCodesOriginal = GetActiveCodes(_couponChannelsLists);
+            OnSearchCodeInput();
+        }
+
+        private async Task SelectCouponAsync(Coupon coupon)
+        {
+            if (coupon == null) return;
+            try
+            {
+                AppState.InProgress = true;
+                await GetCouponEditDataAsync(coupon);
+                _couponSelCss = "show";
+            }
+            catch (ApiException aex)
+            {
+                apiExHandler.HandleApiException(aex);
+            }
+            finally
+            {
+                AppState.InProgress = false;
+            }
+        }
+
+        private void BuildCouponHeaderItemContent(RenderTreeBuilder builder) => BuildSelectCodesItem(builder);
+
+        private async Task ShowContextMenu(MouseEventArgs e, int pushId)
+        {
+            _pushCoupon = new PushCoupon(this) { PushId = pushId };
+            _contextMenuItems = new()
+            {
+                new() { Name = "Edit", Text = "Edit" },
+                new() { Name = "Deactivate", Text = "Deactivate Coupon" },
+                new() { Name = "Remove", Text = "Deactivate & Remove Coupon" }
+            };
+            await _contextMenu.ShowAsync(e);
+        }
+
+        private async Task CtxtMIClick(ContextMenuItemClickEventArgs args)
+        {
+            if (args.ItemInfo.Name == "Edit")
+                await _grid.StartEditDataItemAsync(_couponPushes.First(x => x.PushId == _pushCoupon.PushId));
+            else
+                await _deactivateRef.OpenDlg(args.ItemInfo.Name == "Remove");
+        }
+
+        /// <summary>
+        /// Pushes the deactivation of the menu row's coupon to the stores picked in the dialog.
+        /// </summary>
+        private async Task DeactivateAsync(DeactivateCoupon.DeactivateCouponObj obj)
+        {
+            var row = _couponPushes.First(x => x.PushId == _pushCoupon.PushId);
+            var push = CreatePushTypedDto(new PushCoupon(this) { SelectedHier = obj.Hier, SelectedStores = obj.SelectedStores ?? new() });
+            push.Data = new CouponPushMeta
+            {
+                Object = new CouponPushInfo
+                {
+                    Coupon = row.Data.Object.Coupon,
+                    CouponId = row.Data.Object.CouponId,
+                    ActivationStatus = obj.IsRemoved ? BoolAttribAction.DeactivateOptions : BoolAttribAction.No,
+                    BackOfficeVisibility = BoolAttribAction.None
+                }
+            };
+            try
+            {
+                AppState.InProgress = true;
+                _isNewEntity = true;
+                await ExecuteAction(PushAction.Push, push);
+            }
+            catch (ApiException aex)
+            {
+                apiExHandler.HandleApiException(aex);
+            }
+            finally
+            {
+                AppState.InProgress = false;
+            }
+        }
 
         /// <summary>
         /// Finish the updated options to push job

@@ -314,8 +314,8 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
             // is set.
             savedEntity.Data.Object.BoxTopperValidDays = (short)(modelEntity.Data.Object.IsBoxTopper ? modelEntity.SelectedBtDay : 0);
             // Code channels are sent only when activation is Activate or None; any other status
-            // sends an empty list. Codes marked ToDeactivate are left out. ToActivate codes become
-            // Push and all others None.
+            // sends an empty list. Codes marked ToDeactivate are left out. Active (YesDefault) codes
+            // become Push and all others None.
             savedEntity.Data.Object.CouponInfoCodeChannels = 
                 modelEntity.Data.Object.ActivationStatus == BoolAttribAction.Activate || 
                 modelEntity.Data.Object.ActivationStatus == BoolAttribAction.None ? 
@@ -324,7 +324,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
                     .Select(z => new CouponInfoCodeChannel
                     {
                         ChannelId = x.ChannelId,
-                        Action = z.CodeStatus == BoolAttribAction.ToActivate ? 
+                        Action = z.CodeStatus == BoolAttribAction.YesDefault ? 
                             CouponCodeActivateAction.Push : CouponCodeActivateAction.None,
                         CouponCodeId = z.CouponCodeId,
                         Cost = z.Cost,

@@ -32,6 +32,9 @@ public class DeactivateCoupon : ComponentBase
     [Parameter]
     public EventCallback<List<StoreHierarchyDTO>> HiersChanged { get; set; }
 
+    [Parameter]
+    public EventCallback<DeactivateCouponObj> Submitted { get; set; }
+
     private bool _validPopupOpen;
     private EditContext _editContext;
     private DeactivateCouponObj _entity;
@@ -146,13 +149,15 @@ public class DeactivateCoupon : ComponentBase
         builder.CloseComponent();
     }
 
-    private void Submit()
+    private async Task Submit()
     {
         // Validation applies the DataAnnotations rules, such as a required hierarchy. On failure
         // the dialog stays open and the validation popup is shown instead.
         if (_editContext.Validate())
         {
-            // After a successful submit the entity is reset and the dialog is hidden.
+            // After a successful submit the entity is handed to the host, reset, and the dialog is hidden.
+            _entity.IsRemoved = _isRemove;
+            await Submitted.InvokeAsync(_entity);
             _entity = new();
             _isVisible = false;
         }
