@@ -40,18 +40,13 @@ public class ConsoleTestContext : BunitContext
     /// <summary>
     /// Renders page T as the body of the main layout, as the router does, and waits for the layout to load the user.
     /// </summary>
-    public IRenderedComponent<MainLayout> RenderPage<T>(Action<ComponentParameterCollectionBuilder<T>>? parameters = null) where T : IComponent
+    public IRenderedComponent<MainLayout> RenderPage<T>(params (string Name, object Value)[] parameters) where T : IComponent
     {
         var layout = Render<MainLayout>(p => p.Add(x => x.Body, (RenderFragment)(b =>
         {
             b.OpenComponent<T>(0);
-            if (parameters != null)
-            {
-                var builder = new ComponentParameterCollectionBuilder<T>(parameters);
-                var seq = 1;
-                foreach (var param in builder.Build())
-                    b.AddAttribute(seq++, param.Name!, param.Value);
-            }
+            foreach (var (name, value) in parameters)
+                b.AddAttribute(1, name, value);
             b.CloseComponent();
         })));
         layout.WaitForState(() => Services.GetRequiredService<App_ConsoleDx.Services.AppStateService>().User != null, TimeSpan.FromSeconds(10));
