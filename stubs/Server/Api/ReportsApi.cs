@@ -19,11 +19,11 @@ public class ReportsApi : IApiArea
 
         api.MapGet("/Report/reports", (HttpContext ctx) => { ctx.UserId(); return db.ReportGroups; });
         api.MapGet("/Report/singleReport/", (HttpContext ctx, int id) => { ctx.UserId(); return Results.Ok(db.FindReport(id)); });
-        api.MapGet("/Report/filters/", (HttpContext ctx, int reportId) =>
+        api.MapGet("/Report/filters/", (HttpContext ctx, int reportId, string? cultureCode) =>
         {
             ctx.UserId();
             var ids = db.FindReport(reportId)?.Filters?.Filters.Select(f => f.Id).ToList() ?? new();
-            return db.OrderTypes.Where(o => ids.Contains(o.FilterId));
+            return db.OrderTypeFilter(cultureCode).Where(o => ids.Contains(o.FilterId));
         });
         api.MapPost("/Report/report/", (HttpContext ctx, ReportRequest req) =>
         {

@@ -27,7 +27,7 @@ public class StoresApi : IApiArea
         api.MapGet("/store/{brand}/{key}", (string brand, string key) =>
         {
             lock (db.Lock) return db.Stores.FirstOrDefault(x => x.StoreKey == key) is { } s
-                ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key) })
+                ? Results.Ok(new StorePosDTO { StoreMenuGroupName = db.StoreMenuGroups.GetValueOrDefault(key), Latitude = db.StoreLocation(key).Lat, Longitude = db.StoreLocation(key).Lng })
                 : NotFound(key);
         });
         api.MapPost("/store", (StorePos_CreateDTO dto) =>

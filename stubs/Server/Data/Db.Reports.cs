@@ -36,10 +36,9 @@ public partial class Db
         } },
     };
 
-    public readonly List<FilterData> OrderTypes = new()
-    {
-        new() { FilterId = 1, Id = 1, Name = "Dine In" }, new() { FilterId = 1, Id = 2, Name = "Carry Out" }, new() { FilterId = 1, Id = 3, Name = "Delivery" },
-    };
+    /// <summary>The values of the reports' filter 1, "Order Type": the order types.</summary>
+    public List<FilterData> OrderTypeFilter(string? culture) =>
+        OrderTypes.Select(t => new FilterData { FilterId = 1, Id = t.OrderTypeId, Name = Text(t.Names, culture) }).ToList();
 
     /// <summary>Menus and their items (id, name).</summary>
     public readonly List<(MenuDTO Menu, List<ItemDTO> Items)> Menus = new()
@@ -138,7 +137,7 @@ public partial class Db
                 data.Style = new() { S("S"), S("S"), S("I", 3), S("I", 3), S("%", 3) };
                 break;
             case 201:
-                var types = OrderTypes.Where(t => r.Filter is null or "" or "0" || r.Filter.Split(',').Contains(t.Id.ToString())).ToList();
+                var types = OrderTypeFilter(r.CultureCode).Where(t => r.Filter is null or "" or "0" || r.Filter.Split(',').Contains(t.Id.ToString())).ToList();
                 foreach (var d in days)
                     foreach (var t in types)
                     {
