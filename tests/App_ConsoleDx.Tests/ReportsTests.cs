@@ -11,10 +11,10 @@ public class ReportsTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId)
+    private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId, string title)
     {
         var page = ctx.RenderPage<Reports>(p => p.Add(x => x.PageIndex, reportId));
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".rp-period-btn")), Wait);
+        page.WaitForAssertion(() => Assert.Equal(title, page.Find(".rp-periods-container > div").TextContent), Wait);
         return page;
     }
 
@@ -25,7 +25,10 @@ public class ReportsTests
         var tree = page.Find(".rp-stores div.form-control").Id!;
         var items = keys.Select(k => new JSTreeItem { Id = k, ObjectType = ObjectType.Store }).ToList();
         page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO { TreeView = tree, Items = items }));
+        page.WaitForState(() => page.FindComponent<ReportStores>().Instance.GetSelectedStores().Count == keys.Length, Wait);
     }
+
+    private static AngleSharp.Dom.IElement Combo(IRenderedComponent<MainLayout> page, int index) => page.FindAll(".rp-periods-container select.form-select")[index];
 
     private static void Period(IRenderedComponent<MainLayout> page, string name) =>
         page.FindAll(".rp-period-btn").First(b => b.TextContent == name).Click();
@@ -38,18 +41,17 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
 
-        var page = Open(ctx, 201);
+        var page = Open(ctx, 201, "Order Types");
 
-        page.WaitForAssertion(() => Assert.Contains("101 - Hillside", page.Markup), Wait);
-        Assert.Contains("Order Types", page.Markup);
-        Assert.Contains("Dine In", page.Find("select.rp-filter").InnerHtml);
+        Assert.Contains("101 - Hillside", page.Markup);
+        Assert.Contains("Delivery", page.Find("select.rp-filter").InnerHtml);
     }
 
     [Fact]
     public void RunWithoutStoresIsRefused()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
 
         Period(page, "Today");
 
@@ -61,7 +63,7 @@ public class ReportsTests
     public void RunsForTwoStoresOverAPeriodAndSorts()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
         SelectStores(ctx, page, "61wz", "1096284");
 
         Period(page, "Last Week");
@@ -70,6 +72,7 @@ public class ReportsTests
         Assert.Contains("Hillside", page.Markup);
         Assert.Contains("Harbor", page.Markup);
         page.FindAll("th").First(h => h.TextContent == "Orders").Click();
+
         var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
         Assert.Equal(orders.Order(), orders);
     }
@@ -78,7 +81,7 @@ public class ReportsTests
     public void CsvReportIsDownloaded()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 102);
+        var page = Open(ctx, 102, "Sales Export");
         SelectStores(ctx, page, "61wz");
 
         Period(page, "Today");
@@ -92,7 +95,7 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
         ctx.JSInterop.Setup<string>("HtmlToTable").SetResult("<table></table>");
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
         SelectStores(ctx, page, "61wz");
         Period(page, "Today");
         page.WaitForAssertion(() => Assert.NotEmpty(Rows(page)), Wait);
@@ -111,14 +114,14 @@ public class ReportsTests
     public void MenuParametersNarrowTheReport()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 103);
+        var page = Open(ctx, 103, "Menu Item Sales");
         SelectStores(ctx, page, "61wz");
-        page.WaitForAssertion(() => Assert.Contains("Drinks", page.FindAll("select.form-select")[1].InnerHtml), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Drinks", Combo(page, 0).InnerHtml), Wait);
 
-        var menu = page.FindAll("select.form-select")[1];
+        var menu = Combo(page, 0);
         menu.Change(menu.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value"));
-        page.WaitForAssertion(() => Assert.Contains("Soda", page.FindAll("select.form-select")[2].InnerHtml), Wait);
-        var item = page.FindAll("select.form-select")[2];
+        page.WaitForAssertion(() => Assert.Contains("Soda", Combo(page, 1).InnerHtml), Wait);
+        var item = Combo(page, 1);
         item.Change(item.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value"));
         page.Find("button.run-button").Click();
 
@@ -130,7 +133,7 @@ public class ReportsTests
     public void ChallengeListNarrowsTheReport()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 104);
+        var page = Open(ctx, 104, "Challenge Results");
         SelectStores(ctx, page, "61wz", "1096284");
         page.WaitForAssertion(() => Assert.Contains("Fast Delivery", page.Markup), Wait);
 
@@ -147,7 +150,7 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
         var map = ctx.JSInterop.SetupModule("./js/disperasionMap.js");
-        var page = Open(ctx, 150087);
+        var page = Open(ctx, 150087, "Dispersion Map");
         page.WaitForAssertion(() => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), Wait);
 
         page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside").Click();
