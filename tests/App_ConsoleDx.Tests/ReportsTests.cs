@@ -30,8 +30,12 @@ public class ReportsTests
 
     private static AngleSharp.Dom.IElement Combo(IRenderedComponent<MainLayout> page, int index) => page.FindAll(".rp-periods-container select.form-select")[index];
 
+    /// <summary>Acts on an element found afresh, again after a render that replaced it.</summary>
+    private static void Do(IRenderedComponent<MainLayout> page, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
+        page.WaitForAssertion(() => act(find()), Wait);
+
     private static void Period(IRenderedComponent<MainLayout> page, string name) =>
-        page.FindAll(".rp-period-btn").First(b => b.TextContent == name).Click();
+        Do(page, () => page.FindAll(".rp-period-btn").First(b => b.TextContent == name), e => e.Click());
 
     private static List<string[]> Rows(IRenderedComponent<MainLayout> page) =>
         page.FindAll("table.rp-table tbody tr").Select(r => r.QuerySelectorAll("td.td_text").Select(c => c.TextContent).ToArray()).Where(r => r.Length > 0).ToList();
@@ -71,7 +75,7 @@ public class ReportsTests
         page.WaitForAssertion(() => Assert.Equal(14, Rows(page).Count), Wait);
         Assert.Contains("Hillside", page.Markup);
         Assert.Contains("Harbor", page.Markup);
-        page.FindAll("th").First(h => h.TextContent == "Orders").Click();
+        Do(page, () => page.FindAll("th").First(h => h.TextContent == "Orders"), e => e.Click());
 
         var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
         Assert.Equal(orders.Order(), orders);
@@ -100,12 +104,12 @@ public class ReportsTests
         Period(page, "Today");
         page.WaitForAssertion(() => Assert.NotEmpty(Rows(page)), Wait);
 
-        page.FindAll("button").First(b => b.TextContent.Contains("Email")).Click();
-        var inputs = page.FindAll(".dxbl-popup input, .dxbl-popup textarea, dialog input, dialog textarea");
-        inputs[0].Change("boss@example.com");
-        inputs[1].Change("Sales");
-        page.FindAll("textarea").Last().Change("Attached.");
-        page.FindAll("button").First(b => b.TextContent == "Send").Click();
+        Do(page, () => page.FindAll("button").First(b => b.TextContent.Contains("Email")), e => e.Click());
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("textarea")), Wait);
+        Do(page, () => page.FindAll("input")[^2], e => e.Change("boss@example.com"));
+        Do(page, () => page.FindAll("input")[^1], e => e.Change("Sales"));
+        Do(page, () => page.FindAll("textarea")[^1], e => e.Change("Attached."));
+        Do(page, () => page.FindAll("button").First(b => b.TextContent == "Send"), e => e.Click());
 
         page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("renderToast"), Wait);
     }
@@ -118,12 +122,10 @@ public class ReportsTests
         SelectStores(ctx, page, "61wz");
         page.WaitForAssertion(() => Assert.Contains("Drinks", Combo(page, 0).InnerHtml), Wait);
 
-        var menu = Combo(page, 0);
-        menu.Change(menu.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value"));
+        Do(page, () => Combo(page, 0), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value")));
         page.WaitForAssertion(() => Assert.Contains("Soda", Combo(page, 1).InnerHtml), Wait);
-        var item = Combo(page, 1);
-        item.Change(item.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value"));
-        page.Find("button.run-button").Click();
+        Do(page, () => Combo(page, 1), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value")));
+        Do(page, () => page.Find("button.run-button"), e => e.Click());
 
         page.WaitForAssertion(() => Assert.Single(Rows(page)), Wait);
         Assert.Equal("Soda", Rows(page)[0][0]);
@@ -137,8 +139,7 @@ public class ReportsTests
         SelectStores(ctx, page, "61wz", "1096284");
         page.WaitForAssertion(() => Assert.Contains("Fast Delivery", page.Markup), Wait);
 
-        var list = page.FindAll("select").First(s => s.InnerHtml.Contains("Fast Delivery"));
-        list.Change(list.QuerySelectorAll("option").First(o => o.TextContent == "Fast Delivery").GetAttribute("value"));
+        Do(page, () => page.FindAll("select").First(s => s.InnerHtml.Contains("Fast Delivery")), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Fast Delivery").GetAttribute("value")));
         Period(page, "Today");
 
         page.WaitForAssertion(() => Assert.Equal(2, Rows(page).Count), Wait);
@@ -153,7 +154,7 @@ public class ReportsTests
         var page = Open(ctx, 150087, "Dispersion Map");
         page.WaitForAssertion(() => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), Wait);
 
-        page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside").Click();
+        Do(page, () => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), e => e.Click());
         Period(page, "Today");
 
         page.WaitForAssertion(() => Assert.Contains(map.Invocations["reloadMarkers"], i => ((string)i.Arguments[0]!).Contains("Order")), Wait);
