@@ -11,10 +11,10 @@ public class ReportsTests
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-    private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId)
+    private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId, string title)
     {
         var page = ctx.RenderPage<Reports>(p => p.Add(x => x.PageIndex, reportId));
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".rp-period-btn")), Wait);
+        page.WaitForAssertion(() => Assert.Equal(title, page.Find(".rp-periods-container > div").TextContent), Wait);
         return page;
     }
 
@@ -25,10 +25,17 @@ public class ReportsTests
         var tree = page.Find(".rp-stores div.form-control").Id!;
         var items = keys.Select(k => new JSTreeItem { Id = k, ObjectType = ObjectType.Store }).ToList();
         page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO { TreeView = tree, Items = items }));
+        page.WaitForState(() => page.FindComponent<ReportStores>().Instance.GetSelectedStores().Count == keys.Length, Wait);
     }
 
+    private static AngleSharp.Dom.IElement Combo(IRenderedComponent<MainLayout> page, int index) => page.FindAll(".rp-periods-container select.form-select")[index];
+
+    /// <summary>Acts on an element found afresh, again after a render that replaced it.</summary>
+    private static void Do(IRenderedComponent<MainLayout> page, Func<AngleSharp.Dom.IElement> find, Action<AngleSharp.Dom.IElement> act) =>
+        page.WaitForAssertion(() => act(find()), Wait);
+
     private static void Period(IRenderedComponent<MainLayout> page, string name) =>
-        page.FindAll(".rp-period-btn").First(b => b.TextContent == name).Click();
+        Do(page, () => page.FindAll(".rp-period-btn").First(b => b.TextContent == name), e => e.Click());
 
     private static List<string[]> Rows(IRenderedComponent<MainLayout> page) =>
         page.FindAll("table.rp-table tbody tr").Select(r => r.QuerySelectorAll("td.td_text").Select(c => c.TextContent).ToArray()).Where(r => r.Length > 0).ToList();
@@ -38,18 +45,17 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
 
-        var page = Open(ctx, 201);
+        var page = Open(ctx, 201, "Order Types");
 
-        page.WaitForAssertion(() => Assert.Contains("101 - Hillside", page.Markup), Wait);
-        Assert.Contains("Order Types", page.Markup);
-        Assert.Contains("Dine In", page.Find("select.rp-filter").InnerHtml);
+        Assert.Contains("101 - Hillside", page.Markup);
+        Assert.Contains("Delivery", page.Find("select.rp-filter").InnerHtml);
     }
 
     [Fact]
     public void RunWithoutStoresIsRefused()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
 
         Period(page, "Today");
 
@@ -61,7 +67,7 @@ public class ReportsTests
     public void RunsForTwoStoresOverAPeriodAndSorts()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
         SelectStores(ctx, page, "61wz", "1096284");
 
         Period(page, "Last Week");
@@ -69,7 +75,8 @@ public class ReportsTests
         page.WaitForAssertion(() => Assert.Equal(14, Rows(page).Count), Wait);
         Assert.Contains("Hillside", page.Markup);
         Assert.Contains("Harbor", page.Markup);
-        page.FindAll("th").First(h => h.TextContent == "Orders").Click();
+        Do(page, () => page.FindAll("th").First(h => h.TextContent == "Orders"), e => e.Click());
+
         var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
         Assert.Equal(orders.Order(), orders);
     }
@@ -78,7 +85,7 @@ public class ReportsTests
     public void CsvReportIsDownloaded()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 102);
+        var page = Open(ctx, 102, "Sales Export");
         SelectStores(ctx, page, "61wz");
 
         Period(page, "Today");
@@ -92,17 +99,17 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
         ctx.JSInterop.Setup<string>("HtmlToTable").SetResult("<table></table>");
-        var page = Open(ctx, 101);
+        var page = Open(ctx, 101, "Sales Summary");
         SelectStores(ctx, page, "61wz");
         Period(page, "Today");
         page.WaitForAssertion(() => Assert.NotEmpty(Rows(page)), Wait);
 
-        page.FindAll("button").First(b => b.TextContent.Contains("Email")).Click();
-        var inputs = page.FindAll(".dxbl-popup input, .dxbl-popup textarea, dialog input, dialog textarea");
-        inputs[0].Change("boss@example.com");
-        inputs[1].Change("Sales");
-        page.FindAll("textarea").Last().Change("Attached.");
-        page.FindAll("button").First(b => b.TextContent == "Send").Click();
+        Do(page, () => page.FindAll("button").First(b => b.TextContent.Contains("Email")), e => e.Click());
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("textarea")), Wait);
+        Do(page, () => page.FindAll("input")[^2], e => e.Change("boss@example.com"));
+        Do(page, () => page.FindAll("input")[^1], e => e.Change("Sales"));
+        Do(page, () => page.FindAll("textarea")[^1], e => e.Change("Attached."));
+        Do(page, () => page.FindAll("button").First(b => b.TextContent == "Send"), e => e.Click());
 
         page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("renderToast"), Wait);
     }
@@ -111,16 +118,14 @@ public class ReportsTests
     public void MenuParametersNarrowTheReport()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 103);
+        var page = Open(ctx, 103, "Menu Item Sales");
         SelectStores(ctx, page, "61wz");
-        page.WaitForAssertion(() => Assert.Contains("Drinks", page.FindAll("select.form-select")[1].InnerHtml), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Drinks", Combo(page, 0).InnerHtml), Wait);
 
-        var menu = page.FindAll("select.form-select")[1];
-        menu.Change(menu.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value"));
-        page.WaitForAssertion(() => Assert.Contains("Soda", page.FindAll("select.form-select")[2].InnerHtml), Wait);
-        var item = page.FindAll("select.form-select")[2];
-        item.Change(item.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value"));
-        page.Find("button.run-button").Click();
+        Do(page, () => Combo(page, 0), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Drinks").GetAttribute("value")));
+        page.WaitForAssertion(() => Assert.Contains("Soda", Combo(page, 1).InnerHtml), Wait);
+        Do(page, () => Combo(page, 1), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Soda").GetAttribute("value")));
+        Do(page, () => page.Find("button.run-button"), e => e.Click());
 
         page.WaitForAssertion(() => Assert.Single(Rows(page)), Wait);
         Assert.Equal("Soda", Rows(page)[0][0]);
@@ -130,12 +135,11 @@ public class ReportsTests
     public void ChallengeListNarrowsTheReport()
     {
         using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 104);
+        var page = Open(ctx, 104, "Challenge Results");
         SelectStores(ctx, page, "61wz", "1096284");
         page.WaitForAssertion(() => Assert.Contains("Fast Delivery", page.Markup), Wait);
 
-        var list = page.FindAll("select").First(s => s.InnerHtml.Contains("Fast Delivery"));
-        list.Change(list.QuerySelectorAll("option").First(o => o.TextContent == "Fast Delivery").GetAttribute("value"));
+        Do(page, () => page.FindAll("select").First(s => s.InnerHtml.Contains("Fast Delivery")), e => e.Change(e.QuerySelectorAll("option").First(o => o.TextContent == "Fast Delivery").GetAttribute("value")));
         Period(page, "Today");
 
         page.WaitForAssertion(() => Assert.Equal(2, Rows(page).Count), Wait);
@@ -147,10 +151,10 @@ public class ReportsTests
     {
         using var ctx = new ConsoleTestContext();
         var map = ctx.JSInterop.SetupModule("./js/disperasionMap.js");
-        var page = Open(ctx, 150087);
+        var page = Open(ctx, 150087, "Dispersion Map");
         page.WaitForAssertion(() => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), Wait);
 
-        page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside").Click();
+        Do(page, () => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), e => e.Click());
         Period(page, "Today");
 
         page.WaitForAssertion(() => Assert.Contains(map.Invocations["reloadMarkers"], i => ((string)i.Arguments[0]!).Contains("Order")), Wait);
