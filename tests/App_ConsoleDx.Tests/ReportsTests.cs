@@ -13,7 +13,7 @@ public class ReportsTests
 
     private static IRenderedComponent<MainLayout> Open(ConsoleTestContext ctx, int reportId, string title)
     {
-        var page = ctx.RenderPage<Reports>(("PageIndex", (int?)reportId));
+        var page = ctx.RenderPage<Reports>(("PageIndex", reportId));
         page.WaitForAssertion(() => Assert.Equal(title, page.Find(".rp-periods-container > div").TextContent), Wait);
         return page;
     }
