@@ -85,7 +85,6 @@ public partial class Program
         services.AddScoped<StoreHierarchyFoldersStore>();
 
         services.AddScoped<IBrandRepo, Mock_BrandRepo>();
-        services.AddScoped<IPermissionRepo, Mock_PermissionRepo>();
         services.AddScoped<IRoleRepo, Mock_RoleRepo>();
         services.AddScoped<ISideBarMenuItemsRepo, Mock_SideBarMenuItemsRepo>();
         services.AddScoped<IStoreHierarchyRepo, Mock_StoreHierarchyRepo>();

@@ -178,7 +178,7 @@ public class SurveyAnswerGroup
     public int SurveyAnswerSelectionTypeId { get; set; }
     public SurveyAnswerSelectionTypeDTO SurveyAnswerSelectionType { get; set; }
     public bool IsActive { get; set; }
-    public string AnswersDirection { get; set; }
+    public int AnswersDirection { get; set; }
     public List<SurveyAnswer> Answers { get; set; } = new();
 }
 
