@@ -53,7 +53,7 @@ public class ConsoleTestContext : BunitContext
         return layout;
     }
 
-    private sealed class TestTokenProvider(string token) : IAccessTokenProvider
+    internal sealed class TestTokenProvider(string token) : IAccessTokenProvider
     {
         public ValueTask<AccessTokenResult> RequestAccessToken() => RequestAccessToken(new AccessTokenRequestOptions());
 
