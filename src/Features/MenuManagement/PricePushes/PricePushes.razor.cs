@@ -629,7 +629,7 @@ public class PricePushes : LocalizedComponent
     {
         if (firstRender)
         {
-            await UIHelper.ValidationAnimation(JSRuntime, "createPushPushId");
+            await UIHelper.ValidationAnimation(JSRuntime, "createPushPushId", 0, 0, false);
         }
     }
 
