@@ -962,6 +962,7 @@ public class PricePushes : LocalizedComponent
             Status = _contextMenuPush.Status,
             Data = _contextMenuPush.Data is not null ? DeepCopy.CloneJson(_contextMenuPush.Data) : _contextMenuPush.Data,
             PushId = _contextMenuPush.PushId,
+            PushType = _contextMenuPush.PushType,
         };
         BuildContextMenu(_editPush);
         // _contextMenu is captured on render, so it can still be null before the first render
