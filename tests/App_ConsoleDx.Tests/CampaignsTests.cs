@@ -20,8 +20,8 @@ public class CampaignsTests
         var brandId = ctx.Services.GetRequiredService<AppStateService>().User.Brand.BrandId;
         return await ctx.Services.GetRequiredService<ICampaignRepo>().CreateCampaignAsync(new Campaign_CreateDTO
         {
-            Name = name, BrandId = brandId, CouponId = null, IsActive = true, Stores = TwoStores, CustomerTypes = new byte[] { 1 },
-            CommunicationMethod = CampaignCommMethod.Email, DeliveryTime = TimeSpan.Zero, DeliveryConfigTypeId = DeliveryConfigIdEnum.Recurring,
+            Name = name, BrandId = brandId, HierarchyId = "18e50fef-d87a-45df-b3da-2e1dfb43b4bd", IsActive = true, Stores = TwoStores,
+            CustomerTypes = new byte[] { 1 }, CommunicationMethod = CampaignCommMethod.SMS, TextMessage = "Hello", DeliveryTime = TimeSpan.Zero, DeliveryConfigTypeId = DeliveryConfigIdEnum.Recurring,
             DeliveryConfig = new DeliveryConfig_Recurring
             {
                 StartDate = start, EndDate = end, Occurs = RecurrOccurencyEnum.Weekly,
@@ -61,22 +61,23 @@ public class CampaignsTests
         camp.EmailTemplate = new EmailTemplateDTO { Bodies = new[] { new EmailBodyDTO { GlobalCulture = new GlobalCultureDTO { CultureCode = "en-US" }, Json = "{}" } } };
         page.Find(".camp-step-1").Click();
         page.Find("select.camp-hier").Change("0");
-        camp.TreeDataItems.AddRange(TwoStores.Select(k => new TreeDataItem { Id = k, ObjectType = ObjectType.Store }));
+        await page.InvokeAsync(() => camp.TreeDataItems.AddRange(TwoStores.Select(k => new TreeDataItem { Id = k, ObjectType = ObjectType.Store })));
         camp.CustomerTypes[0].IsSelected = true;
         page.Find(".camp-step-3").Click();
+        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".camp-recurring")));
         page.Find(".camp-recurring").Click();
         camp.RecObj.StartDate = DateTime.Today;
         camp.RecObj.EndDate = DateTime.Today.AddDays(30);
         page.Find(".camp-occ-2").Click();
-        page.Find(".camp-weeks").Change("1");
+        page.Find(".camp-weeks input").Change("1");
         page.Find($".camp-day-{DayOfWeek.Monday}").Change(true);
         page.Find("select.camp-time").Change("9");
         page.Find("#save-campaign-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("Recurring Weekly", page.Markup));
 
         var saved = (await ctx.Services.GetRequiredService<ICampaignRepo>().GetAllCampaignsAsync(camp.Component.AppState.User.Brand.BrandId)).Single(x => x.Name == "Weekly mail");
         Assert.Equal(2, saved.Stores.Count);
         Assert.Equal(DeliveryConfigIdEnum.Recurring, saved.DeliveryConfigTypeId);
-        page.WaitForAssertion(() => Assert.Contains("Recurring Weekly", page.Markup));
     }
 
     [Fact]
@@ -88,13 +89,14 @@ public class CampaignsTests
         var repo = ctx.Services.GetRequiredService<ICampaignRepo>();
         var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
         page.WaitForAssertion(() => Assert.Contains("Edit me", page.Markup));
-        var row = () => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains($"Edit me"));
-        row().QuerySelector(".edit-campaign-btn")!.Click();
+        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edit me")).QuerySelector(".edit-campaign-btn")!.Click();
         page.Find(".camp-name").Change("Edited");
         page.Find("#save-campaign-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("Edited", page.Markup));
         Assert.Equal("Edited", (await repo.GetCampaignByIdAsync(created.BrandId, created.CampaignId!.Value)).Name);
 
         page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edited")).QuerySelector(".delete-campaign-btn")!.Click();
+        page.WaitForAssertion(() => Assert.DoesNotContain("Edited", page.Markup));
         Assert.DoesNotContain(await repo.GetAllCampaignsAsync(created.BrandId), x => x.CampaignId == created.CampaignId);
     }
 
