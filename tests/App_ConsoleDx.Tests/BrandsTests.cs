@@ -31,6 +31,6 @@ public class BrandsTests
         page.WaitForElement("#first-name-input").Change("Max");
         page.Find("#last-name-input").Change("Ray");
         page.FindAll(".dxbl-popup-footer button").First(b => b.TextContent == "Save").Click();
-        Assert.Contains("The Email field is required.", page.Markup);
+        page.WaitForAssertion(() => Assert.Contains("The Email field is required.", page.Markup));
     }
 }

@@ -20,12 +20,11 @@ public class RolesTests
             .Select(p => new JSTreeItem { Id = p.Id, Name = p.PermissionName, ObjectType = ObjectType.Permission }).ToList();
         page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO { TreeView = tree, Items = perms }));
         page.Find("#save-role-btn").Click();
-        Assert.Contains("The name must be entered.", page.Markup);
+        page.WaitForAssertion(() => Assert.Contains("The name must be entered.", page.Markup));
 
         page.Find("#role-name-input").Change("Night Shift");
         page.Find("#save-role-btn").Click();
-        page.WaitForAssertion(() => Assert.Contains("Night Shift", page.Markup));
-        var role = ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync().Result.Single(r => r.Name == "Night Shift");
-        Assert.Equal(3, role.RolePermissions.Count);
+        page.WaitForAssertion(() => Assert.Equal(3, ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync().Result
+            .Single(r => r.Name == "Night Shift").RolePermissions.Count));
     }
 }

@@ -25,7 +25,7 @@ public class UsersTests
         page.Find("#pos-perm-combobox").Change("0");
         page.FindAll("#role-listbox input")[0].Change(true);
         page.Find("#save-form-button").Click();
-        Assert.Contains("The Email field is required.", page.Markup);
+        page.WaitForAssertion(() => Assert.Contains("The Email field is required.", page.Markup));
 
         page.Find("#email-input").Change("ann.lee@mail.example");
         page.Find("#save-form-button").Click();
