@@ -16,6 +16,11 @@ public class ConsoleTestContext : BunitContext
 {
     public const string AdminId = ServerHost.AdminId;
 
+    /// <summary>
+    /// This context's own stand-in server, so that what one test stores can't reach another.
+    /// </summary>
+    public WebApplicationFactory<ConsoleServer.Program> Server { get; } = new();
+
     public ConsoleTestContext(string userId = AdminId, params string[] roles)
     {
         JSInterop.Mode = JSRuntimeMode.Loose;
@@ -27,8 +32,8 @@ public class ConsoleTestContext : BunitContext
             ["ImageUrl"] = "http://localhost/images/",
         }).Build();
         Services.AddSingleton<IConfiguration>(config);
-        Services.AddSingleton(ServerHost.CreateClient());
-        Services.AddSingleton<IAccessTokenProvider>(new TestTokenProvider(ServerHost.CreateAccessToken(userId)));
+        Services.AddSingleton(new HttpClient(Server.Server.CreateHandler()));
+        Services.AddSingleton<IAccessTokenProvider>(new TestTokenProvider(Server.Services.GetRequiredService<ConsoleServer.TokenIssuer>().CreateAccessToken(userId)));
         Services.AddScoped<SignOutSessionStateManager>();
         Program.AddConsoleServices(Services, config);
 
@@ -49,8 +54,14 @@ public class ConsoleTestContext : BunitContext
                 b.AddAttribute(1, name, value);
             b.CloseComponent();
         })));
-        layout.WaitForState(() => Services.GetRequiredService<App_ConsoleDx.Services.AppStateService>().User != null, TimeSpan.FromSeconds(10));
+        layout.WaitForState(() => Services.GetRequiredService<App_ConsoleDx.Services.AppStateService>().MainLayout != null, TimeSpan.FromSeconds(10));
         return layout;
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        if (disposing) Server.Dispose();
     }
 
     internal sealed class TestTokenProvider(string token) : IAccessTokenProvider
@@ -64,7 +75,7 @@ public class ConsoleTestContext : BunitContext
 }
 
 /// <summary>
-/// One in-process stand-in server for the whole test run.
+/// An in-process stand-in server for tests that need no page.
 /// </summary>
 public static class ServerHost
 {

@@ -1,7 +1,7 @@
 using System.Security.Claims;
 using App_ConsoleDx.Auth;
 using App_ConsoleDx.Components;
-using App_ConsoleDx.Features.Dashboards;
+using App_ConsoleDx.Features;
 using App_ConsoleDx.Services;
 using Microsoft.AspNetCore.Components.WebAssembly.Authentication;
 using Microsoft.AspNetCore.Components.WebAssembly.Authentication.Internal;
@@ -17,7 +17,7 @@ public class ShellTests
     public void Layout_loads_the_signed_in_user_and_the_menu_from_the_server()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "101");
-        var layout = ctx.RenderPage<RealTimeSummary>();
+        var layout = ctx.RenderPage<Apps>();
 
         layout.WaitForAssertion(() => Assert.NotEmpty(layout.FindAll("#sidebar-div a[href='users']")));
         Assert.Equal("Bob", ctx.Services.GetRequiredService<AppStateService>().User.FirstName);
@@ -28,7 +28,7 @@ public class ShellTests
     public void My_profile_refuses_an_email_another_user_has_and_saves_a_phone()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "101");
-        var layout = ctx.RenderPage<RealTimeSummary>();
+        var layout = ctx.RenderPage<Apps>();
         var profile = layout.FindComponent<MyProfile>();
 
         profile.InvokeAsync(() => profile.Instance.OpenDlgProfile());
@@ -41,16 +41,15 @@ public class ShellTests
         profile.FindAll("button").First(b => b.TextContent.Contains("Save")).Click();
         layout.WaitForAssertion(() => Assert.Empty(profile.FindAll("#profile-phone")));
 
-        using var again = new ConsoleTestContext(ConsoleTestContext.AdminId, "101");
-        again.RenderPage<RealTimeSummary>();
-        Assert.Equal("5550100200", again.Services.GetRequiredService<AppStateService>().User.PhoneNumber);
+        var saved = ctx.Services.GetRequiredService<App_ConsoleDx.Repos.Abstract.IUserProfileRepo>().GetUserProfileAsync().Result;
+        Assert.Equal("5550100200", saved.PhoneNumber);
     }
 
     [Fact]
     public void Change_password_checks_the_old_password()
     {
         using var ctx = new ConsoleTestContext(OrdinaryUserId);
-        var layout = ctx.RenderPage<RealTimeSummary>();
+        var layout = ctx.RenderPage<Apps>();
         var dialog = layout.FindComponent<ChangePwd>();
 
         dialog.InvokeAsync(() => dialog.Instance.OpenDlg());
