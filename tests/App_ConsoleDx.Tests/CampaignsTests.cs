@@ -52,7 +52,7 @@ public class CampaignsTests
         var page = layout.FindComponent<Campaigns>();
         page.WaitForAssertion(() => Assert.NotNull(page.Instance._campaigns));
         page.Find("#add-campaign-btn").Click();
-        page.Find("#save-campaign-btn").Click();
+        page.WaitForAssertion(() => page.Find("#save-campaign-btn").Click());
         Assert.Contains("The Campaign Name must be entered.", page.Markup);
 
         page.Find(".camp-name").Change("Weekly mail");
@@ -89,13 +89,14 @@ public class CampaignsTests
         var repo = ctx.Services.GetRequiredService<ICampaignRepo>();
         var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
         page.WaitForAssertion(() => Assert.Contains("Edit me", page.Markup));
-        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edit me")).QuerySelector(".edit-campaign-btn")!.Click();
+        page.WaitForAssertion(() => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edit me")).QuerySelector(".edit-campaign-btn")!.Click());
+        page.WaitForAssertion(() => page.Find(".camp-name"));
         page.Find(".camp-name").Change("Edited");
         page.Find("#save-campaign-btn").Click();
-        page.WaitForAssertion(() => Assert.Contains("Edited", page.Markup));
+        page.WaitForAssertion(() => Assert.Contains(page.FindAll("tbody tr"), tr => tr.TextContent.Contains("Edited")));
         Assert.Equal("Edited", (await repo.GetCampaignByIdAsync(created.BrandId, created.CampaignId!.Value)).Name);
 
-        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edited")).QuerySelector(".delete-campaign-btn")!.Click();
+        page.WaitForAssertion(() => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Edited")).QuerySelector(".delete-campaign-btn")!.Click());
         page.WaitForAssertion(() => Assert.DoesNotContain("Edited", page.Markup));
         Assert.DoesNotContain(await repo.GetAllCampaignsAsync(created.BrandId), x => x.CampaignId == created.CampaignId);
     }
@@ -108,11 +109,11 @@ public class CampaignsTests
         await CreateAsync(ctx, "Ran daily", DateTime.Today.AddDays(-3), DateTime.Today.AddDays(3));
         var page = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
         page.WaitForAssertion(() => Assert.Contains("Ran daily", page.Markup));
-        page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Ran daily")).QuerySelector(".runs-campaign-btn")!.Click();
+        page.WaitForAssertion(() => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains("Ran daily")).QuerySelector(".runs-campaign-btn")!.Click());
         page.WaitForAssertion(() => Assert.Equal(4, page.FindAll(".past-runs .perf-store-btn").Count));
         Assert.Equal(3, page.FindAll(".sched-runs tbody tr").Count);
 
-        page.Find(".past-runs .perf-store-btn").Click();
+        page.WaitForAssertion(() => page.Find(".past-runs .perf-store-btn").Click());
         page.WaitForAssertion(() => Assert.Contains("Harbor", page.Markup));
         page.Find("#export-btn-perf-details").Click();
         Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[1]!.ToString()!.Contains("Hillside"));

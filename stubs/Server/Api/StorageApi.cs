@@ -15,6 +15,8 @@ public class StorageApi : IApiArea
         {
             Url = $"{ctx.Request.Scheme}://{ctx.Request.Host}/storage/{k}", Key = k, BucketName = "brand-images"
         }));
+        // The brand's designer setting: its custom image library is this storage.
+        app.MapGet("/console/v1.0/brand/{id}/unlayer", (string id) => Images.Count > 0);
         app.MapGet("/storage/{key}", (string key) => Images.TryGetValue(key, out var svg) ? Results.Content(svg, "image/svg+xml") : Results.NotFound());
     }
 }
