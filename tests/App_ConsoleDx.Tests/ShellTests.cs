@@ -19,19 +19,19 @@ public class ShellTests
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "101");
         var layout = ctx.RenderPage<Apps>();
 
-        layout.WaitForAssertion(() => Assert.NotEmpty(layout.FindAll("#sidebar-div a[href='users']")));
+        layout.WaitForAssertion(() => Assert.NotEmpty(layout.FindAll("#sidebar-div a[href$='users']")));
         Assert.Equal("Bob", ctx.Services.GetRequiredService<AppStateService>().User.FirstName);
         Assert.Contains("Roles", layout.Find("#sidebar-div").TextContent);
     }
 
     [Fact]
-    public void My_profile_refuses_an_email_another_user_has_and_saves_a_phone()
+    public async Task My_profile_refuses_an_email_another_user_has_and_saves_a_phone()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "101");
         var layout = ctx.RenderPage<Apps>();
         var profile = layout.FindComponent<MyProfile>();
 
-        profile.InvokeAsync(() => profile.Instance.OpenDlgProfile());
+        await profile.InvokeAsync(() => profile.Instance.OpenDlgProfile());
         profile.Find("#profile-email").Change("test2@on.com");
         profile.FindAll("button").First(b => b.TextContent.Contains("Save")).Click();
         layout.WaitForAssertion(() => Assert.Contains("Email address is already used by another user.", layout.Find(".msgbox-body").TextContent));
@@ -41,18 +41,18 @@ public class ShellTests
         profile.FindAll("button").First(b => b.TextContent.Contains("Save")).Click();
         layout.WaitForAssertion(() => Assert.Empty(profile.FindAll("#profile-phone")));
 
-        var saved = ctx.Services.GetRequiredService<App_ConsoleDx.Repos.Abstract.IUserProfileRepo>().GetUserProfileAsync().Result;
+        var saved = await ctx.Services.GetRequiredService<App_ConsoleDx.Repos.Abstract.IUserProfileRepo>().GetUserProfileAsync();
         Assert.Equal("5550100200", saved.PhoneNumber);
     }
 
     [Fact]
-    public void Change_password_checks_the_old_password()
+    public async Task Change_password_checks_the_old_password()
     {
         using var ctx = new ConsoleTestContext(OrdinaryUserId);
         var layout = ctx.RenderPage<Apps>();
         var dialog = layout.FindComponent<ChangePwd>();
 
-        dialog.InvokeAsync(() => dialog.Instance.OpenDlg());
+        await dialog.InvokeAsync(() => dialog.Instance.OpenDlg());
         dialog.Find("#pwd-old").Change("wrong");
         dialog.Find("#pwd-new").Change("NewPass#1");
         dialog.FindAll("button").First(b => b.TextContent.Contains("Save")).Click();
@@ -69,7 +69,7 @@ public class ShellTests
         var services = new ServiceCollection();
         services.AddSingleton<IAccessTokenProvider>(new ConsoleTestContext.TestTokenProvider(ServerHost.CreateAccessToken(OrdinaryUserId)));
         var factory = new UserClaimsFactory(new TokenAccessor(), services.BuildServiceProvider());
-        var account = new RemoteUserAccount { AdditionalProperties = { ["sub"] = OrdinaryUserId } };
+        var account = new RemoteUserAccount { AdditionalProperties = new Dictionary<string, object> { ["sub"] = OrdinaryUserId } };
 
         var user = await factory.CreateUserAsync(account, new RemoteAuthenticationUserOptions { AuthenticationType = "oidc" });
 
