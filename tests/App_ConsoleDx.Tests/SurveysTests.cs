@@ -94,7 +94,7 @@ public class SurveysTests
         var survey = await repo.CreateSurveyAsync(dto);
 
         var url = await repo.GetSurveyPreviewUrl(new SurveyPreviewDTO { BrandId = Brand, SurveyId = survey!.SurveyId, Culture = "en-US" });
-        var page = await ServerHost.CreateClient().GetStringAsync("http://localhost" + new Uri(url!).PathAndQuery);
+        var page = await ctx.Server.CreateClient().GetStringAsync("http://localhost" + new Uri(url!).PathAndQuery);
 
         Assert.Contains(Localizer.Localize(question!.Descriptions, "en-US"), page);
     }
