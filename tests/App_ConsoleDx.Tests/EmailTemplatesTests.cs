@@ -123,6 +123,8 @@ public class EmailTemplatesTests
         Menu("Menu row (copy)", "Delete");
         layout.WaitForAssertion(() => layout.FindAll(".msgbox-footer button").First().Click());
         await Until(All, ts => ts.Single(t => t.Name == "Menu row (copy)").IsDeleted);
+        // The list reloads the active templates after the delete; switch filters only once that is done.
+        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("tbody tr"), tr => tr.TextContent.Contains("Menu row (copy)")), TimeSpan.FromSeconds(5));
 
         page.FindAll("button").First(b => b.TextContent.Contains("Deleted") || b.TextContent.Contains("EmailTemplate_Filter_Deleted_btn")).Click();
         Menu("Menu row (copy)", "Recover");
