@@ -26,7 +26,7 @@ public class StoreHierarchyTests
     }
 
     [Fact]
-    public void NewHierarchyIsSavedWithTheTreesFoldersAndStores()
+    public async Task NewHierarchyIsSavedWithTheTreesFoldersAndStores()
     {
         using var ctx = new ConsoleTestContext(roles: "110");
         ctx.JSInterop.Setup<List<TreeDataItem>>("getTreeItems").SetResult(new()
@@ -41,7 +41,11 @@ public class StoreHierarchyTests
 
         page.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
 
-        var saved = ctx.Services.GetRequiredService<IStoreHierarchyRepo>().GetStoreHierarchiesAsync().Result!.Single(x => x.Name == "West");
+        var repo = ctx.Services.GetRequiredService<IStoreHierarchyRepo>();
+        StoreHierarchyDTO? saved = null;
+        for (var i = 0; i < 50 && saved == null; i++, await Task.Delay(100))
+            saved = (await repo.GetStoreHierarchiesAsync())!.SingleOrDefault(x => x.Name == "West");
+        Assert.NotNull(saved);
         var bay = saved.HierarchyFolders.Single(x => x.Name == "Bay");
         Assert.Equal(saved.HierarchyFolders.Single(x => x.Name == "West").StoreHierarchyFolderId, bay.ParentId);
         Assert.Equal(new[] { "1096284", "1114506" }, bay.Stores.Select(x => x.StoreKey));

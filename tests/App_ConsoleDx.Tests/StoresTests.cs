@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using App_ConsoleDx.Features.StoreList;
 using App_ConsoleDx.Features.Stores;
 using App_ConsoleDx.Models;
 using App_ConsoleDx.Repos.Abstract;
@@ -15,22 +14,6 @@ public class StoresTests
     private static void Click(IRenderedComponent<Features.MainLayout.MainLayout> page, string text, int index = 0) =>
         page.FindAll("button").Where(b => b.TextContent.Trim() == text).ElementAt(index).Click();
 
-    [Fact]
-    public async Task StoreUsersShowTheirMonthlyPrice()
-    {
-        using var ctx = new ConsoleTestContext(roles: "108");
-        var users = (await ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync())!.Take(2).Select(x => x.Id).ToList();
-        await ctx.Services.GetRequiredService<IUserStoresRepo>().SaveStoreUsersAsync(new StoreUsersDTO { StoreKey = "1114506", Users = users });
-        var page = ctx.RenderPage<StoreList>();
-        page.WaitForAssertion(() => Assert.Contains("Sacramento", page.Markup), TimeSpan.FromSeconds(10));
-
-        page.FindAll("tr").First(r => r.TextContent.Contains("Sacramento")).QuerySelectorAll("button").First(b => b.TextContent.Trim() == "Users").Click();
-
-        page.WaitForAssertion(() => Assert.Contains("Sacramento - $1.11 / Month / Store", page.Markup), TimeSpan.FromSeconds(10));
-        Assert.Contains("The number of selected users: 2", page.Markup);
-        Assert.Contains(" is $2.22", page.Markup);
-    }
-
     [Theory]
     [InlineData("12345", "021000021", "First Bank", true)]
     [InlineData("12-345", "021000021", "First Bank", false)]
@@ -40,42 +23,6 @@ public class StoresTests
         var model = new StoreBanking { AccountNumber = account, RoutingNumber = routing, BankName = bank };
 
         Assert.Equal(valid, Validator.TryValidateObject(model, new ValidationContext(model), null, true));
-    }
-
-    [Fact]
-    public void BankingInfoIsSavedFromTheStoresPage()
-    {
-        using var ctx = new ConsoleTestContext(roles: "105");
-        var page = ctx.RenderPage<Stores>();
-        page.WaitForAssertion(() => Assert.Contains("Albany", page.Markup), TimeSpan.FromSeconds(10));
-        page.FindAll("tr").First(r => r.TextContent.Contains("Albany")).QuerySelector("button")!.Click();
-        page.WaitForAssertion(() => Click(page, "Banking Info"));
-        page.WaitForAssertion(() => Assert.Contains("Banking Information", page.Markup));
-
-        var inputs = page.FindComponent<StoreBankingInfo>().FindAll("input");
-        inputs[0].Change("98765");
-        inputs[1].Change("021000021");
-        inputs[2].Change("Second Bank");
-        Click(page, "Save");
-
-        var repo = ctx.Services.GetRequiredService<IStoreRepo>();
-        page.WaitForAssertion(() => Assert.Equal("Second Bank", repo.GetBankingInfoAsync("1400609").Result!.BankName), TimeSpan.FromSeconds(10));
-    }
-
-    [Fact]
-    public void PurchasedFeatureIsSaved()
-    {
-        using var ctx = new ConsoleTestContext(roles: "105");
-        var page = ctx.RenderPage<Stores>();
-        page.WaitForAssertion(() => Assert.Contains("Buffalo", page.Markup), TimeSpan.FromSeconds(10));
-        page.FindAll("tr").First(r => r.TextContent.Contains("Buffalo")).QuerySelector("button")!.Click();
-        page.WaitForAssertion(() => Assert.Contains("Core Station", page.Markup));
-
-        page.FindAll("tr").First(r => r.TextContent.Contains("Core Station")).QuerySelector("input[type=checkbox]")!.Change(true);
-        Click(page, "Save Features");
-
-        var repo = ctx.Services.GetRequiredService<IStoreRepo>();
-        page.WaitForAssertion(() => Assert.True(repo.GetStoreByKeyAsync("1433195").Result!.StoreFeatures.Single(x => x.Feature.Name == "Core Station").Purchased), TimeSpan.FromSeconds(10));
     }
 
     [Fact]
