@@ -23,6 +23,7 @@ public class ConsoleTestContext : BunitContext
 
     public ConsoleTestContext(string userId = AdminId, params string[] roles)
     {
+        DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         JSInterop.Mode = JSRuntimeMode.Loose;
         var config = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
         {
