@@ -17,7 +17,7 @@ public class BrandsTests
         page.WaitForAssertion(() =>
         {
             var repo = ctx.Services.GetRequiredService<IBrandRepo>();
-            var brand = repo.GetBrandByIdAsync(repo.GetBrandsAsync().Result[0].BrandId).Result;
+            var brand = Task.Run(async () => await repo.GetBrandByIdAsync((await repo.GetBrandsAsync())[0].BrandId)).Result;
             Assert.Equal(3.25m, brand.BrandFeatures[0].MonthlyCost);
         });
     }

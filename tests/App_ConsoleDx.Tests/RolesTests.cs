@@ -24,7 +24,7 @@ public class RolesTests
 
         page.Find("#role-name-input").Change("Night Shift");
         page.Find("#save-role-btn").Click();
-        page.WaitForAssertion(() => Assert.Equal(3, ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync().Result
+        page.WaitForAssertion(() => Assert.Equal(3, Task.Run(() => ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync()).Result
             .Single(r => r.Name == "Night Shift").RolePermissions.Count));
     }
 }

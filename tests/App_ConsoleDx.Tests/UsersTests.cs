@@ -19,7 +19,8 @@ public class UsersTests
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "118");
         var page = ctx.RenderPage<Users>();
-        page.WaitForElement("#add-user-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("BobSmith@email.com", page.Markup));
+        page.Find("#add-user-btn").Click();
         page.WaitForElement("#first-name-input").Change("Ann");
         page.Find("#last-name-input").Change("Lee");
         page.Find("#pos-perm-combobox").Change("0");
@@ -29,7 +30,7 @@ public class UsersTests
 
         page.Find("#email-input").Change("ann.lee@mail.example");
         page.Find("#save-form-button").Click();
-        page.WaitForAssertion(() => Assert.Contains("ann.lee@mail.example", page.Markup));
+        page.WaitForAssertion(() => Assert.Contains("Stores of Ann Lee", page.Markup));
         var users = ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync().Result;
         Assert.Contains(users, u => u.Email == "ann.lee@mail.example" && u.Roles.Count == 1);
     }
@@ -45,7 +46,7 @@ public class UsersTests
         page.WaitForAssertion(() => page.FindAll(".msgbox button").First(b => b.TextContent == "Yes").Click());
         page.WaitForAssertion(() =>
         {
-            var users = ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync().Result;
+            var users = Task.Run(() => ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync()).Result;
             Assert.Equal(Lib_Common.Identity.Dto.UserStatus.Suspended, users.First(u => u.Email == "test2@on.com").UserStatus);
         });
     }
