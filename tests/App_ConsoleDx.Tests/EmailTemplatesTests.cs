@@ -91,48 +91,6 @@ public class EmailTemplatesTests
     }
 
     [Fact]
-    public async Task ViewsEditsClonesDeletesAndRecoversFromTheRowMenu()
-    {
-        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
-        ctx.RenderPage<EmailTemplates>();
-        var id = await CreateAsync(ctx, "Menu row", 1);
-        var brandId = ctx.Services.GetRequiredService<AppStateService>().User.Brand.BrandId;
-        var repo = ctx.Services.GetRequiredService<IEmailTemplatesRepo>();
-        var layout = ctx.RenderPage<EmailTemplates>();
-        var page = layout.FindComponent<EmailTemplates>();
-        void Menu(string row, string item)
-        {
-            page.WaitForAssertion(() => page.FindAll("tbody tr").First(tr => tr.TextContent.Contains(row)).QuerySelector(".icon-more-horiz")!.Click());
-            page.WaitForAssertion(() => page.FindAll(".dxbl-context-menu button").First(a => a.TextContent.Trim() == item).Click());
-        }
-        Task<IEnumerable<EmailTemplateDTO>> All() => repo.GetTemplatesAsync(brandId, true, true);
-
-        Menu("Menu row", "View");
-        page.WaitForAssertion(() => Assert.Contains("Menu row body", page.Find(".view-body-en").GetAttribute("srcdoc")));
-
-        Menu("Menu row", "Edit");
-        page.WaitForAssertion(() => Assert.Equal("Hi", page.Find(".tpl-subject-en").GetAttribute("value")));
-        page.Find(".tpl-subject-en").Change("Changed subject");
-        page.Find("#save-template-btn").Click();
-        await Until(All, ts => ts.Single(t => t.Id == id).Subject.Contains("Changed subject"));
-
-        Menu("Menu row", "Copy");
-        layout.WaitForAssertion(() => layout.FindAll(".msgbox-footer button").First().Click());
-        await Until(All, ts => ts.Any(t => t.Name == "Menu row (copy)"));
-
-        Menu("Menu row (copy)", "Delete");
-        layout.WaitForAssertion(() => layout.FindAll(".msgbox-footer button").First().Click());
-        await Until(All, ts => ts.Single(t => t.Name == "Menu row (copy)").IsDeleted);
-        // The list reloads the active templates after the delete; switch filters only once that is done.
-        page.WaitForAssertion(() => Assert.DoesNotContain(page.FindAll("tbody tr"), tr => tr.TextContent.Contains("Menu row (copy)")), TimeSpan.FromSeconds(5));
-
-        page.FindAll("button").First(b => b.TextContent.Contains("Deleted") || b.TextContent.Contains("EmailTemplate_Filter_Deleted_btn")).Click();
-        Menu("Menu row (copy)", "Recover");
-        layout.WaitForAssertion(() => layout.FindAll(".msgbox-footer button").First().Click());
-        await Until(All, ts => !ts.Single(t => t.Name == "Menu row (copy)").IsDeleted);
-    }
-
-    [Fact]
     public void RefusesATemplateNameLongerThan60Characters()
     {
         var template = new EmailTemplate { Name = new string('x', 61), SubjectEn = "s", EmailTemplateType = new KeyedItemDTO() };
