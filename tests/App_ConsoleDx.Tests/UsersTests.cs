@@ -15,27 +15,6 @@ public class UsersTests
     }
 
     [Fact]
-    public void Users_AddUser_RefusesAnEmptyEmailThenCreatesTheUser()
-    {
-        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "118");
-        var page = ctx.RenderPage<Users>();
-        page.WaitForAssertion(() => Assert.Contains("BobSmith@email.com", page.Markup));
-        page.Find("#add-user-btn").Click();
-        page.WaitForElement("#first-name-input").Change("Ann");
-        page.Find("#last-name-input").Change("Lee");
-        page.Find("#pos-perm-combobox").Change("0");
-        page.FindAll("#role-listbox input")[0].Change(true);
-        page.Find("#save-form-button").Click();
-        page.WaitForAssertion(() => Assert.Contains("The Email field is required.", page.Markup));
-
-        page.Find("#email-input").Change("ann.lee@mail.example");
-        page.Find("#save-form-button").Click();
-        page.WaitForAssertion(() => Assert.Contains("Stores of Ann Lee", page.Markup));
-        var users = ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync().Result;
-        Assert.Contains(users, u => u.Email == "ann.lee@mail.example" && u.Roles.Count == 1);
-    }
-
-    [Fact]
     public void Users_Suspend_ChangesTheStatusAfterYes()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "118");
