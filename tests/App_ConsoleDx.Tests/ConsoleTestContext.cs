@@ -16,7 +16,7 @@ namespace App_ConsoleDx.Tests;
 /// </summary>
 public class ConsoleTestContext : BunitContext
 {
-    public const string AdminId = ServerHost.AdminId;
+    public const string AdminId = "35fcf856-7d3e-45a8-b26a-b88ea09437e7";
 
     /// <summary>
     /// This context's own stand-in server, so that what one test stores can't reach another.
@@ -67,7 +67,7 @@ public class ConsoleTestContext : BunitContext
         if (disposing) Server.Dispose();
     }
 
-    internal sealed class TestTokenProvider(string token) : IAccessTokenProvider
+    private sealed class TestTokenProvider(string token) : IAccessTokenProvider
     {
         public ValueTask<AccessTokenResult> RequestAccessToken() => RequestAccessToken(new AccessTokenRequestOptions());
 
@@ -75,19 +75,4 @@ public class ConsoleTestContext : BunitContext
             ValueTask.FromResult(new AccessTokenResult(AccessTokenResultStatus.Success,
                 new AccessToken { Value = token, Expires = DateTimeOffset.Now.AddHours(1) }, null, null));
     }
-}
-
-/// <summary>
-/// An in-process stand-in server for tests that need no page.
-/// </summary>
-public static class ServerHost
-{
-    public const string AdminId = "35fcf856-7d3e-45a8-b26a-b88ea09437e7";
-
-    private static readonly Lazy<WebApplicationFactory<ConsoleServer.Program>> _factory = new(() => new WebApplicationFactory<ConsoleServer.Program>());
-
-    public static HttpClient CreateClient() => new(_factory.Value.Server.CreateHandler());
-
-    public static string CreateAccessToken(string userId) =>
-        _factory.Value.Services.GetRequiredService<ConsoleServer.TokenIssuer>().CreateAccessToken(userId);
 }

@@ -27,9 +27,8 @@ public class ShellTests
     [Fact]
     public async Task Claims_factory_turns_the_tokens_permission_codes_into_roles()
     {
-        var services = new ServiceCollection();
-        services.AddSingleton<IAccessTokenProvider>(new ConsoleTestContext.TestTokenProvider(ServerHost.CreateAccessToken(OrdinaryUserId)));
-        var factory = new UserClaimsFactory(new TokenAccessor(), services.BuildServiceProvider());
+        using var ctx = new ConsoleTestContext(OrdinaryUserId);
+        var factory = new UserClaimsFactory(new TokenAccessor(), ctx.Services);
         var account = new RemoteUserAccount { AdditionalProperties = new Dictionary<string, object> { ["sub"] = OrdinaryUserId } };
 
         var user = await factory.CreateUserAsync(account, new RemoteAuthenticationUserOptions { AuthenticationType = "oidc" });
