@@ -1,4 +1,5 @@
 // Stand-in for DevExpress Blazor: DxGrid, a table of its Data through its columns, with search, sort, paging, selection, an edit form and CSV export.
+using System.Collections.Specialized;
 using System.Reflection;
 using System.Text;
 using Microsoft.AspNetCore.Components;
@@ -74,7 +75,19 @@ public class DxGrid : ComponentBase, IGrid
     bool _isNew;
 
     protected override void OnInitialized() => _pageSize = PageSize;
-    protected override void OnParametersSet() => _selected = SelectedDataItems ?? _selected;
+    INotifyCollectionChanged? _observed;
+
+    protected override void OnParametersSet()
+    {
+        _selected = SelectedDataItems ?? _selected;
+        // As in the real grid, rows added to or removed from an observable collection show at once.
+        if (ReferenceEquals(_observed, Data)) return;
+        if (_observed != null) _observed.CollectionChanged -= DataChanged;
+        _observed = Data as INotifyCollectionChanged;
+        if (_observed != null) _observed.CollectionChanged += DataChanged;
+    }
+
+    void DataChanged(object? sender, NotifyCollectionChangedEventArgs e) => InvokeAsync(StateHasChanged);
 
     IEnumerable<DxGridDataColumn> DataColumns => _columns.OfType<DxGridDataColumn>();
     static string Cell(DxGridDataColumn column, object row) => Dx.Format(Dx.Get(row, column.FieldName), column.DisplayFormat);

@@ -55,6 +55,9 @@ public class DxComboBox<TData, TValue> : ComponentBase
         _items = Data?.ToList() ?? new();
         var columns = Dx.Parts<DxListEditorColumn>(ChildContent);
         var selected = _items.FindIndex(i => Equals(ValueOf(i), Value));
+        // A value that is another instance of an item (built anew by the page) shows as the item with its text.
+        if (selected < 0 && ValueFieldName == null && Value != null)
+            selected = _items.FindIndex(i => Dx.Text(i, TextFieldName) == Dx.Text(Value, TextFieldName));
         b.OpenElement(0, "select");
         b.AddAttribute(1, "id", InputId ?? Id);
         b.AddAttribute(2, "class", $"form-select {CssClass} {Dx.Css(EditContext, ValueExpression)}");

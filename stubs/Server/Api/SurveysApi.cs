@@ -15,7 +15,7 @@ public class SurveysApi : IApiArea
         var db = app.Services.GetRequiredService<Db>();
 
         app.MapGet(Api + "/{brandId}", (string brandId) => db.SurveysOf(brandId));
-        app.MapGet(Api + "/{brandId}/editor_data", (string brandId) => db.SurveyEditData(brandId));
+        app.MapGet(Api + "/{brandId}/editor_data", (HttpContext ctx, string brandId) => db.SurveyEditData(brandId, ctx.UserId()));
         app.MapGet(Api + "/{brandId}/{id:int}", (string brandId, int id) =>
             db.FindSurvey(id) is { } s ? Results.Ok(s) : Results.NotFound(new ErrorModelDTO { Message = "Survey not found." }));
         app.MapPost(Api + "/", (JsonObject dto) => string.IsNullOrWhiteSpace(Text(dto, "Name"))

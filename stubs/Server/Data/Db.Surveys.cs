@@ -2,6 +2,7 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using App_ConsoleDx.Repos.Mock.Store;
+using Lib_Common.Shared.Dto;
 
 namespace ConsoleServer;
 
@@ -60,15 +61,26 @@ public partial class Db
         return (JsonNode)o;
     }).ToArray());
 
-    /// <summary>The lookups of the survey editor (SurveyEditDataDTO).</summary>
-    public JsonObject SurveyEditData(string brandId)
+    /// <summary>The lookups of the survey editor (SurveyEditDataDTO): the hierarchies the user sees, with their stores, and the coupons.</summary>
+    public JsonObject SurveyEditData(string brandId, string userId)
     {
         var d = new JsonObject();
         foreach (var f in new[] { "surveyTypes", "deliveryMethods", "orderTypes", "surveyOrderSources", "servingMethods", "customerTypes" })
             d[f] = SurveySeed[f]!.DeepClone();
         d["defaultEmailTemplates"] = SurveySeed["emailTemplates"]!.DeepClone();
-        d["storeHierarchies"] = new JsonArray();
-        d["coupons"] = new JsonArray();
+        lock (Lock)
+        {
+            d["storeHierarchies"] = JsonSerializer.SerializeToNode(StoreHierarchies.Where(h => h.Shared || h.OwnerId == userId).Select(h => new StoreHierarchyDTO
+            {
+                StoreHierarchyId = h.StoreHierarchyId, Name = h.Name, Brand = h.Brand,
+                HierarchyFolders = h.HierarchyFolders.Select(f => new StoreHierarchyFolderDTO
+                {
+                    StoreHierarchyFolderId = f.StoreHierarchyFolderId, Name = f.Name, ParentId = f.ParentId, StoreHierarchyId = h.StoreHierarchyId,
+                    Stores = f.Stores.Select(s => Stores.FirstOrDefault(x => x.StoreKey == s.StoreKey)).OfType<StoreDTO>().ToList(),
+                }).ToList(),
+            }), Json);
+            d["coupons"] = JsonSerializer.SerializeToNode(Coupons, Json);
+        }
         d["categories"] = new JsonArray();
         return d;
     }
