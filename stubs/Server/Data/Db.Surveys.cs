@@ -15,7 +15,7 @@ public partial class Db
     /// <summary>Answer groups: the app's SurveyAnswerGroupStore.</summary>
     public readonly JsonArray AnswerGroups = (JsonArray)JsonSerializer.SerializeToNode(SurveyAnswerGroupStore.AnswerGroupsDTO, Json)!;
 
-    /// <summary>Survey types, delivery methods, order channels, customer types, the survey email templates (types as Consts.SURVEY_*_TEMPLATE_IDS) and questions.</summary>
+    /// <summary>Survey types, delivery methods, order channels, customer types, the survey email templates (types as Consts.SURVEY_*_TEMPLATE_IDS) and questions (the open one asked of delivery orders only).</summary>
     public static readonly JsonNode SurveySeed = JsonNode.Parse("""
     {
       "surveyTypes": [ { "surveyTypeId": 1, "names": [ { "lc": "en-US", "text": "General" }, { "lc": "es-MX", "text": "General" } ] },
@@ -45,6 +45,7 @@ public partial class Db
         { "surveyQuestionId": 2, "surveyQuestionTypeId": 3, "isActive": true, "isRequired": false,
           "descriptions": [ { "lc": "en-US", "text": "How would you rate the food?" }, { "lc": "es-MX", "text": "¿Cómo calificaría la comida?" } ] },
         { "surveyQuestionId": 3, "surveyQuestionTypeId": 4, "isActive": true, "isRequired": false,
+          "orderTypes": [ { "orderTypeId": 3, "names": [ { "lc": "en-US", "text": "Delivery" }, { "lc": "es-MX", "text": "A domicilio" } ] } ],
           "descriptions": [ { "lc": "en-US", "text": "What could we do better?" }, { "lc": "es-MX", "text": "¿Qué podríamos mejorar?" } ] }
       ]
     }
@@ -57,7 +58,7 @@ public partial class Db
         o["brandId"] = brandId;
         o["surveyQuestionType"] = SurveySeed["questionTypes"]!.AsArray().First(t => (int)t!["surveyQuestionTypeId"]! == (int)o["surveyQuestionTypeId"]!)!.DeepClone();
         o["surveyAnswerGroup"] = AnswerGroups.FirstOrDefault(g => (int?)g!["surveyAnswerGroupId"] == (int?)o["surveyAnswerGroupId"])?.DeepClone();
-        foreach (var f in new[] { "orderTypes", "surveyOrderSources", "orderServingMethods", "items" }) o[f] = new JsonArray();
+        foreach (var f in new[] { "orderTypes", "surveyOrderSources", "orderServingMethods", "items" }) o[f] ??= new JsonArray();
         return (JsonNode)o;
     }).ToArray());
 
