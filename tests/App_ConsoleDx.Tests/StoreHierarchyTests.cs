@@ -64,26 +64,59 @@ public class StoreHierarchyTests
         Assert.DoesNotContain(ctx.JSInterop.Invocations, x => x.Identifier == "getTreeItems");
     }
 
-    [Fact]
-    public async Task SavedHierarchyIsReadBackAndDeleted()
+    private static async Task<(ConsoleTestContext, StoreHierarchyDTO, IRenderedComponent<Features.MainLayout.MainLayout>)> OpenMenu(string item)
     {
-        using var ctx = new ConsoleTestContext(roles: "110");
-        var repo = ctx.Services.GetRequiredService<IStoreHierarchyRepo>();
-        var created = (await repo.CreateStoreHierarchyAsync(new StoreHierarchyDTO
+        var ctx = new ConsoleTestContext(roles: "110");
+        var created = (await ctx.Services.GetRequiredService<IStoreHierarchyRepo>().CreateStoreHierarchyAsync(new StoreHierarchyDTO
         {
-            Name = "To edit", Shared = true,
-            HierarchyFolders = { new() { StoreHierarchyFolderId = "-1", Name = "Root", Stores = { new() { StoreKey = "61wz" } } } }
+            Name = "To edit", OwnerId = ConsoleTestContext.AdminId,
+            HierarchyFolders =
+            {
+                new() { StoreHierarchyFolderId = "-1", Name = "Root", Stores = { new() { StoreKey = "61wz" } } },
+                new() { StoreHierarchyFolderId = "-2", Name = "Sub", ParentId = "-1" },
+                new() { StoreHierarchyFolderId = "-3", Name = "Old", ParentId = "-1", Stores = { new() { StoreKey = "1096284" } } },
+            }
         }))!;
-        created.HierarchyFolders.Add(new() { StoreHierarchyFolderId = "-2", Name = "Sub", ParentId = created.HierarchyFolders[0].StoreHierarchyFolderId });
-        created.HierarchyFolders[0].Stores.Clear();
-        created.HierarchyFolders[1].Stores.Add(new() { StoreKey = "61wz" });
+        var page = ctx.RenderPage<StoreHierarchy>();
+        page.WaitForAssertion(() => page.FindAll("tr").Single(r => r.TextContent.Contains("To edit")).QuerySelector(".icon-more-horiz")!.Click());
+        page.FindAll("button").First(b => b.TextContent.Trim() == item).Click();
+        return (ctx, created, page);
+    }
 
-        Assert.True(await repo.SaveStoreHierarchyAsync(created));
-        var read = (await repo.GetStoreHierarchiesAsync())!.Single(x => x.StoreHierarchyId == created.StoreHierarchyId);
-        Assert.Equal("101 - Hillside", read.HierarchyFolders.Single(x => x.Name == "Sub").Stores.Single().Alias);
+    [Fact]
+    public async Task EditedFoldersAndMovedStoresAreSaved()
+    {
+        var (ctx, created, page) = await OpenMenu("Edit");
+        using var _ = ctx;
+        string Id(string name) => created.HierarchyFolders.Single(x => x.Name == name).StoreHierarchyFolderId;
+        ctx.JSInterop.Setup<List<TreeDataItem>>("getTreeItems").SetResult(new()
+        {
+            Item(Id("Root"), "To edit", null, ObjectType.Folder),
+            Item(Id("Sub"), "Renamed", Id("Root"), ObjectType.Folder),
+            Item($"61wz*{Id("Sub")}", "101 - Hillside", Id("Sub"), ObjectType.Store),
+        });
+        page.WaitForAssertion(() => Assert.Contains("Edit Hierarchy", page.Markup));
 
-        Assert.True(await repo.DeleteStoreHierarchyAsync(read));
-        Assert.DoesNotContain((await repo.GetStoreHierarchiesAsync())!, x => x.StoreHierarchyId == created.StoreHierarchyId);
+        page.FindAll("button").First(b => b.TextContent.Trim() == "Save").Click();
+
+        var repo = ctx.Services.GetRequiredService<IStoreHierarchyRepo>();
+        StoreHierarchyDTO saved;
+        for (var i = 0; (saved = (await repo.GetStoreHierarchiesAsync())!.Single(x => x.StoreHierarchyId == created.StoreHierarchyId)).HierarchyFolders.Count == 3 && i < 50; i++)
+            await Task.Delay(100);
+        Assert.Equal(new[] { "To edit", "Renamed" }, saved.HierarchyFolders.Select(x => x.Name));
+        Assert.Equal("61wz", saved.HierarchyFolders.Single(x => x.Name == "Renamed").Stores.Single().StoreKey);
+    }
+
+    [Fact]
+    public async Task HierarchyIsDeletedAfterYes()
+    {
+        var (ctx, created, page) = await OpenMenu("Delete");
+        using var _ = ctx;
+
+        page.WaitForAssertion(() => page.FindAll("button").First(b => b.TextContent.Trim() == "Yes").Click());
+
+        page.WaitForAssertion(() => Assert.DoesNotContain("To edit", page.Markup));
+        Assert.DoesNotContain((await ctx.Services.GetRequiredService<IStoreHierarchyRepo>().GetStoreHierarchiesAsync())!, x => x.StoreHierarchyId == created.StoreHierarchyId);
     }
 
     [Fact]
