@@ -102,7 +102,7 @@ public class CampaignsTests
     }
 
     [Fact]
-    public async Task ShowsRunsAndExportsPerformanceByStore()
+    public async Task ShowsRunsAndExportsPerformanceByStoreAndByTime()
     {
         using var ctx = new ConsoleTestContext();
         ctx.RenderPage<Campaigns>();
@@ -117,6 +117,13 @@ public class CampaignsTests
         page.WaitForAssertion(() => Assert.Contains("Harbor", page.Markup));
         page.Find("#export-btn-perf-details").Click();
         Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[1]!.ToString()!.Contains("Hillside"));
+
+        page.Find("#close-popup-btn").Click();
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll("#export-btn-perf-details")));
+        page.Find(".past-runs .perf-time-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains("Morning", page.Markup));
+        page.Find("#export-btn-perf-details").Click();
+        Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[0]!.ToString()!.StartsWith("Campaign Timing") && i.Arguments[1]!.ToString()!.Contains("Morning"));
     }
 
     [Fact]
