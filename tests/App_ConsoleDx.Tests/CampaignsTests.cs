@@ -42,6 +42,8 @@ public class CampaignsTests
         cut.FindAll("th").First(th => th.TextContent.StartsWith("Name")).Click();
         var names = cut.FindAll("tbody tr td:first-child").Select(td => td.TextContent).ToList();
         Assert.True(names.IndexOf("Alpha list") < names.IndexOf("Zeta list"));
+        cut.FindAll("th").First(th => th.TextContent.StartsWith("Coupon")).Click(); // campaigns without a coupon sort too
+        Assert.Contains("Zeta list", cut.Markup);
     }
 
     [Fact]

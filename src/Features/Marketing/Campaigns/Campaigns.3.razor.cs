@@ -92,7 +92,7 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
                 case "Coupon.DisplayName":
                 case "Expiration":
                     // String.Compare without a comparison type uses the current culture's rules.
-                    e.Result = String.Compare(value1.ToString(), value2.ToString());
+                    e.Result = String.Compare(value1?.ToString(), value2?.ToString());
                     break;
                 case "DeliveryScheduleStr":
                     e.Result = CustomSortForDeliverySchedule(value1.ToString(), value2.ToString());
