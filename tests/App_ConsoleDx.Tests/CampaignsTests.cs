@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using App_ConsoleDx.Features.Marketing.Campaigns;
-using App_ConsoleDx.Features.StoreHierarchy;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Services;
 using App_ConsoleDx.Shared;
@@ -39,10 +38,10 @@ public class CampaignsTests
         await CreateAsync(ctx, "Alpha list", DateTime.Today, DateTime.Today.AddDays(7));
         var cut = ctx.RenderPage<Campaigns>().FindComponent<Campaigns>();
         cut.WaitForAssertion(() => Assert.Contains("Zeta list", cut.Markup));
-        cut.FindAll("th").First(th => th.TextContent.StartsWith("Name")).Click();
+        await cut.FindAll("th").First(th => th.TextContent.StartsWith("Name")).ClickAsync(new());
         var names = cut.FindAll("tbody tr td:first-child").Select(td => td.TextContent).ToList();
         Assert.True(names.IndexOf("Alpha list") < names.IndexOf("Zeta list"));
-        cut.FindAll("th").First(th => th.TextContent.StartsWith("Coupon")).Click(); // campaigns without a coupon sort too
+        await cut.FindAll("th").First(th => th.TextContent.StartsWith("Coupon")).ClickAsync(new()); // campaigns without a coupon sort too
         Assert.Contains("Zeta list", cut.Markup);
     }
 
@@ -53,28 +52,31 @@ public class CampaignsTests
         var layout = ctx.RenderPage<Campaigns>();
         var page = layout.FindComponent<Campaigns>();
         page.WaitForAssertion(() => Assert.NotNull(page.Instance._campaigns));
-        page.Find("#add-campaign-btn").Click();
+        await page.Find("#add-campaign-btn").ClickAsync(new());
         page.WaitForAssertion(() => page.Find("#save-campaign-btn").Click());
-        Assert.Contains("The Campaign Name must be entered.", page.Markup);
+        page.WaitForAssertion(() => Assert.Contains("The Campaign Name must be entered.", page.Markup));
 
-        page.Find(".camp-name").Change("Weekly mail");
-        page.Find(".camp-email").Click();
+        await page.Find(".camp-name").ChangeAsync(new() { Value = "Weekly mail" });
+        await page.Find(".camp-email").ClickAsync(new());
         var camp = page.Instance._editCamp!;
         camp.EmailTemplate = new EmailTemplateDTO { Bodies = new[] { new EmailBodyDTO { GlobalCulture = new GlobalCultureDTO { CultureCode = "en-US" }, Json = "{}" } } };
-        page.Find(".camp-step-1").Click();
-        page.Find("select.camp-hier").Change("0");
-        await page.InvokeAsync(() => camp.TreeDataItems.AddRange(TwoStores.Select(k => new TreeDataItem { Id = k, ObjectType = ObjectType.Store })));
+        await page.Find(".camp-step-1").ClickAsync(new());
+        await page.Find("select.camp-hier").ChangeAsync(new() { Value = "0" });
+        var tree = page.WaitForElement("div.form-control[id]").Id; // the checkbox tree as the JS reports its checked stores
+        await layout.InvokeAsync(() => layout.Instance.TreeViewItemsSelectedChanged(System.Text.Json.JsonSerializer.Serialize(
+            new { TreeView = tree, Items = TwoStores.Select(k => new { Id = k, ObjectType = ObjectType.Store, Selected = true }) })));
+        Assert.Equal(2, camp.TreeDataItems.Count);
         camp.CustomerTypes[0].IsSelected = true;
-        page.Find(".camp-step-3").Click();
+        await page.Find(".camp-step-3").ClickAsync(new());
         page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll(".camp-recurring")));
-        page.Find(".camp-recurring").Click();
+        await page.Find(".camp-recurring").ClickAsync(new());
         camp.RecObj.StartDate = DateTime.Today;
         camp.RecObj.EndDate = DateTime.Today.AddDays(30);
-        page.Find(".camp-occ-2").Click();
-        page.Find(".camp-weeks input").Change("1");
-        page.Find($".camp-day-{DayOfWeek.Monday}").Change(true);
-        page.Find("select.camp-time").Change("9");
-        page.Find("#save-campaign-btn").Click();
+        await page.Find(".camp-occ-2").ClickAsync(new());
+        await page.Find(".camp-weeks input").ChangeAsync(new() { Value = "1" });
+        await page.Find($".camp-day-{DayOfWeek.Monday}").ChangeAsync(new() { Value = true });
+        await page.Find("select.camp-time").ChangeAsync(new() { Value = "9" });
+        await page.Find("#save-campaign-btn").ClickAsync(new());
         page.WaitForAssertion(() => Assert.Contains("Recurring Weekly", page.Markup));
 
         var saved = (await ctx.Services.GetRequiredService<ICampaignRepo>().GetAllCampaignsAsync(camp.Component.AppState.User.Brand.BrandId)).Single(x => x.Name == "Weekly mail");
@@ -118,14 +120,14 @@ public class CampaignsTests
         page.WaitForAssertion(() => page.Find(".past-runs .perf-store-btn").Click());
         page.WaitForAssertion(() => Assert.Contains("Harbor", page.Markup));
         page.Find("#export-btn-perf-details").Click();
-        Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[1]!.ToString()!.Contains("Hillside"));
+        page.WaitForAssertion(() => Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[1]!.ToString()!.Contains("Hillside")));
 
         page.Find("#close-popup-btn").Click();
         page.WaitForAssertion(() => Assert.Empty(page.FindAll("#export-btn-perf-details")));
         page.Find(".past-runs .perf-time-btn").Click();
         page.WaitForAssertion(() => Assert.Contains("Morning", page.Markup));
         page.Find("#export-btn-perf-details").Click();
-        Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[0]!.ToString()!.StartsWith("Campaign Timing") && i.Arguments[1]!.ToString()!.Contains("Morning"));
+        page.WaitForAssertion(() => Assert.Contains(ctx.JSInterop.Invocations, i => i.Identifier == "dxstub.saveFile" && i.Arguments[0]!.ToString()!.StartsWith("Campaign Timing") && i.Arguments[1]!.ToString()!.Contains("Morning")));
     }
 
     [Fact]
