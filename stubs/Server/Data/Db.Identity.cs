@@ -48,7 +48,10 @@ public partial class Db
         lock (Lock)
         {
             var u = Users.FirstOrDefault(u => string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
-            return u != null && (Passwords.GetValueOrDefault(u.Id) ?? DefaultPassword) == password ? u : null;
+            if (u == null || (Passwords.GetValueOrDefault(u.Id) ?? DefaultPassword) != password) return null;
+            // An invited user who signs in has taken up the invite.
+            if (u.UserStatus == UserStatus.Invited) u.UserStatus = UserStatus.Active;
+            return u;
         }
     }
 
