@@ -11,7 +11,7 @@ public class BrandsTests
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "105");
         var page = ctx.RenderPage<Brands>();
-        page.WaitForElement(".brand-features").Click();
+        page.Act(() => page.Find(".brand-features").Click());
         page.WaitForElement(".spin-right").Input("3.25");
         page.Find("#save-features-btn").Click();
         page.WaitForAssertion(() =>
@@ -23,14 +23,19 @@ public class BrandsTests
     }
 
     [Fact]
-    public void Brands_AddUser_RefusesAnEmptyEmail()
+    public void Brands_AddUser_RefusesAnEmptyEmailThenCreatesTheUser()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "105");
         var page = ctx.RenderPage<Brands>();
-        page.WaitForElement(".brand-add-user").Click();
+        page.Act(() => page.Find(".brand-add-user").Click());
         page.WaitForElement("#first-name-input").Change("Max");
         page.Find("#last-name-input").Change("Ray");
-        page.FindAll(".dxbl-popup-footer button").First(b => b.TextContent == "Save").Click();
+        page.Act(() => page.FindAll(".dxbl-popup-footer button").First(b => b.TextContent == "Save").Click());
         page.WaitForAssertion(() => Assert.Contains("The Email field is required.", page.Markup));
+
+        page.Find("#email-input").Change("max.ray@mail.example");
+        page.Find("#pos-perm-combobox").Change("0");
+        page.Act(() => page.FindAll(".dxbl-popup-footer button").First(b => b.TextContent == "Save").Click());
+        page.WaitForAssertion(() => Assert.Contains(Task.Run(() => ctx.Services.GetRequiredService<IUserRepo>().GetUsersAsync()).Result, u => u.Email == "max.ray@mail.example"));
     }
 }

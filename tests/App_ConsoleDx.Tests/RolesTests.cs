@@ -14,7 +14,7 @@ public class RolesTests
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "134");
         var page = ctx.RenderPage<Roles>();
-        page.WaitForElement("#add-role-btn").Click();
+        page.Act(() => page.Find("#add-role-btn").Click());
         var tree = page.WaitForElement(".menu-items-list").Id;
         var perms = ctx.Services.GetRequiredService<IPermissionRepo>().GetPermissionsAsync().Result.Take(3)
             .Select(p => new JSTreeItem { Id = p.Id, Name = p.PermissionName, ObjectType = ObjectType.Permission }).ToList();
@@ -26,5 +26,27 @@ public class RolesTests
         page.Find("#save-role-btn").Click();
         page.WaitForAssertion(() => Assert.Equal(3, Task.Run(() => ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync()).Result
             .Single(r => r.Name == "Night Shift").RolePermissions.Count));
+    }
+
+    static List<App_ConsoleDx.Models.Role> Roles(ConsoleTestContext ctx) => Task.Run(() => ctx.Services.GetRequiredService<IRoleRepo>().GetRolesAsync()).Result;
+
+    [Fact]
+    public void Roles_EditStoresTheNewName()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "134");
+        var page = ctx.RenderPage<Roles>();
+        page.Act(() => page.FindAll("tr").First(r => r.TextContent.Contains("Test One Perm")).QuerySelector(".edit-role")!.Click());
+        page.WaitForElement("#role-name-input").Change("One Perm");
+        page.Find("#save-role-btn").Click();
+        page.WaitForAssertion(() => Assert.Contains(Roles(ctx), r => r.Name == "One Perm" && r.RolePermissions.Count == 2));
+    }
+
+    [Fact]
+    public void Roles_DeleteRemovesTheRole()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "134");
+        var page = ctx.RenderPage<Roles>();
+        page.Act(() => page.FindAll("tr").First(r => r.TextContent.Contains("Tes123")).QuerySelector(".delete-role")!.Click());
+        page.WaitForAssertion(() => Assert.DoesNotContain(Roles(ctx), r => r.Name == "Tes123"));
     }
 }
