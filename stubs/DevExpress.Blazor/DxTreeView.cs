@@ -60,6 +60,7 @@ public class DxTreeView : ComponentBase
                 b.AddAttribute(4, "href", url);
                 b.AddAttribute(5, "class", "nav-link d-flex align-items-center gap-2");
                 b.AddAttribute(6, "ChildContent", content);
+                if (children.Count > 0) b.AddAttribute(7, "onclick", EventCallback.Factory.Create(this, () => { if (!_expanded.Remove(key!)) _expanded.Add(key!); }));
                 b.CloseComponent();
             }
             else
