@@ -119,7 +119,7 @@ public class DxMenu : ComponentBase
             if (hasItems) b.AddAttribute(10, "onmouseenter", EventCallback.Factory.Create(this, () => SetOpenAsync(item, true)));
             b.AddAttribute(11, "onclick", EventCallback.Factory.Create(this, async () =>
             {
-                if (hasItems) await SetOpenAsync(item, !IsOpen(item));
+                if (hasItems) await SetOpenAsync(item, true); // a pointer has opened it on entering already: a click keeps it open
                 else
                 {
                     if (parent != null) await SetOpenAsync(parent, false);
@@ -133,7 +133,7 @@ public class DxMenu : ComponentBase
             {
                 b.OpenElement(14, "ul");
                 b.AddAttribute(15, "class", "dropdown-menu show");
-                b.AddAttribute(16, "style", "position:absolute;top:100%;right:0");
+                b.AddAttribute(16, "style", "position:absolute;top:100%;right:0;z-index:1000");
                 RenderItems(b, item.Items, item);
                 b.CloseElement();
             }

@@ -134,13 +134,14 @@ public class ReportContextMenu : LocalizedComponent
 
     private async Task SendEmailWithXLSAsync() 
     {
+        EmailDTO emailDTO = null;
         await ExecuteWithHiddenDiv(async () =>
         {
             // The report table is converted in the browser; the returned string is sent as-is and
             // labelled as an .xls attachment.
             string attachmentRaw = await JSInterop.InvokeAsync<string>("HtmlToTable");
             ReportEmail reportEmail = _emailPopupRef.GetReportEmail();
-            EmailDTO emailDTO = new()
+            emailDTO = new()
             {
                 FromBrandId = AppState.User.Brand?.BrandId ?? string.Empty,
                 DisplayName = "display name",
@@ -151,10 +152,11 @@ public class ReportContextMenu : LocalizedComponent
                 AttachmentRaw = attachmentRaw,
                 AttachmentType = "xls"
             };
-            await _emailRepo.SendSingleEmailWithAttachmentAsync(emailDTO);
-            // The popup stays open if sending throws, since this line is then skipped.
-            _emailVisible = false;
         });
+        // A failed send reaches the popup, which shows the error instead of its success toast and
+        // stays open, since the next line is then skipped.
+        await _emailRepo.SendSingleEmailWithAttachmentAsync(emailDTO);
+        _emailVisible = false;
     }
 
     /// <summary>
