@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using App_ConsoleDx.Features.EmailTemplates;
+using App_ConsoleDx.Features.MainLayout;
 using App_ConsoleDx.Models.EmailTemplates;
 using App_ConsoleDx.Repos.Abstract;
 using App_ConsoleDx.Services;
@@ -88,6 +89,108 @@ public class EmailTemplatesTests
         var saved = (await Until(() => repo.FilterActiveTemplatesAsync(brandId, true, true), ts => ts.Any(t => t.Name == "New letter"))).Single(t => t.Name == "New letter");
         Assert.Equal(2, saved.Bodies.Count());
         Assert.Contains("Promotion", saved.TemplateTagNames);
+    }
+
+    /// <summary>Stores a template on the server, then opens the page and waits for its load.</summary>
+    static IRenderedComponent<MainLayout> Seeded(ConsoleTestContext ctx, string name, bool deleted = false)
+    {
+        ctx.Server.Services.GetRequiredService<ConsoleServer.Db>().SaveEmailTemplate(new EmailTemplateDTO
+        {
+            Name = name, BrandId = ConsoleServer.Db.BrandId, EmailTemplateTypeId = 1, IsDeleted = deleted,
+            Subject = JsonConvert.SerializeObject(new[] { new LocalizedText { LanguageCode = "en-US", Text = "Hi" } }),
+            TemplateTags = new[] { new TemplateTag { TagId = 1 } },
+            Bodies = new[] { new EmailBodyDTO { GlobalCulture = new GlobalCultureDTO { CultureCode = "en-US" }, Html = $"<p>{name} body</p>" } },
+        });
+        var layout = ctx.RenderPage<EmailTemplates>();
+        // The grid shows once the page has started loading; the load ends with InProgress false.
+        layout.WaitForAssertion(() => Assert.NotEmpty(layout.FindAll(".grid-email-template-list")));
+        layout.WaitForState(() => !ctx.Services.GetRequiredService<AppStateService>().InProgress);
+        return layout;
+    }
+
+    /// <summary>Opens the row's menu and clicks the item; this returns once the list has reloaded.</summary>
+    static async Task MenuAsync(IRenderedComponent<MainLayout> layout, string row, string item)
+    {
+        layout.WaitForAssertion(() => layout.FindAll("tbody tr").Single(tr => tr.TextContent.Contains(row)).QuerySelector(".icon-more-horiz")!.Click());
+        AngleSharp.Dom.IElement? button = null;
+        layout.WaitForAssertion(() => button = layout.FindAll(".dxbl-context-menu button").First(b => b.TextContent.Trim() == item));
+        await button!.ClickAsync(new());
+    }
+
+    /// <summary>Answers Yes and waits for the action and the list's reload after it.</summary>
+    static void Confirm(ConsoleTestContext ctx, IRenderedComponent<MainLayout> layout)
+    {
+        layout.Find(".msgbox-footer button").Click();
+        layout.WaitForState(() => !ctx.Services.GetRequiredService<AppStateService>().InProgress);
+    }
+
+    static EmailTemplateDTO Stored(ConsoleTestContext ctx, string name) =>
+        ctx.Server.Services.GetRequiredService<ConsoleServer.Db>().EmailTemplates.Single(t => t.Name == name);
+
+    [Fact]
+    public async Task ViewsATemplatesBodies()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
+        var layout = Seeded(ctx, "Menu row");
+
+        await MenuAsync(layout, "Menu row", "View");
+
+        layout.WaitForAssertion(() => Assert.Equal("<p>Menu row body</p>", layout.Find(".view-body-en").GetAttribute("srcdoc")));
+    }
+
+    [Fact]
+    public async Task EditsATemplatesSubject()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
+        var layout = Seeded(ctx, "Menu row");
+
+        await MenuAsync(layout, "Menu row", "Edit");
+        layout.WaitForAssertion(() => Assert.Equal("Hi", layout.Find(".tpl-subject-en").GetAttribute("value")));
+        layout.Find(".tpl-subject-en").Change("Changed subject");
+        layout.Find("#save-template-btn").Click();
+
+        layout.WaitForAssertion(() => Assert.Contains("Changed subject", Stored(ctx, "Menu row").Subject));
+        Assert.Contains("Menu row body", Stored(ctx, "Menu row").Bodies.Single(b => b.GlobalCulture.CultureCode == "en-US").Html);
+    }
+
+    [Fact]
+    public async Task ClonesATemplate()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
+        var layout = Seeded(ctx, "Menu row");
+
+        await MenuAsync(layout, "Menu row", "Copy");
+        Confirm(ctx, layout);
+
+        layout.WaitForAssertion(() => Assert.Contains(layout.FindAll("tbody tr"), tr => tr.TextContent.Contains("Menu row (copy)")));
+        Assert.False(Stored(ctx, "Menu row (copy)").IsDeleted);
+    }
+
+    [Fact]
+    public async Task DeletesATemplate()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
+        var layout = Seeded(ctx, "Menu row");
+
+        await MenuAsync(layout, "Menu row", "Delete");
+        Confirm(ctx, layout);
+
+        layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("tbody tr")));
+        Assert.True(Stored(ctx, "Menu row").IsDeleted);
+    }
+
+    [Fact]
+    public async Task RecoversADeletedTemplate()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "113");
+        var layout = Seeded(ctx, "Menu row", deleted: true);
+        layout.WaitForAssertion(() => layout.FindAll("button").Single(b => b.TextContent == "Deleted").Click());
+
+        await MenuAsync(layout, "Menu row", "Recover");
+        Confirm(ctx, layout);
+
+        layout.WaitForAssertion(() => Assert.Contains(layout.FindAll("tbody tr"), tr => tr.TextContent.Contains("Menu row")));
+        Assert.False(Stored(ctx, "Menu row").IsDeleted);
     }
 
     [Fact]
