@@ -119,7 +119,7 @@ public class DxMenu : ComponentBase
             if (hasItems) b.AddAttribute(10, "onmouseenter", EventCallback.Factory.Create(this, () => SetOpenAsync(item, true)));
             b.AddAttribute(11, "onclick", EventCallback.Factory.Create(this, async () =>
             {
-                if (hasItems) await SetOpenAsync(item, !IsOpen(item));
+                if (hasItems) await SetOpenAsync(item, true); // hovering has opened it already: a click must not close it again
                 else
                 {
                     if (parent != null) await SetOpenAsync(parent, false);
