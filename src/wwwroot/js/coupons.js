@@ -1,7 +1,6 @@
-// Coupon store details: the store tree (stores > price points > codes) with a search box, CSV download and print.
+// Coupon store details: the store tree (stores > price points > codes) with a search box.
+// CSV download and print are the shared functions in reports.js.
 (function () {
-    var csv = '';
-
     function date(d) { return d ? String(d).substring(0, 10) : ''; }
 
     function render(items, term) {
@@ -42,30 +41,5 @@
             box.appendChild(input);
         }
         render(items, '');
-    };
-
-    window.appendCSVContentToDownload = function (content) { csv += content; };
-
-    window.downloadCSVFile = function (name) {
-        var a = document.createElement('a');
-        a.href = URL.createObjectURL(new Blob([csv], { type: 'text/csv' }));
-        a.download = name + '.csv';
-        document.body.appendChild(a);
-        a.click();
-        a.remove();
-        csv = '';
-    };
-
-    // Prints the tree through an iframe placed in the given div.
-    window.addIframeToDiv = function (divId) {
-        var div = document.getElementById(divId);
-        var content = document.getElementById('print-wrapper');
-        if (!div || !content) return;
-        div.innerHTML = '';
-        var frame = document.createElement('iframe');
-        frame.style.display = 'none';
-        div.appendChild(frame);
-        frame.contentDocument.body.innerHTML = content.innerHTML;
-        frame.contentWindow.print();
     };
 })();

@@ -34,6 +34,7 @@ function addIframeToDiv(divId) {
     const div = document.getElementById(divId);
     if (!div) return;
     div.innerHTML = '<iframe id="report-iframe" style="display:none"></iframe>';
+    if (document.getElementById('print-wrapper')) printInvoke('print-wrapper'); // coupon store details prints on this call alone
 }
 
 function printInvoke(divId) {
