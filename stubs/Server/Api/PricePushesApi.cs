@@ -22,6 +22,8 @@ public class PricePushesApi : IApiArea
         {
             if (post.Action is PushAction.Approve or PushAction.Schedule && string.IsNullOrWhiteSpace(post.Push.Description))
                 return Results.BadRequest(new ErrorModelDTO { Message = "A price push needs a description." });
+            // The stored push names its price group as the back end knows it.
+            if (post.Push.Data?.Object is { } info) info.PriceGroup = db.PriceGroups.FirstOrDefault(g => g.PriceGroupId == info.PriceGroupId) ?? info.PriceGroup;
             return db.Execute(db.PricePushes, post, ctx.UserId()) is { } p ? Results.Ok(p) : Results.NoContent();
         });
     }
