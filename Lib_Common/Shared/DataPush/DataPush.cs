@@ -34,13 +34,13 @@ public enum PushAction
     Schedule,
     [Description("Approve")]
     Approve,
-    [Description("UpdateMenuPricePush")]
+    [Description("Update")]
     Update,
-    [Description("UndoMenuPricePush")]
+    [Description("Undo")]
     Undo,
-    [Description("AbortMenuPricePush")]
+    [Description("Abort")]
     Abort,
-    [Description("DeleteMenuPricePush")]
+    [Description("Delete")]
     Delete
 }
 
