@@ -55,6 +55,7 @@ public class DxComboBox<TData, TValue> : ComponentBase
         _items = Data?.ToList() ?? new();
         var columns = Dx.Parts<DxListEditorColumn>(ChildContent);
         var selected = _items.FindIndex(i => Equals(ValueOf(i), Value));
+        if (selected < 0 && ValueFieldName == null && Value is TData v) selected = _items.FindIndex(i => Dx.Text(i, TextFieldName) == Dx.Text(v, TextFieldName)); // a value not in Data shows by its text
         b.OpenElement(0, "select");
         b.AddAttribute(1, "id", InputId ?? Id);
         b.AddAttribute(2, "class", $"form-select {CssClass} {Dx.Css(EditContext, ValueExpression)}");

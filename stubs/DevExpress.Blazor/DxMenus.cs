@@ -47,7 +47,7 @@ public class DxContextMenu : ComponentBase
         b.OpenElement(5, "ul");
         b.AddAttribute(6, "id", Id);
         b.AddAttribute(7, "class", "dxbl-context-menu dropdown-menu show");
-        b.AddAttribute(8, "style", FormattableString.Invariant($"position:fixed;left:{_x}px;top:{_y}px"));
+        b.AddAttribute(8, "style", FormattableString.Invariant($"position:fixed;left:min({_x}px, calc(100vw - 16rem));top:{_y}px")); // kept inside the window
         foreach (var item in Dx.Parts<DxContextMenuItem>(Items))
         {
             if (item.BeginGroup) b.AddMarkupContent(9, "<li><hr class=\"dropdown-divider\"></li>");
