@@ -42,8 +42,8 @@ public class CouponsTests
         return page;
     }
 
-    static void Pick(IRenderedComponent<MainLayout> page, string select, string text) =>
-        page.Find(select).Change(page.FindAll($"{select} option").First(o => o.TextContent == text).GetAttribute("value"));
+    static void Pick(IRenderedComponent<MainLayout> page, string select, string text) => page.WaitForAssertion(() =>
+        page.Find(select).Change(page.FindAll($"{select} option").First(o => o.TextContent == text).GetAttribute("value")));
 
     static void Check(IRenderedComponent<MainLayout> page, string label) =>
         page.FindAll("label").First(l => l.TextContent.Trim() == label).QuerySelector("input")!.Change(true);
@@ -55,7 +55,7 @@ public class CouponsTests
         page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO
         {
             TreeView = tree, Items = storeKeys.Select(k => new JSTreeItem { Id = $"{k}*c8c28706-3918-494f-a9a1-abe3471ebe9c", ObjectType = ObjectType.Store }).ToList()
-        }));
+        })).Wait();
     }
 
     static void Confirm(IRenderedComponent<MainLayout> page, string question)
@@ -67,9 +67,9 @@ public class CouponsTests
     /// <summary>Fills a new push of coupon 101 activating code DRINK1 for two stores.</summary>
     static void FillNewPush(ConsoleTestContext ctx, IRenderedComponent<MainLayout> page)
     {
-        page.WaitForElement("#coupon-combobox");
+        page.WaitForAssertion(() => Assert.True(page.FindAll("#coupon-combobox").Any() && !page.FindAll("#load-indicator").Any()));
         Pick(page, "#coupon-combobox", "101 Free Drink");
-        page.WaitForElement(".show #status-0").Click();
+        page.WaitForAssertion(() => page.Find(".show #status-0").Click());
         page.Find("input.order-type-select-all").Change(true);
         Check(page, "Offered In Store");
         page.WaitForElement("#select-code-btn").Click();
@@ -98,6 +98,7 @@ public class CouponsTests
         page.WaitForElement("#save-form-button").Click();
         page.WaitForAssertion(() => Assert.Contains("Require coupon.", page.Find(".validation-errors").TextContent));
         page.Find("#close-popup-btn").Click();
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll(".validation-errors")));
 
         FillNewPush(ctx, page);
         page.Find("#save-form-button").Click();
