@@ -19,7 +19,7 @@ public class CampaignsTests
         var brandId = ctx.Services.GetRequiredService<AppStateService>().User.Brand.BrandId;
         return await ctx.Services.GetRequiredService<ICampaignRepo>().CreateCampaignAsync(new Campaign_CreateDTO
         {
-            Name = name, BrandId = brandId, HierarchyId = "18e50fef-d87a-45df-b3da-2e1dfb43b4bd", IsActive = true, Stores = TwoStores,
+            Name = name, BrandId = brandId, HierarchyId = "1", IsActive = true, Stores = TwoStores,
             CustomerTypes = new byte[] { 1 }, CommunicationMethod = CampaignCommMethod.SMS, TextMessage = "Hello", DeliveryTime = TimeSpan.Zero, DeliveryConfigTypeId = DeliveryConfigIdEnum.Recurring,
             DeliveryConfig = new DeliveryConfig_Recurring
             {

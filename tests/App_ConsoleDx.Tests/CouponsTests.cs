@@ -22,7 +22,7 @@ public class CouponsTests
         Action = PushAction.Push,
         Push = new()
         {
-            BrandId = BrandId(ctx), PushType = PushType.Coupon, CreatedByUserName = "Pat Pusher", DestinationStoresList = new() { "61wz", "1096284" },
+            BrandId = BrandId(ctx), PushType = PushType.Coupon, CreatedByUserName = "Pat Pusher", DestinationHierarchyId = 1, DestinationStoresList = new() { "61wz", "1096284" },
             Data = new() { Object = new()
             {
                 Coupon = Db(ctx).Coupons.First(c => c.CouponId == 101), CouponId = 101, ActivationStatus = BoolAttribAction.YesDefault, BackOfficeVisibility = BoolAttribAction.None,
@@ -138,7 +138,6 @@ public class CouponsTests
         page.WaitForAssertion(() => page.FindAll("#coupon-push-ctxt-menu button").First(b => b.TextContent.Trim() == "Edit").Click());
         page.WaitForAssertion(() => Assert.Contains("DRINK1", page.Find(".CouponCodeTable").TextContent));
         Check(page, "Auto Apply");
-        Pick(page, "#coupon-hier-combobox", "All Stores");
         PickStores(ctx, page, ".menu-items-list", "61wz");
         page.Find("#save-form-button").Click();
         Confirm(page, "EXECUTE this push NOW");

@@ -53,7 +53,7 @@ public class StoreHierarchyApi : IApiArea
         {
             lock (db.Lock)
             {
-                var h = In(dto, Guid.NewGuid().ToString());
+                var h = In(dto, (db.StoreHierarchies.Select(x => int.Parse(x.StoreHierarchyId)).DefaultIfEmpty().Max() + 1).ToString());
                 db.StoreHierarchies.Add(h);
                 return Out(h);
             }
