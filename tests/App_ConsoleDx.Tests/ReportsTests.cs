@@ -95,27 +95,7 @@ public class ReportsTests
     }
 
     [Fact]
-    public void EmailsTheReport()
-    {
-        using var ctx = new ConsoleTestContext();
-        ctx.JSInterop.Setup<string>("HtmlToTable").SetResult("<table></table>");
-        var page = Open(ctx, 101, "Sales Summary");
-        SelectStores(ctx, page, "61wz");
-        Period(page, "Today");
-        page.WaitForAssertion(() => Assert.NotEmpty(Rows(page)), Wait);
-
-        Do(page, () => page.FindAll("button").First(b => b.TextContent.Contains("Email")), e => e.Click());
-        page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("textarea")), Wait);
-        Do(page, () => page.FindAll("input")[^2], e => e.Change("boss@example.com"));
-        Do(page, () => page.FindAll("input")[^1], e => e.Change("Sales"));
-        Do(page, () => page.FindAll("textarea")[^1], e => e.Change("Attached."));
-        Do(page, () => page.FindAll("button").First(b => b.TextContent == "Send"), e => e.Click());
-
-        page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("renderToast"), Wait);
-    }
-
-    [Fact]
-    public void AFailedSendShowsTheErrorAndNoSuccessToast()
+    public void EmailsTheReportAfterAFailedSendShowsItsError()
     {
         using var ctx = new ConsoleTestContext();
         ctx.JSInterop.Setup<string>("HtmlToTable").SetResult("<table></table>");
@@ -127,12 +107,18 @@ public class ReportsTests
         Do(page, () => page.FindAll("button").First(b => b.TextContent.Contains("Email")), e => e.Click());
         page.WaitForAssertion(() => Assert.NotEmpty(page.FindAll("textarea")), Wait);
         Do(page, () => page.FindAll("input")[^2], e => e.Change("not-an-address"));
+        Do(page, () => page.FindAll("input")[^1], e => e.Change("Sales"));
+        Do(page, () => page.FindAll("textarea")[^1], e => e.Change("Attached."));
         Do(page, () => page.FindAll("button").First(b => b.TextContent == "Send"), e => e.Click());
         page.WaitForState(() => !ctx.Services.GetRequiredService<AppStateService>().InProgress, Wait);
 
         page.WaitForAssertion(() => Assert.Contains("Invalid recipient address.", page.Find(".msgbox-body").TextContent), Wait);
         Assert.Empty(ctx.JSInterop.Invocations["renderToast"]);
         Assert.NotEmpty(page.FindAll("textarea"));
+
+        Do(page, () => page.FindAll("input")[^2], e => e.Change("boss@example.com"));
+        Do(page, () => page.FindAll("button").First(b => b.TextContent == "Send"), e => e.Click());
+        page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("renderToast"), Wait);
     }
 
     [Fact]
