@@ -12,18 +12,6 @@ public class StoreHierarchyApi : IApiArea
         var api = app.MapGroup("/console/v1.0");
         var db = app.Services.GetRequiredService<Db>();
 
-        // A copy with the folders' stores filled in from the stores as they are now.
-        StoreHierarchyDTO Out(StoreHierarchyDTO h) => new()
-        {
-            StoreHierarchyId = h.StoreHierarchyId, Name = h.Name, Shared = h.Shared, AllowDuplicates = h.AllowDuplicates,
-            Owner = h.Owner, OwnerId = h.OwnerId, Brand = h.Brand,
-            HierarchyFolders = h.HierarchyFolders.Select(f => new StoreHierarchyFolderDTO
-            {
-                StoreHierarchyFolderId = f.StoreHierarchyFolderId, Name = f.Name, ParentId = f.ParentId, StoreHierarchyId = h.StoreHierarchyId,
-                Stores = f.Stores.Select(s => db.Stores.FirstOrDefault(x => x.StoreKey == s.StoreKey)).OfType<StoreDTO>().ToList(),
-            }).ToList(),
-        };
-
         // Stores what was posted: new (negative) folder ids become server ids, stores keep only their key.
         StoreHierarchyDTO In(StoreHierarchyDTO h, string id)
         {
@@ -47,7 +35,7 @@ public class StoreHierarchyApi : IApiArea
         api.MapGet("/storehierarchy", (HttpContext ctx) =>
         {
             var user = ctx.UserId();
-            lock (db.Lock) return db.StoreHierarchies.Where(h => h.Shared || h.OwnerId == user).Select(Out).ToList();
+            lock (db.Lock) return db.StoreHierarchiesOf(user).ToList();
         });
         api.MapPost("/storehierarchy", (StoreHierarchyDTO dto) =>
         {
@@ -55,7 +43,7 @@ public class StoreHierarchyApi : IApiArea
             {
                 var h = In(dto, (db.StoreHierarchies.Select(x => int.Parse(x.StoreHierarchyId)).DefaultIfEmpty().Max() + 1).ToString());
                 db.StoreHierarchies.Add(h);
-                return Out(h);
+                return db.StoreHierarchyOut(h);
             }
         });
         api.MapPatch("/storehierarchy", (StoreHierarchyDTO dto) =>

@@ -22,6 +22,22 @@ public partial class Db
             Folder("7623d033-7771-4d2f-a76b-a9ba7e70c36a", "Sam's Hierarchy", null)),
     };
 
+    /// <summary>The hierarchies the user sees: the shared ones and their own, as <see cref="StoreHierarchyOut"/> gives them.</summary>
+    public IEnumerable<StoreHierarchyDTO> StoreHierarchiesOf(string userId) =>
+        StoreHierarchies.Where(h => h.Shared || h.OwnerId == userId).Select(StoreHierarchyOut);
+
+    /// <summary>A copy with the folders' stores filled in from the stores as they are now.</summary>
+    public StoreHierarchyDTO StoreHierarchyOut(StoreHierarchyDTO h) => new()
+    {
+        StoreHierarchyId = h.StoreHierarchyId, Name = h.Name, Shared = h.Shared, AllowDuplicates = h.AllowDuplicates,
+        Owner = h.Owner, OwnerId = h.OwnerId, Brand = h.Brand,
+        HierarchyFolders = h.HierarchyFolders.Select(f => new StoreHierarchyFolderDTO
+        {
+            StoreHierarchyFolderId = f.StoreHierarchyFolderId, Name = f.Name, ParentId = f.ParentId, StoreHierarchyId = h.StoreHierarchyId,
+            Stores = f.Stores.Select(s => Stores.FirstOrDefault(x => x.StoreKey == s.StoreKey)).OfType<StoreDTO>().ToList(),
+        }).ToList(),
+    };
+
     static StoreHierarchyDTO Hier(string id, string name, bool shared, bool dup, string owner, string ownerId, params StoreHierarchyFolderDTO[] folders)
     {
         foreach (var f in folders) f.StoreHierarchyId = id;

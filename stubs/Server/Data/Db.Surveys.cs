@@ -2,7 +2,6 @@
 using System.Text.Json;
 using System.Text.Json.Nodes;
 using App_ConsoleDx.Repos.Mock.Store;
-using Lib_Common.Shared.Dto;
 
 namespace ConsoleServer;
 
@@ -71,15 +70,7 @@ public partial class Db
         d["defaultEmailTemplates"] = SurveySeed["emailTemplates"]!.DeepClone();
         lock (Lock)
         {
-            d["storeHierarchies"] = JsonSerializer.SerializeToNode(StoreHierarchies.Where(h => h.Shared || h.OwnerId == userId).Select(h => new StoreHierarchyDTO
-            {
-                StoreHierarchyId = h.StoreHierarchyId, Name = h.Name, Brand = h.Brand,
-                HierarchyFolders = h.HierarchyFolders.Select(f => new StoreHierarchyFolderDTO
-                {
-                    StoreHierarchyFolderId = f.StoreHierarchyFolderId, Name = f.Name, ParentId = f.ParentId, StoreHierarchyId = h.StoreHierarchyId,
-                    Stores = f.Stores.Select(s => Stores.FirstOrDefault(x => x.StoreKey == s.StoreKey)).OfType<StoreDTO>().ToList(),
-                }).ToList(),
-            }), Json);
+            d["storeHierarchies"] = JsonSerializer.SerializeToNode(StoreHierarchiesOf(userId), Json);
             d["coupons"] = JsonSerializer.SerializeToNode(Coupons, Json);
         }
         d["categories"] = new JsonArray();
