@@ -42,14 +42,14 @@ public class CouponsTests
         return page;
     }
 
-    static void Pick(IRenderedComponent<MainLayout> page, string select, string text) => page.WaitForAssertion(() =>
+    internal static void Pick(IRenderedComponent<MainLayout> page, string select, string text) => page.WaitForAssertion(() =>
         page.Find(select).Change(page.FindAll($"{select} option").First(o => o.TextContent == text).GetAttribute("value")));
 
     static void Check(IRenderedComponent<MainLayout> page, string label) =>
         page.FindAll("label").First(l => l.TextContent.Trim() == label).QuerySelector("input")!.Change(true);
 
     /// <summary>Checks stores in the store tree drawn by JS, as its checkboxes report them.</summary>
-    static void PickStores(ConsoleTestContext ctx, IRenderedComponent<MainLayout> page, string treeParent, params string[] storeKeys)
+    internal static void PickStores(ConsoleTestContext ctx, IRenderedComponent<MainLayout> page, string treeParent, params string[] storeKeys)
     {
         var tree = page.WaitForElement($"{treeParent} div[id]").Id;
         page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO
@@ -58,7 +58,7 @@ public class CouponsTests
         })).Wait();
     }
 
-    static void Confirm(IRenderedComponent<MainLayout> page, string question)
+    internal static void Confirm(IRenderedComponent<MainLayout> page, string question)
     {
         page.WaitForAssertion(() => Assert.Contains(question, page.Find(".msgbox").TextContent));
         page.FindAll(".msgbox button").First(b => b.TextContent == "Yes").Click();

@@ -1,11 +1,9 @@
 using App_ConsoleDx.Features.MainLayout;
 using App_ConsoleDx.Features.MenuManagement.PricePushes;
-using App_ConsoleDx.Models.Misc;
-using App_ConsoleDx.Services;
-using App_ConsoleDx.Shared;
 using Lib_Common.Shared.DataPush;
 using Lib_Common.Shared.Dto;
 using Microsoft.Extensions.DependencyInjection;
+using static App_ConsoleDx.Tests.CouponsTests;
 
 namespace App_ConsoleDx.Tests;
 
@@ -40,15 +38,6 @@ public class PricePushesTests
         return page;
     }
 
-    static void Pick(IRenderedComponent<MainLayout> page, string select, string text) => page.WaitForAssertion(() =>
-        page.Find(select).Change(page.FindAll($"{select} option").First(o => o.TextContent == text).GetAttribute("value")));
-
-    static void Confirm(IRenderedComponent<MainLayout> page, string question)
-    {
-        page.WaitForAssertion(() => Assert.Contains(question, page.Find(".msgbox").TextContent));
-        page.FindAll(".msgbox button").First(b => b.TextContent == "Yes").Click();
-    }
-
     static void RowAction(IRenderedComponent<MainLayout> page, string description, string action)
     {
         page.WaitForAssertion(() => page.FindAll(".grd tbody tr").First(r => r.TextContent.Contains(description)).QuerySelector(".icon-more-horiz")!.Click());
@@ -59,11 +48,7 @@ public class PricePushesTests
     static void PickStores(ConsoleTestContext ctx, IRenderedComponent<MainLayout> page, params string[] storeKeys)
     {
         Pick(page, "#store-hier-combobox", "All Stores");
-        var tree = page.WaitForElement(".menu-items-list div[id]").Id;
-        page.InvokeAsync(() => ctx.Services.GetRequiredService<TreeViewSelectedItemsService>().SelectedChanged(new JSTreeViewSelectedDTO
-        {
-            TreeView = tree, Items = storeKeys.Select(k => new JSTreeItem { Id = $"{k}*c8c28706-3918-494f-a9a1-abe3471ebe9c", ObjectType = ObjectType.Store }).ToList()
-        })).Wait();
+        CouponsTests.PickStores(ctx, page, ".menu-items-list", storeKeys);
     }
 
     /// <summary>Fills a new push of three menu items from 101 - Hillside to two stores.</summary>
