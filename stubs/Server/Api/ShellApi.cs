@@ -10,7 +10,7 @@ public class ShellApi : IApiArea
     {
         var db = app.Services.GetRequiredService<Db>();
 
-        app.MapGet("/console/v1.0/app-menu", () => db.Menu);
+        app.MapGet("/console/v1.0/app-menu", (HttpContext ctx) => db.MenuOf(ctx.UserId()));
 
         app.MapGet("/identity/v1.0/user/{id}", (string id) => db.FindUser(id) is { } u ? Results.Ok(u) : Results.NotFound());
         app.MapPatch("/identity/v1.0/user", (UserDTO user) => db.SaveUser(user) is { } e ? Results.BadRequest(e) : Results.NoContent());

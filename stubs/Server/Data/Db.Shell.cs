@@ -3,6 +3,7 @@ using System.Text.Json.Nodes;
 using Lib_Common.Error;
 using Lib_Common.Identity.Dto;
 using Lib_Common.Shared.Dto;
+using static App_ConsoleDx.Repos.Mock.Store.SidebarPermission;
 
 namespace ConsoleServer;
 
@@ -12,6 +13,7 @@ public partial class Db
     public readonly List<AppMenuItemDTO> Menu = new()
     {
         new() { Id = "6", Caption = "Dashboard", IconCss = "icon icon-dash", ComponentUrl = "/", Expanded = true },
+        new() { Id = "Apps", Caption = "Apps", IconCss = "icon icon-apps", ComponentUrl = "/apps" },
         new() { Id = "Reports", Caption = "Reports", IconUrl = "images/TempImg/reports.svg", IconCss = "icon-melsarel-grey", ComponentUrl = "/Reports", Expanded = true },
         new() { Id = "Users", Caption = "Users", IconCss = "icon icon-people", ComponentUrl = "/users" },
         new() { Id = "Roles", Caption = "Roles", IconCss = "icon icon-role", ComponentUrl = "/roles" },
@@ -30,6 +32,25 @@ public partial class Db
         new() { Id = "Brands", Caption = "Brands", IconCss = "icon icon-brands", ComponentUrl = "/brands", ParentId = "Admin" },
         new() { Id = "Stores", Caption = "Stores", IconCss = "icon icon-stores", ComponentUrl = "/stores", ParentId = "Admin" },
     };
+
+    /// <summary>Each menu entry's permission code, as the app's SidebarPermission gives it (null: shown to all); a child not named here goes by its group's.</summary>
+    private static readonly Dictionary<string, string?> MenuCodes = new()
+    {
+        ["6"] = CanView_Dashboard, ["Apps"] = CanView_Apps, ["Reports"] = CanView_Reporting, ["Users"] = CanView_Users, ["Roles"] = CanView_Roles,
+        ["Store List"] = CanView_StoreList, ["Store Hierarchy"] = CanView_StoreHierarchy, ["Email Templates"] = CanView_EmailTemplates,
+        ["Marketing"] = CanView_Marketing, ["Campaigns"] = CanView_Campaigns, ["Store Management"] = CanView_MenuManagement,
+        ["Menu Item Price Push"] = CanView_PricePush, ["Coupons"] = CanView_Coupons, ["Coupon Store Details"] = CanView_CouponStoreDetails,
+        ["Surveys"] = CanView_Surveys, ["Admin"] = CanView_Admin,
+    };
+
+    /// <summary>The user's side bar menu: the entries whose code the user holds, a child only under a group the user holds, a group only with a child shown.</summary>
+    public List<AppMenuItemDTO> MenuOf(string userId)
+    {
+        var codes = PermissionCodes(userId);
+        bool Holds(AppMenuItemDTO m) => MenuCodes.TryGetValue(m.Id, out var code) ? code == null || codes.Contains(code) : Holds(Menu.First(g => g.Id == m.ParentId));
+        return Menu.Where(m => Holds(m) && (m.ParentId == null || Holds(Menu.First(g => g.Id == m.ParentId)))
+            && (m.ComponentUrl != null || Menu.Any(c => c.ParentId == m.Id && Holds(c)))).ToList();
+    }
 
     /// <summary>Uploaded avatar images (jpeg) by user id.</summary>
     public readonly Dictionary<string, byte[]> Avatars = new();
