@@ -53,6 +53,20 @@ public class StoreHierarchyTests
     }
 
     [Fact]
+    public async Task StoreSearchPassesOverStoresWithoutAnAddress()
+    {
+        using var ctx = new ConsoleTestContext(roles: "110");
+        await ctx.Services.GetRequiredService<IStoreRepo>().CreateStoreAsync(new StorePos_CreateDTO { BrandId = "2c4be069-c5ac-41b1-ac09-aa25cbfd4c1b", StoreCode = "909", Name = "Lakeside" });
+        ctx.JSInterop.Setup<List<TreeDataItem>>("getTreeItems").SetResult(new());
+        var page = OpenNew(ctx, "Regions");
+
+        page.Act(() => page.Find("input.search").Input("albany"));
+
+        page.WaitForAssertion(() => Assert.Equal(new[] { "105 - Albany" },
+            ((IEnumerable<StoreDTO>)ctx.JSInterop.Invocations["renderStoreListHierEdit"].Last().Arguments[1]!).Select(x => x.Alias)));
+    }
+
+    [Fact]
     public void HierarchyWithoutNameIsRefused()
     {
         using var ctx = new ConsoleTestContext(roles: "110");

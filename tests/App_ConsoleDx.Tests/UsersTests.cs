@@ -89,6 +89,21 @@ public class UsersTests
     }
 
     [Fact]
+    public void Users_EditProfile_StaysReadOnlyAfterAnAdd()
+    {
+        using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "118");
+        var page = Open(ctx, "BobSmith@email.com");
+        page.Act(() => page.Find("#add-user-btn").Click());
+        page.WaitForElement("#first-name-input");
+        page.Act(() => page.Find(".dxbl-popup .btn-close").Click());
+        page.WaitForAssertion(() => Assert.Empty(page.FindAll("#first-name-input")));
+
+        Menu(page, "BobSmith@email.com", "Edit Profile");
+        page.WaitForAssertion(() => Assert.Contains("View User", page.Markup));
+        Assert.True(page.Find("#first-name-input").HasAttribute("readonly"));
+    }
+
+    [Fact]
     public void Users_AddRemoveStores_SavesTheCheckedStores()
     {
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "118");

@@ -725,18 +725,17 @@ public class StoreHierarchy : ComponentBase
             ? _allStores.Values.OrderBy(x => x.Alias).ToList()
             : _allStores.Values.ToList().Where(x => !treeItems.Any(y => y.ObjectType == ObjectType.Store && y.Id == x.StoreKey)).OrderBy(x => x.Alias).ToList();
 
-        // The search matches any part of the text and ignores case. Zip is compared as typed. Any
-        // store field that is null would throw here.
+        // The search matches any part of the text and ignores case. Zip is compared as typed.
         string searchTerm = _searchText.Trim(' ').ToLower();
 
         if (!string.IsNullOrEmpty(searchTerm) && !string.IsNullOrWhiteSpace(searchTerm))
         {
             stores = stores.Where(x => x.Alias.ToLower().Contains(searchTerm)
-            || (x.Address1.ToLower()).Contains(searchTerm)
-            || x.City.ToLower().Contains(searchTerm)
-            || x.State.ToLower().Contains(searchTerm)
-            || x.Zip.Contains(searchTerm)
-            || x.Country.ToLower().Contains(searchTerm)).ToList();
+            || x.Address1?.ToLower().Contains(searchTerm) == true
+            || x.City?.ToLower().Contains(searchTerm) == true
+            || x.State?.ToLower().Contains(searchTerm) == true
+            || x.Zip?.Contains(searchTerm) == true
+            || x.Country?.ToLower().Contains(searchTerm) == true).ToList();
         }
 
         return new ObservableCollection<StoreDTO>(stores);

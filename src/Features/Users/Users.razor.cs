@@ -177,6 +177,7 @@ public partial class Users : LocalizedComponent
 
         // Edits are blocked unless the signed-in user has more permissions than the target. This
         // flag also disables the menu actions that change data, and it hides the validation popup.
+        _isNewUser = false;
         _isReadOnly = !_isNewUser && !appState.User.HasMorePermissionsThanUser(_editUser);
 
         await _contextMenu.ShowAsync(e);
