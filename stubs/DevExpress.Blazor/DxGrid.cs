@@ -66,6 +66,8 @@ public class DxGrid : ComponentBase, IGrid
     List<DxPart> _columns = new();
     List<object> _rows = new(); // the searched and sorted rows; a row's visible index is its place here
     string _search = "";
+    static int _grids;
+    readonly string _searchId = $"grid-search-{++_grids}"; // so the pages' rules for inputs without an id leave the search box alone
     string? _sortField;
     bool _sortDesc;
     int _page, _pageSize; // page size 0 shows all rows
@@ -118,6 +120,7 @@ public class DxGrid : ComponentBase, IGrid
         if (ShowSearchBox)
         {
             b.OpenElement(2, "input");
+            b.AddAttribute(3, "id", _searchId);
             b.AddAttribute(3, "type", "search");
             b.AddAttribute(4, "class", "form-control mb-2");
             b.AddAttribute(5, "placeholder", "Search...");
