@@ -164,9 +164,12 @@ public class ReportsTests
         Do(page, () => page.FindAll(".rp-store").First(s => s.TextContent == "101 - Hillside"), e => e.Click());
         Period(page, "Today");
 
-        page.WaitForAssertion(() => Assert.Contains(map.Invocations["reloadMarkers"], i => ((string)i.Arguments[0]!).Contains("Order")), Wait);
-        var markers = Newtonsoft.Json.Linq.JArray.Parse((string)map.Invocations["reloadMarkers"].Last().Arguments[0]!);
-        Assert.True(markers.Count >= 3);
-        Assert.NotNull((double?)markers[0]["Location"]!["Lat"]);
+        // The latest markers, as a reload without orders may come between two with them.
+        page.WaitForAssertion(() =>
+        {
+            var markers = Newtonsoft.Json.Linq.JArray.Parse((string)map.Invocations["reloadMarkers"].Last().Arguments[0]!);
+            Assert.True(markers.Count >= 3);
+            Assert.NotNull((double?)markers[0]["Location"]!["Lat"]);
+        }, Wait);
     }
 }

@@ -60,12 +60,12 @@ public class ShellTests
         var profile = layout.WaitForComponent<MyProfile>();
 
         layout.Act(() => profile.Instance.OpenDlgProfile());
-        layout.WaitForElement("#profile-email").Change("test2@on.com");
+        layout.Act(() => layout.Find("#profile-email").Change("test2@on.com"));
         layout.Act(() => Button(layout, "Save").Click());
         layout.WaitForAssertion(() => Assert.Contains("Email address is already used by another user.", layout.Find(".msgbox-body").TextContent));
 
-        layout.Find("#profile-email").Change("BobSmith@email.com");
-        layout.Find("#profile-first-name").Change("Robert");
+        layout.Act(() => layout.Find("#profile-email").Change("BobSmith@email.com"));
+        layout.Act(() => layout.Find("#profile-first-name").Change("Robert"));
         layout.Act(() => Button(layout, "Save").Click());
         layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("#profile-email")));
         Assert.Equal("Robert", (await ctx.Services.GetRequiredService<IUserProfileRepo>().GetUserProfileAsync()).FirstName);
@@ -79,12 +79,12 @@ public class ShellTests
         var dialog = layout.WaitForComponent<ChangePwd>();
 
         layout.Act(() => dialog.Instance.OpenDlg());
-        layout.WaitForElement("#pwd-old").Change("wrong");
-        layout.Find("#pwd-new").Change("NewPass#1");
+        layout.Act(() => layout.Find("#pwd-old").Change("wrong"));
+        layout.Act(() => layout.Find("#pwd-new").Change("NewPass#1"));
         layout.Act(() => Button(layout, "Save").Click());
         layout.WaitForAssertion(() => Assert.Contains("The current password is wrong.", layout.Find(".msgbox-body").TextContent));
 
-        layout.Find("#pwd-old").Change("pass123");
+        layout.Act(() => layout.Find("#pwd-old").Change("pass123"));
         layout.Act(() => Button(layout, "Save").Click());
         layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("#pwd-old")));
         var db = ctx.Server.Services.GetRequiredService<ConsoleServer.Db>();
