@@ -177,8 +177,7 @@ public partial class Users : LocalizedComponent
 
         // Edits are blocked unless the signed-in user has more permissions than the target. This
         // flag also disables the menu actions that change data, and it hides the validation popup.
-        _isNewUser = false;
-        _isReadOnly = !_isNewUser && !appState.User.HasMorePermissionsThanUser(_editUser);
+        _isReadOnly = !appState.User.HasMorePermissionsThanUser(_editUser);
 
         await _contextMenu.ShowAsync(e);
 
@@ -399,8 +398,7 @@ public partial class Users : LocalizedComponent
 
     private void Grid_CustomizeEditModel(GridCustomizeEditModelEventArgs e)
     {
-        // Records whether this is a new row. The popup header, and the read-only check in
-        // ShowContextMenu, both read this flag.
+        // Records whether this is a new row. The popup header reads this flag.
         _isNewUser = e.IsNew;
 
         if (_isNewUser)
