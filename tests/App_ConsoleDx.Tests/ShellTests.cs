@@ -61,12 +61,12 @@ public class ShellTests
 
         layout.Act(() => profile.Instance.OpenDlgProfile());
         layout.Act(() => layout.Find("#profile-email").Change("test2@on.com"));
-        layout.Act(() => Button(layout, "Save").Click());
+        layout.Act(() => layout.Button("Save").Click());
         layout.WaitForAssertion(() => Assert.Contains("Email address is already used by another user.", layout.Find(".msgbox-body").TextContent));
 
         layout.Act(() => layout.Find("#profile-email").Change("BobSmith@email.com"));
         layout.Act(() => layout.Find("#profile-first-name").Change("Robert"));
-        layout.Act(() => Button(layout, "Save").Click());
+        layout.Act(() => layout.Button("Save").Click());
         layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("#profile-email")));
         Assert.Equal("Robert", (await ctx.Services.GetRequiredService<IUserProfileRepo>().GetUserProfileAsync()).FirstName);
     }
@@ -81,11 +81,11 @@ public class ShellTests
         layout.Act(() => dialog.Instance.OpenDlg());
         layout.Act(() => layout.Find("#pwd-old").Change("wrong"));
         layout.Act(() => layout.Find("#pwd-new").Change("NewPass#1"));
-        layout.Act(() => Button(layout, "Save").Click());
+        layout.Act(() => layout.Button("Save").Click());
         layout.WaitForAssertion(() => Assert.Contains("The current password is wrong.", layout.Find(".msgbox-body").TextContent));
 
         layout.Act(() => layout.Find("#pwd-old").Change("pass123"));
-        layout.Act(() => Button(layout, "Save").Click());
+        layout.Act(() => layout.Button("Save").Click());
         layout.WaitForAssertion(() => Assert.Empty(layout.FindAll("#pwd-old")));
         var db = ctx.Server.Services.GetRequiredService<ConsoleServer.Db>();
         Assert.NotNull(db.SignIn(db.FindUser(OrdinaryUserId)!.Email, "NewPass#1"));
@@ -99,7 +99,7 @@ public class ShellTests
 
         page.WaitForAssertion(() => Assert.Contains("Viewer mode", page.Find(".dx-dashboard").TextContent));
         Assert.DoesNotContain(page.FindAll("#dashboard-content button"), b => b.TextContent == "Edit");
-        page.Act(() => Button(page, "Refresh").Click());
+        page.Act(() => page.Button("Refresh").Click());
         page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("triggerDashboardRefresh"));
     }
 
@@ -109,14 +109,11 @@ public class ShellTests
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "101", "298");
         var page = ctx.RenderPage<RealTimeSummary>();
 
-        page.Act(() => Button(page, "Edit").Click());
+        page.Act(() => page.Button("Edit").Click());
         page.WaitForAssertion(() => Assert.Contains("Designer mode", page.Find(".dx-dashboard").TextContent));
-        page.Act(() => Button(page, "Switch to viewer").Click());
+        page.Act(() => page.Button("Switch to viewer").Click());
         page.WaitForAssertion(() => Assert.Contains("Viewer mode", page.Find(".dx-dashboard").TextContent));
     }
-
-    private static AngleSharp.Dom.IElement Button(IRenderedComponent<Features.MainLayout.MainLayout> layout, string text) =>
-        layout.FindAll("button").First(b => b.TextContent.Trim() == text);
 
     [Fact]
     public async Task Claims_factory_turns_the_tokens_permission_codes_into_roles()

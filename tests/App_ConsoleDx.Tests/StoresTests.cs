@@ -13,7 +13,7 @@ public class StoresTests
     private const string Brand = "2c4be069-c5ac-41b1-ac09-aa25cbfd4c1b";
 
     private static void Click(IRenderedComponent<Features.MainLayout.MainLayout> page, string text, int index = 0) =>
-        page.FindAll("button").Where(b => b.TextContent.Trim() == text).ElementAt(index).Click();
+        page.Button(text, index).Click();
 
     private static AngleSharp.Dom.IElement Row(IRenderedComponent<Features.MainLayout.MainLayout> page, string text) =>
         page.FindAll("tr").Last(r => r.TextContent.Contains(text));

@@ -13,6 +13,10 @@ static class PageActions
     /// </summary>
     public static void Act(this IRenderedComponent<MainLayout> page, Action action) =>
         page.WaitForAssertion(() => page.InvokeAsync(action).Wait());
+
+    /// <summary>The page's index-th button whose text is the given one.</summary>
+    public static AngleSharp.Dom.IElement Button(this IRenderedComponent<MainLayout> page, string text, int index = 0) =>
+        page.FindAll("button").Where(b => b.TextContent.Trim() == text).ElementAt(index);
 }
 
 public class UsersTests
