@@ -243,7 +243,7 @@ public class StoreHierarchyWCheckbox : ComponentBase, IDisposable
         }
         RemoveEmptyFolders();
         // Should we clear out previously selected items?
-        if (!PreserveSelected)
+        if (!PreserveSelected && _needRender)
         {
             SelectedItems.Clear();
         }
