@@ -356,7 +356,12 @@ namespace App_ConsoleDx.Features.Dashboards
         private void OnLocationChanged(object sender, LocationChangedEventArgs args)
         {
             // Leaving this page stops the auto refresh timer, so it no longer calls into the page
-            // script.
+            // script. Moving between this page's own routes keeps the timer running.
+            var path = Navigation.ToBaseRelativePath(args.Location).Split('?', '#')[0];
+            if (path == "" || string.Equals(path, "RealTimeSummary", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
             Dispose();
         }
 
