@@ -89,6 +89,11 @@ public class EmailTemplatesTests
         var saved = (await Until(() => repo.FilterActiveTemplatesAsync(brandId, true, true), ts => ts.Any(t => t.Name == "New letter"))).Single(t => t.Name == "New letter");
         Assert.Equal(2, saved.Bodies.Count());
         Assert.Contains("Promotion", saved.TemplateTagNames);
+
+        // The name filter that follows still finds the new template.
+        page.WaitForAssertion(() => Assert.Contains("New letter", page.Find("tbody").TextContent));
+        page.Find("input.form-control[placeholder]").Input("letter");
+        page.WaitForAssertion(() => Assert.Contains("New letter", page.Find("tbody").TextContent));
     }
 
     /// <summary>Stores a template on the server, then opens the page and waits for its load.</summary>

@@ -347,9 +347,9 @@ private async Task TagsChangedAsync(IEnumerable<string> newTags)
 #endregion Tag Input
 
 /// <summary>
-/// Closing the popup reloads active templates from the server into _emailTemplates only. The name
-/// and tag filters and _searchFlag are not reapplied here, and the cached lists are left as they
-/// are.
+/// Closing the popup reloads active templates from the server into _emailTemplates and the active
+/// snapshot, and empties the all cache so the next All click asks the server again. The name and
+/// tag filters and _searchFlag are not reapplied here, and the deleted cache is left as it is.
 /// </summary>
 private async Task PopupVisibilityChanged()
 {
@@ -359,6 +359,8 @@ private async Task PopupVisibilityChanged()
     var emailTemplateDTOs = await _emailTemplateRepo.FilterActiveTemplatesAsync(appState?.User?.Brand?.BrandId, _isCorporateOnly, _ViewAllTemplates);
 
     _emailTemplates = GetTemplates(emailTemplateDTOs);
+    _emailTemplatesActive = DeepCopy.CloneJson(_emailTemplates.ToList());
+    _emailTemplatesAll = new List<EmailTemplate>();
     StateHasChanged();
     appState.InProgress = false;
 }
@@ -373,8 +375,9 @@ private async Task FilterTemplatesAsync(TemplateType searchType)
     {
         case TemplateType.Active:
             {
-                // Active results always come from the snapshot taken in OnInitializedAsync, not
-                // from the server. Name matching is case-insensitive substring: with _templateName
+                // Active results always come from the snapshot taken in OnInitializedAsync and
+                // refreshed when the popup closes, not from the server. Name matching is
+                // case-insensitive substring: with _templateName
                 // "COME", a template named "Welcome" matches. An empty search text matches every
                 // name, because Contains("") is true.
                 _emailTemplates = new ObservableCollection<EmailTemplate>(_emailTemplatesActive.Where(x => x.IsDeleted is false && x.Name.ToLower().Contains(_templateName.ToLower())));
