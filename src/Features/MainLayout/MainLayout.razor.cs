@@ -54,6 +54,8 @@ namespace App_ConsoleDx.Features.MainLayout
 
         private ClaimsPrincipal _user;
 
+        private DotNetObjectReference<MainLayout> _objRef;
+
         public MessageBox _msgBox;
 
         private string NavMenuCssClass { get; set; }
@@ -227,6 +229,7 @@ namespace App_ConsoleDx.Features.MainLayout
         {
             _authenticationStateProvider.AuthenticationStateChanged -= OnAuthenticationStateChanged;
             NavigationManager.LocationChanged -= OnLocationChanged;
+            _objRef?.Dispose();
         }
 
         /// <summary>
@@ -274,10 +277,10 @@ namespace App_ConsoleDx.Features.MainLayout
                 await JSRuntime.InvokeVoidAsync("renderLoadIndicator");            
             }
 
-            // A new reference is created after every render and handed to script, so script can
+            // One reference is created once and handed to script after every render, so script can
             // call TreeViewItemsSelectedChanged on this instance.
-            var objRef = DotNetObjectReference.Create(this);
-            await JSRuntime.InvokeVoidAsync("App.setBlazorReference", objRef);
+            _objRef ??= DotNetObjectReference.Create(this);
+            await JSRuntime.InvokeVoidAsync("App.setBlazorReference", _objRef);
         }
 
         /// <summary>
