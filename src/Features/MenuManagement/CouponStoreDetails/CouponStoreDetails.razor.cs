@@ -210,9 +210,9 @@ namespace App_ConsoleDx.Features.MenuManagement.CouponStoreDetails
                     var couponIds = _couponSelector.SelectedPricePoint.CouponId == -999 ? _couponSelector.CouponPricePoints.Select(x => x.CouponId).ToList() : new List<int>() { _couponSelector.SelectedPricePoint.CouponId };
 
                     var channelCodeData = (await _couponRepo.GetCouponCodeChannelsAsync(AppState.User.Brand.BrandId, couponIds)).Where(x => x.IsActive == _couponSelector.SelectActive).ToList();
-                    // Codes are fetched only for the selected price point's id, even when "All
-                    // Price Points" was chosen.
-                    var couponCodeData = await _couponRepo.GetCouponCodesByIdAsync(AppState.User.Brand.BrandId, _couponSelector.SelectedPricePoint.CouponId);
+                    // Codes are fetched for every queried price point id, so "All Price Points"
+                    // covers each price point in the list.
+                    var couponCodeData = (await Task.WhenAll(couponIds.Select(id => _couponRepo.GetCouponCodesByIdAsync(AppState.User.Brand.BrandId, id)))).SelectMany(x => x).ToList();
 
                     List<Models.Misc.CouponDetailTreeItem> treeData = new();
 
