@@ -122,6 +122,7 @@ public class PricePushesTests
         var page = Open(ctx);
         RowAction(page, "Weekend prices", "Update");
         page.WaitForAssertion(() => Assert.True(page.Find("#description-input").GetAttribute("value") == "Weekend prices" && !page.FindAll("#load-indicator").Any()));
+        Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-ddTHH:mm"), page.Find("#schedule-push-date").GetAttribute("value"));
         page.Find("#description-input").Change("Weekend prices v2");
         PickStores(ctx, page, "1096284");
         page.Find("#save-form-button").Click();

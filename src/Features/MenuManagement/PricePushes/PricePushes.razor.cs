@@ -830,6 +830,7 @@ public class PricePushes : LocalizedComponent
         catch (ApiException ex)
         {
             apiExHandler.HandleApiException(ex);
+            e.Cancel = true;
         }
     }
 
@@ -1061,8 +1062,8 @@ public class PricePushes : LocalizedComponent
                 _editPush.StoreTreeDataItems = treeDataItems;
             }
 
-            // The edit form always opens with scheduling off, whatever the stored push had.
-            _editPush.IsScheduled = false;
+            // The edit form opens with scheduling on only when the stored push has a scheduled date.
+            _editPush.IsScheduled = _editPush.ScheduledDate.HasValue;
             await _grid.StartEditDataItemAsync(_editPush);
         }
         catch (ApiException ex)
