@@ -54,6 +54,8 @@ namespace App_ConsoleDx.Features.Roles
         /// </summary>
         private bool _needRender = false;
 
+        private bool _hasRendered = false;
+
         public void Dispose()
         {
             // Unsubscribing keeps the shared service from calling into a disposed component.
@@ -70,7 +72,7 @@ namespace App_ConsoleDx.Features.Roles
 
         protected override async Task OnParametersSetAsync()
         {
-            if (_needRender)
+            if (_needRender && _hasRendered)
             {
                 await RenderTreeView();
             }
@@ -87,6 +89,7 @@ namespace App_ConsoleDx.Features.Roles
             await base.OnAfterRenderAsync(firstRender);
             if (firstRender)
             {
+                _hasRendered = true;
                 await RenderTreeView();
             }
         }
