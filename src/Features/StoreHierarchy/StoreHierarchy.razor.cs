@@ -105,8 +105,8 @@ public class StoreHierarchy : ComponentBase
             page.CloseElement();
 
             // The grid and its context menu are left out until OnInitializedAsync has loaded the
-            // hierarchies. _grid stays null until then, so the add button needs this load to
-            // finish first.
+            // hierarchies. _grid stays null until then, so the add button does nothing before this
+            // load has finished.
             if (_storeHierarchies != null)
             {
                 page.OpenComponent<DxContextMenu>(18);
@@ -492,6 +492,10 @@ public class StoreHierarchy : ComponentBase
     {
         // Starting the new row raises CustomizeEditModel, which builds the root folder and tree
         // data before the JavaScript tree is set up below.
+        if (_grid == null)
+        {
+            return;
+        }
         await _grid.StartEditNewRowAsync();
         // Here _editHier still holds the previous edit model, or a fresh default, so
         // AllowDuplicates and the read-only flag come from that object rather than the new row.
