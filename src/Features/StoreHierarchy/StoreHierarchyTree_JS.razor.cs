@@ -17,7 +17,7 @@ namespace App_ConsoleDx.Features.StoreHierarchy
     /// the first render.
     /// </summary>
     [Authorize]
-    public class StoreHierarchyTree_JS : LocalizedComponent
+    public class StoreHierarchyTree_JS : LocalizedComponent, IDisposable
     {
         private const string TreeStyle = @"<style>
 
@@ -64,6 +64,8 @@ namespace App_ConsoleDx.Features.StoreHierarchy
 
         private Guid _key = Guid.NewGuid();
 
+        private DotNetObjectReference<StoreHierarchyTree_JS> _objRef;
+
         private StoreHierarchyAddNewSubFolder_JS _addNewFolderDialog;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
@@ -105,9 +107,14 @@ namespace App_ConsoleDx.Features.StoreHierarchy
                 // The target div exists only after the first render. The tree is drawn before the
                 // .NET reference is handed to JavaScript.
                 await RenderTreeView();
-                var objRef = DotNetObjectReference.Create(this);
-                await jsRuntime.InvokeVoidAsync("App.setBlazorHierarhyEditorReference", objRef);
+                _objRef = DotNetObjectReference.Create(this);
+                await jsRuntime.InvokeVoidAsync("App.setBlazorHierarhyEditorReference", _objRef);
             }
+        }
+
+        public void Dispose()
+        {
+            _objRef?.Dispose();
         }
 
         private async Task RenderTreeView()
