@@ -89,7 +89,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 footerBuilder.AddAttribute(37, "RenderStyle", ButtonRenderStyle.Primary);
                 footerBuilder.AddAttribute(38, "Click", EventCallback.Factory.Create<MouseEventArgs>(this, () => ValidateFormAsync(EditFormContext.EditContext)));
                 footerBuilder.AddAttribute(39, "CssClass", "editform-button me-2");
-                footerBuilder.AddAttribute(40, "SubmitFormOnClick", true);
+                footerBuilder.AddAttribute(40, "SubmitFormOnClick", false);
                 footerBuilder.AddAttribute(41, "Text", "Save");
                 footerBuilder.AddAttribute(42, "Id", "save-btn-1");
                 footerBuilder.CloseComponent();
