@@ -65,7 +65,14 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                         return;
                     // _editEntity must be fully loaded before the grid starts editing it, because
                     // the grid binds to that instance.
-                    await PrepareEditEntity();
+                    try
+                    {
+                        await PrepareEditEntity();
+                    }
+                    catch (Lib_Common.Shared.Exceptions.ApiException)
+                    {
+                        return;
+                    }
                     await _grid.StartEditDataItemAsync(_editEntity);
                     await UIHelper.AdjustFocusPoint(jsRuntime, "focusMeInstead");
 
@@ -180,6 +187,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
             finally
             {
                 AppState.InProgress = false;
+                StateHasChanged();
             }
         }
 
@@ -396,7 +404,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                     // The 250-character limit applies whether or not the survey is active. Empty
                     // texts, by contrast, only block an active survey. The length check runs
                     // first, so its message takes priority.
-                    if (editModel.MessageReceipt.Any(x => x.Text.Length > 250))
+                    if (editModel.MessageReceipt.Any(x => x.Text != null && x.Text.Length > 250))
                         return new ValidationResult(string.Format(baseEditModel.GetHostComponent().ResourceLocalizer["ValidatorMsg_GenericFieldLimitGenericAmount"], DisplayName, 250), new[] { validationContext.MemberName! });
                 }
 
@@ -421,9 +429,9 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 
                 // Any single invite, reminder or response text longer than 250 characters fails
                 // the whole field, and only when SMS is selected.
-                bool exceedsMaxLen = (editModel.InviteText != null && (editModel.InviteText.Any(x => x.Text.Count() > 250))) ||
-                                    (editModel.ReminderText != null && (editModel.ReminderText.Any(x => x.Text.Count() > 250))) ||
-                                    (editModel.ResponseText != null && (editModel.ResponseText.Any(x => x.Text.Count() > 250)));
+                bool exceedsMaxLen = (editModel.InviteText != null && (editModel.InviteText.Any(x => x.Text != null && x.Text.Count() > 250))) ||
+                                    (editModel.ReminderText != null && (editModel.ReminderText.Any(x => x.Text != null && x.Text.Count() > 250))) ||
+                                    (editModel.ResponseText != null && (editModel.ResponseText.Any(x => x.Text != null && x.Text.Count() > 250)));
 
                 if (ContainsSMS && exceedsMaxLen)
                     return new ValidationResult(string.Format(baseEditModel.GetHostComponent().ResourceLocalizer["ValidatorMsg_GenericFieldLimitGenericAmount"], DisplayName, 250), new[] { validationContext.MemberName! });
