@@ -50,7 +50,7 @@ namespace App_ConsoleDx.Models.Marketing
         public string CommunicationMethod => CommMethod.GetDescription();
 
         // Returns the count of selected stores.
-        public string NumberOfStores => StoreKeys.Count.ToString();
+        public string NumberOfStores => (StoreKeys?.Count ?? 0).ToString();
 
         /// <summary>
         /// Formats CouponExpiration: 9999 means "No Expiration", 1 gives "1 day", 30 gives "30
