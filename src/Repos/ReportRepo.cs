@@ -69,12 +69,12 @@ namespace App_ConsoleDx.Repos
 
 
 		/// <summary>
-		/// Query values are interpolated without URL encoding, so a filter or date containing
-		/// '&amp;', '=' or spaces changes the query string.
+		/// String query values are URL encoded, so a filter or date containing
+		/// '&amp;', '=' or spaces keeps the query string intact.
 		/// </summary>
 		public async Task<ReportSP> GetPosReport(int id, int storeId, string startDate, string endDate, string cultureCode, string filter, bool isTodayClosed)
 		{
-			return await ApiGetMethod<ReportSP>($"Report/posReport/?id={id}&storeId={storeId}&startDate={startDate}&endDate={endDate}&cultureCode={cultureCode}&filter={filter}&isTodayClosed={isTodayClosed}");
+			return await ApiGetMethod<ReportSP>($"Report/posReport/?id={id}&storeId={storeId}&startDate={Uri.EscapeDataString(startDate ?? string.Empty)}&endDate={Uri.EscapeDataString(endDate ?? string.Empty)}&cultureCode={Uri.EscapeDataString(cultureCode ?? string.Empty)}&filter={Uri.EscapeDataString(filter ?? string.Empty)}&isTodayClosed={isTodayClosed}");
 		}
 
 		public async Task<ReportDTO?> GetReport(int id)
