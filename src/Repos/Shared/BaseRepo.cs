@@ -192,9 +192,9 @@ namespace App_ConsoleDx.Repos.Shared
                 // Normal request where an object is being returned
                 return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
             }
-            // Error bodies are read as ErrorModelDTO; a non-JSON body makes DeserializeObject
-            // throw instead of giving an ApiException.
-            var message = JsonConvert.DeserializeObject<ErrorModelDTO>(await response.Content.ReadAsStringAsync())?.Message;
+            // Error bodies are read as ErrorModelDTO; a non-JSON body leaves the message empty
+            // and falls through to the status-only ApiException.
+            var message = ReadErrorModel(await response.Content.ReadAsStringAsync())?.Message;
             // A blank or whitespace message falls back to the status-only ApiException, so the
             // handler shows the status text.
             if (!string.IsNullOrEmpty(message) && !string.IsNullOrWhiteSpace(message))
@@ -221,7 +221,7 @@ namespace App_ConsoleDx.Repos.Shared
                 // instead of deserializing.
                 return (await response.Content.ReadAsStringAsync()).Trim('\"');
             }
-            var message = JsonConvert.DeserializeObject<ErrorModelDTO>(await response.Content.ReadAsStringAsync())?.Message;
+            var message = ReadErrorModel(await response.Content.ReadAsStringAsync())?.Message;
             if (!string.IsNullOrEmpty(message) && !string.IsNullOrWhiteSpace(message))
             {
                 throw new ApiException(response.StatusCode, message);
@@ -237,6 +237,22 @@ namespace App_ConsoleDx.Repos.Shared
         protected async Task<string?> GetAccessTokenAsync()
         {
             return await _tokenHandler.GetAccessTokenAsync(); 
+        }
+
+        /// <summary>
+        /// Reads an error body as ErrorModelDTO. A body that is not JSON, such as a proxy's plain
+        /// text or HTML page, gives null.
+        /// </summary>
+        protected static ErrorModelDTO? ReadErrorModel(string body)
+        {
+            try
+            {
+                return JsonConvert.DeserializeObject<ErrorModelDTO>(body);
+            }
+            catch (JsonException)
+            {
+                return null;
+            }
         }
     }
 }
