@@ -1,4 +1,6 @@
 using Microsoft.JSInterop;
+using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace App_ConsoleDx.Shared;
@@ -10,15 +12,24 @@ public static class UIHelper
     {
         if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(searchText))
         {
-            return $"<div>{text ?? string.Empty}</div>";
+            return $"<div>{WebUtility.HtmlEncode(text ?? string.Empty)}</div>";
         }
 
         // The search text is escaped so that regex characters in it are matched literally, and the
         // match ignores case.
         var regex = new Regex(Regex.Escape(searchText), RegexOptions.IgnoreCase);
-        // Each match keeps its original casing inside the span. The text itself is not
+        // Each match keeps its original casing inside the span. The text itself is
         // HTML-encoded.
-        var highlightedText = regex.Replace(text, match => $"<span class='highlight-text'>{match.Value}</span>");
+        var builder = new StringBuilder();
+        var lastIndex = 0;
+        foreach (Match match in regex.Matches(text))
+        {
+            builder.Append(WebUtility.HtmlEncode(text.Substring(lastIndex, match.Index - lastIndex)));
+            builder.Append($"<span class='highlight-text'>{WebUtility.HtmlEncode(match.Value)}</span>");
+            lastIndex = match.Index + match.Length;
+        }
+        builder.Append(WebUtility.HtmlEncode(text.Substring(lastIndex)));
+        var highlightedText = builder.ToString();
 
         return $"<div>{highlightedText}</div>";
     }
