@@ -129,17 +129,17 @@ public class EmailTemplateRepo : BaseRepo, IEmailTemplatesRepo
     public async Task<IEnumerable<EmailTemplateDTO>> FilterTemplatesByTagsAndName(string brandId, string templateName, int[] ids, bool isCorporateOnly, bool all = false)
     {
         var filterString = WebUtility.HtmlEncode(JsonConvert.SerializeObject(ids));
-        // The template name is inserted raw; a name with an ampersand or hash would cut the query
-        // short.
+        // The template name is URL encoded, so a name with an ampersand or hash keeps the query
+        // whole.
         return await ApiGetMethod<IEnumerable<EmailTemplateDTO>>($"EmailTemplate/filterByTagsAndName/?brandId={brandId}" +
-            $"&tags={filterString}&name={templateName}&isCorporateOnly={isCorporateOnly}&all={all}");
+            $"&tags={filterString}&name={Uri.EscapeDataString(templateName ?? string.Empty)}&isCorporateOnly={isCorporateOnly}&all={all}");
     }
 
     /// <inheritdoc cref="IEmailTemplatesRepo.FilterTemplatesByName(string, string, bool, bool)" />
     public async Task<IEnumerable<EmailTemplateDTO>> FilterTemplatesByName(string brandId, string templateName, bool isCorporateOnly, bool all = false)
     {
         return await ApiGetMethod<IEnumerable<EmailTemplateDTO>>($"EmailTemplate/filterByName/?brandId={brandId}" +
-            $"&name={templateName}&isCorporateOnly={isCorporateOnly}&all={all}");
+            $"&name={Uri.EscapeDataString(templateName ?? string.Empty)}&isCorporateOnly={isCorporateOnly}&all={all}");
     }
 
     /// <inheritdoc cref="IEmailTemplatesRepo.FilterDeletedTemplatesAsync(string, bool, bool)" />

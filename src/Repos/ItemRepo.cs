@@ -70,9 +70,8 @@ public class ItemRepo : BaseRepo, IItemRepo
         {
             //throw special exception with error returned from API if it sent one
             var responseText = await response.Content.ReadAsStringAsync();
-            // A non-JSON error body makes this deserialization throw a JsonException instead of an
-            // ApiException.
-            var dto = JsonConvert.DeserializeObject<ErrorModelDTO>(responseText);
+            // A non-JSON error body gives no DTO, so the exception is built from the response.
+            var dto = ReadErrorModel(responseText);
             // The API message is used only when it holds visible text; otherwise the exception is
             // built from the response itself.
             if ((dto?.Message is string s) && !string.IsNullOrEmpty(s) && !string.IsNullOrWhiteSpace(s))

@@ -168,8 +168,8 @@ namespace App_ConsoleDx.Repos
 			var content = await response.Content.ReadAsStringAsync();
 
 			// An unparseable or empty body leaves errorMsg null and falls through to the generic
-			// exception; a body that is not JSON makes DeserializeObject throw instead.
-			var errorMsg = JsonConvert.DeserializeObject<ErrorModelDTO>(content)?.Message;
+			// exception.
+			var errorMsg = ReadErrorModel(content)?.Message;
 
 			// The IsNullOrWhiteSpace check already covers IsNullOrEmpty; a blank server message
 			// falls through to the generic exception.

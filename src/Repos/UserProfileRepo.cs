@@ -111,7 +111,7 @@ namespace App_ConsoleDx.Repos
 
 			// get the error message (if any)
 			var content = await response.Content.ReadAsStringAsync();
-			var error = JsonConvert.DeserializeObject<ErrorModelDTO>(content);
+			var error = ReadErrorModel(content);
 			// Only error code 2601 with a non-empty message gets the duplicate email text; any
 			// other failure gets the generic exception.
 			if (!string.IsNullOrEmpty(error?.Message))

@@ -77,7 +77,7 @@ namespace App_ConsoleDx.Repos
 
             // Returns null on an empty body, so every check below guards against a missing error
             // model.
-            var error = JsonConvert.DeserializeObject<ErrorModelDTO>(await response.Content.ReadAsStringAsync());
+            var error = ReadErrorModel(await response.Content.ReadAsStringAsync());
             // Matches the server's exact duplicate-username text, so it only fires if that wording
             // and the UserName sent agree character for character.
             if (!string.IsNullOrEmpty(error?.Message) && error?.Message == $"Username '{user.UserName}' is already taken.")
@@ -140,7 +140,7 @@ namespace App_ConsoleDx.Repos
                 return true;
             }
 
-            var error = JsonConvert.DeserializeObject<ErrorModelDTO>(await response.Content.ReadAsStringAsync());
+            var error = ReadErrorModel(await response.Content.ReadAsStringAsync());
             // Same duplicate-email mapping as CreateUserAsync; no username check is made on
             // update.
             if (!string.IsNullOrEmpty(error?.Message) && error != null && error.ErrorCode == 2601)
