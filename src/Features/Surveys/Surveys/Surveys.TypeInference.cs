@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using System.Linq.Expressions;
 
-// The generic-component helper the Razor compiler makes beside a page; Surveys.2.razor.cs calls it.
+// The generic-component helper the Razor compiler makes beside a page; Surveys.RenderTree.cs calls it.
 namespace __Blazor.App_ConsoleDx.Features.Surveys.Surveys.Surveys
 {
     internal static class TypeInference
