@@ -23,11 +23,11 @@ namespace App_ConsoleDx.Auth
         /// </summary>
         protected override async Task OnInitializedAsync()
         {
-            var user = await AuthenticationStateTask;
+            var authState = await AuthenticationStateTask;
             // True when there is no identity or it is not authenticated, so a null authentication
             // state also leads to the redirect.
-            bool auth = (user?.User?.Identity == null || !user.User.Identity.IsAuthenticated);
-            if (auth)
+            bool needsLogin = (authState?.User?.Identity == null || !authState.User.Identity.IsAuthenticated);
+            if (needsLogin)
             {
                 //redirect to login page
                 navMan.NavigateTo("authentication/login?returnUrl=" + Uri.EscapeDataString(navMan.Uri), forceLoad: true);

@@ -32,7 +32,7 @@ public class ImageCropper : ComponentBase {
     public double? FinalCroppedHeight { get; set; }
 
     [Parameter]
-    public double? FinalCroppedWeight { get; set; }
+    public double? FinalCroppedWidth { get; set; }
 
 
     [Parameter]
@@ -70,9 +70,9 @@ public class ImageCropper : ComponentBase {
 
         // Final height and width must both be set or both be unset; if only one is set, nothing
         // renders at all.
-        if (!FinalCroppedHeight.HasValue && !FinalCroppedWeight.HasValue)
+        if (!FinalCroppedHeight.HasValue && !FinalCroppedWidth.HasValue)
             BuildCropperPopup(builder, false);
-        else if (FinalCroppedHeight.HasValue && FinalCroppedWeight.HasValue)
+        else if (FinalCroppedHeight.HasValue && FinalCroppedWidth.HasValue)
             BuildCropperPopup(builder, true);
     }
 
@@ -107,7 +107,7 @@ public class ImageCropper : ComponentBase {
         builder.AddAttribute(5, "CropperHeight", 400d);
         if (withFinalSize) {
             builder.AddAttribute(6, "FinalCropHeight", FinalCroppedHeight!.Value);
-            builder.AddAttribute(7, "FinalCropWidth", FinalCroppedWeight!.Value);
+            builder.AddAttribute(7, "FinalCropWidth", FinalCroppedWidth!.Value);
         }
         builder.AddAttribute(8, "RequireAspectRatio", true);
         builder.AddAttribute(9, "OffsetX", 0d);

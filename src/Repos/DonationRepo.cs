@@ -47,10 +47,9 @@ public class DonationRepo : BaseRepo, IDonationRepo
 
 
     /// <inheritdoc cref="IDonationRepo.GetDonationByIdAsync(string, int)" />
-    public async Task<DonationDTO> GetDonationByIdAsync(string brandId, int survId)
+    public async Task<DonationDTO> GetDonationByIdAsync(string brandId, int donationId)
     {
-        // The second path segment is the donation id even though the parameter is named survId.
-        return await ApiGetMethod<DonationDTO>($"donation/{brandId}/{survId}");
+        return await ApiGetMethod<DonationDTO>($"donation/{brandId}/{donationId}");
     }
 
     /// <inheritdoc cref="IDonationRepo.CreateDonationAsync(DonationDTO)" />

@@ -16,7 +16,6 @@ namespace App_ConsoleDx.Repos
     {
         // Private Vars
         private readonly AppStateService _appState;
-        // Private Methods
         public RoleRepo(HttpClient http,
             IConfiguration config,
             IAccessTokenProvider tokenProvider,

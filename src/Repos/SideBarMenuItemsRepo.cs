@@ -21,10 +21,10 @@ namespace App_ConsoleDx.Repos
 
 		public async Task<List<AppMenuItem>> GetSideBarMenuItemsAsync()
 		{
-			var roles = await ApiGetMethod<List<AppMenuItemDTO>>($"app-menu");
+			var menuItems = await ApiGetMethod<List<AppMenuItemDTO>>($"app-menu");
 			// A null response yields an empty list, so the sidebar renders with no items rather
 			// than failing.
-			return (roles != null) ? roles.Select(x => ConsoleModelConvertor.AppMenuItemFromDTO(x)).ToList() : new List<AppMenuItem>();
+			return (menuItems != null) ? menuItems.Select(x => ConsoleModelConvertor.AppMenuItemFromDTO(x)).ToList() : new List<AppMenuItem>();
 		}
 
 

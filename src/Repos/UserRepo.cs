@@ -41,7 +41,7 @@ namespace App_ConsoleDx.Repos
         {
             // Password is left null and the app's own base URI is sent as RedirectUrl, so the link
             // in the invite leads back to this console.
-            var v = new UserPostDTO
+            var invite = new UserPostDTO
             {
                 User = user,
                 Password = null,
@@ -49,7 +49,7 @@ namespace App_ConsoleDx.Repos
             };
             // True only when the server answers 204 No Content; any other success body is
             // deserialized as a bool.
-            return await ApiPostMethod<UserPostDTO>("user/sendinvite", v);
+            return await ApiPostMethod<UserPostDTO>("user/sendinvite", invite);
         }
         /// <summary>
         /// Built by hand instead of through SendRequestAsync so that two known server errors can be

@@ -41,20 +41,20 @@ public class GenericListFactory : IGenericListFactory
             throw new InvalidOperationException($"Unsupported typeId: {typeId}.");
         }
 
-        List<object> financialControls;
+        List<object> items;
 
         // This checks both the id and the mapped type, so changing the entry in the map without
         // adding a branch here makes that id throw.
         if (typeId == 0 && targetType == typeof(ChallengeDTO))
         {
-            financialControls = (await GenerateListForType0()).Cast<object>().ToList();
+            items = (await GenerateListForType0()).Cast<object>().ToList();
         }
         else
         {
             throw new InvalidOperationException($"Unsupported combination of typeId {typeId} and type {targetType}.");
         }
 
-        return Tuple.Create(financialControls, targetType);
+        return Tuple.Create(items, targetType);
     }
 
     /// <summary>
@@ -65,13 +65,13 @@ public class GenericListFactory : IGenericListFactory
     {
         // User.Brand is asserted non-null; without a brand this throws before the repository is
         // called.
-        var companyProfiles = await _challengeRepo.GetChallengesByBrandStoreChallengeGroupId(_appState.User.Brand!.BrandId);
+        var challenges = await _challengeRepo.GetChallengesByBrandStoreChallengeGroupId(_appState.User.Brand!.BrandId);
 
-        foreach (var profile in companyProfiles)
+        foreach (var challenge in challenges)
         {
-            profile.LocalizedName = Localizer.Localize(profile.Names, _appState.Culture);
+            challenge.LocalizedName = Localizer.Localize(challenge.Names, _appState.Culture);
         }
 
-        return companyProfiles.ToList();
+        return challenges.ToList();
     }
 }

@@ -654,8 +654,8 @@ public class StoreHierarchy : ComponentBase
             {
                 // A JSON round trip gives a deep copy, so edits that are cancelled never change
                 // the row shown in the grid.
-                string editableCopy = JsonConvert.SerializeObject(hierarchy);
-                _editHier = JsonConvert.DeserializeObject<StoreHierarchyDTO>(editableCopy);
+                string hierarchyJson = JsonConvert.SerializeObject(hierarchy);
+                _editHier = JsonConvert.DeserializeObject<StoreHierarchyDTO>(hierarchyJson);
                 await jsRuntime.InvokeVoidAsync("initHier", _allStores.Values.OrderBy(x => x.Alias).ToList(), _editHier.AllowDuplicates, _isReadOnly());
                 // The copy is passed as the data item, so the grid edits the copy rather than the
                 // list entry.

@@ -27,7 +27,7 @@ namespace App_ConsoleDx.Features.StoreHierarchy
         /// overwrites fields on the current one.
         /// </summary>
         StoreHierarchyFolderDTO _storeHierarchyFolder = new StoreHierarchyFolderDTO();
-        private TreeDataItem _parentDataItem;
+        private TreeDataItem _newFolderItem;
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -147,17 +147,18 @@ namespace App_ConsoleDx.Features.StoreHierarchy
         }
 
         /// <summary>
-        /// Add mode: the data item is the folder that will receive the new subfolder.
+        /// Add mode: the data item is the new subfolder, with its new Id and, as ParentId, the folder
+        /// that receives it.
         /// </summary>
         public void OpenDlg(TreeDataItem dataItem, string storeHierarchyId)
         {
-            _parentDataItem = dataItem;
-            // The name box starts with the parent's name, and the parent's own Id is stored in
+            _newFolderItem = dataItem;
+            // The name box starts with the new item's name, and its new Id is stored in
             // StoreHierarchyId, which createNewFolder receives as its first argument; the
             // storeHierarchyId parameter is not read.
-            _storeHierarchyFolder.Name = _parentDataItem.Name;
-            _storeHierarchyFolder.StoreHierarchyId = _parentDataItem.Id;
-            _storeHierarchyFolder.ParentId = _parentDataItem.ParentId;
+            _storeHierarchyFolder.Name = _newFolderItem.Name;
+            _storeHierarchyFolder.StoreHierarchyId = _newFolderItem.Id;
+            _storeHierarchyFolder.ParentId = _newFolderItem.ParentId;
 
             _isEdit = false;
             _isVisible = true;

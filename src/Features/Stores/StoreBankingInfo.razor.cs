@@ -69,7 +69,7 @@ public partial class StoreBankingInfo : ComponentBase
         {
             appState.InProgress = true;
 
-            StoreBanking bankDto = new StoreBanking()
+            StoreBanking bank = new StoreBanking()
             {
                 StoreKey = StoreKey,
                 AccountNumber = Bank.AccountNumber,
@@ -79,7 +79,7 @@ public partial class StoreBankingInfo : ComponentBase
 
             // The record is rebuilt with the StoreKey parameter so the save always targets this
             // dialog's store, whatever key the loaded data held.
-            await _storeRepo.UpdateBankingInfoAsync(ConsoleModelConvertor.StoreBankingToDTO(bankDto));
+            await _storeRepo.UpdateBankingInfoAsync(ConsoleModelConvertor.StoreBankingToDTO(bank));
         }
         catch(ApiException apiEx)
         {

@@ -74,8 +74,8 @@ public partial class StoreGroupAction : LocalizedComponent
     // StoreCreateAction, string
     private void ActionValueChanged(KeyValuePair<StoreCreateAction, string> newValue)
     {
-        var store = EditEntity.GetType();
-        var info = store.GetProperty(CreateActionAttributeName);
+        var modelType = EditEntity.GetType();
+        var info = modelType.GetProperty(CreateActionAttributeName);
         // The property named by CreateActionAttributeName is set by reflection; GetProperty
         // returns null for an unknown name, so the name must match a public property of
         // EditEntity.
@@ -93,8 +93,8 @@ public partial class StoreGroupAction : LocalizedComponent
             return;
         }
 
-        var store = EditEntity.GetType();
-        var info = store.GetProperty(StoreCultures);
+        var modelType = EditEntity.GetType();
+        var info = modelType.GetProperty(StoreCultures);
         // An empty selection is stored as an empty string, not "[]"; otherwise the option keys go
         // in as a JSON array.
         var value = _listValues.Count() == 0 ? string.Empty : JsonConvert.SerializeObject(_listValues.Select(x => x.Key).ToList());

@@ -40,21 +40,21 @@ public partial class UserEdit : ComponentBase
     {
         // Checks the editor, not the edited user: a brand-admin role or administrator rights lets
         // the selection through unchanged.
-        var changedRolesContainsBrandAdminRoles =
+        var editorMayAssignBrandAdminRoles =
             appState.User.Roles.Any(b => b.IsBrandAdmin) || appState.User.IsAdmin;
 
-        if (changedRolesContainsBrandAdminRoles)
+        if (editorMayAssignBrandAdminRoles)
         {
             User.Roles = x.ToList();
             return;
         }
 
-        var tmpNewRoles = x
+        var newRoles = x
             .Where(c => !c.IsBrandAdmin)
             .ToList();
         // Brand-admin roles always come from the snapshot, so an editor without rights can neither
         // add one (filtered out above) nor remove one the user already had.
-        tmpNewRoles.AddRange(_brandAdminRolesInitState);
-        User.Roles = tmpNewRoles;
+        newRoles.AddRange(_brandAdminRolesInitState);
+        User.Roles = newRoles;
     }
 }

@@ -437,7 +437,7 @@ public partial class Users : LocalizedComponent
                 // Copies the chosen POS level id onto the model before the POS payload is built
                 // from it.
                 editableUser.PermissionLevelPOS = editableUser.PermissionLevelObj?.PermissionLevelId;
-                var _cuser = new UserPosDTO()
+                var newPosUser = new UserPosDTO()
                 {
                     Id = null,
                     FirstName = editableUser.FirstName,
@@ -450,9 +450,9 @@ public partial class Users : LocalizedComponent
                 // A POS employee record is created only when a POS level was chosen. Otherwise
                 // EmpId is saved as null.
                 int? empId = null;
-                if (_cuser.PermissionLevelId != null)
+                if (newPosUser.PermissionLevelId != null)
                 {
-                    empId = await brandRepo.UpsertPosUser(_cuser);
+                    empId = await brandRepo.UpsertPosUser(newPosUser);
                     
                 }
 
@@ -476,7 +476,7 @@ public partial class Users : LocalizedComponent
             else
             {
                 editableUser.PermissionLevelPOS = editableUser.PermissionLevelObj?.PermissionLevelId;
-                var _euser = new UserPosDTO()
+                var posUser = new UserPosDTO()
                 {
                     Id = editableUser.EmpId,
                     FirstName = editableUser.FirstName,
@@ -487,9 +487,9 @@ public partial class Users : LocalizedComponent
                 };
                 // Upserts when the user already has a POS employee, or when a level is now being
                 // set. If both are null, no POS call is made and EmpId stays null.
-                if (_euser.Id is not null || _euser.PermissionLevelId is not null)
+                if (posUser.Id is not null || posUser.PermissionLevelId is not null)
                 {
-                    var resId = await brandRepo.UpsertPosUser(_euser);
+                    var resId = await brandRepo.UpsertPosUser(posUser);
                     // The returned id replaces EmpId, so the user record saved next points at the
                     // POS employee that was created or updated.
                     editableUser.EmpId = resId;

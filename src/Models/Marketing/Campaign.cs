@@ -159,11 +159,11 @@ namespace App_ConsoleDx.Models.Marketing
         /// Both day-range bounds carry the same pair of validators, which may check them against
         /// each other.
         /// </summary>
-        [DayCountValidation1]
+        [DaysRangeBoundsValidation]
         [DayRangeValidationAttribute]
         public short? DaysRangeStart { get; set; } = null;
 
-        [DayCountValidation1]
+        [DaysRangeBoundsValidation]
         [DayRangeValidationAttribute]
         public short? DaysRangeEnd { get; set; } = null;
 

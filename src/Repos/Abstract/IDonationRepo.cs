@@ -36,9 +36,9 @@ namespace App_ConsoleDx.Repos.Abstract
         /// </summary>
         /// <param name="brandId">
         /// <para>BrandID</para> --The unique ID of the brand to which the item belongs.</param>
-        /// <param name="survId">The unique ID of the donation requested.</param>
+        /// <param name="donationId">The unique ID of the donation requested.</param>
         /// <returns>A <see cref="DonationDTO">DonationDTO</see>, containing the properties of a Donation object.</returns>
-        Task<DonationDTO> GetDonationByIdAsync(string brandId, int survId);
+        Task<DonationDTO> GetDonationByIdAsync(string brandId, int donationId);
 
         /// <summary>
         /// Posts new Donation attribute values to the Configuration API controller.

@@ -176,8 +176,8 @@ namespace App_ConsoleDx.Repos.Shared
             // No body is attached for a null item, so GETs and body-less DELETEs send no content.
             if (item != null)
             {
-                var s = JsonConvert.SerializeObject(item);
-                httpRequestMessage.Content = new StringContent(s, System.Text.Encoding.UTF8, "application/json");
+                var json = JsonConvert.SerializeObject(item);
+                httpRequestMessage.Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json");
             }
 
             var response = await Http.SendAsync(httpRequestMessage);

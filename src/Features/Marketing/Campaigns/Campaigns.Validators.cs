@@ -168,7 +168,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
         {
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
-                var entity = (EditCampaign)validationContext.ObjectInstance;
                 var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
                 string textMessage = (string)value;
@@ -336,7 +335,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 // DayCount is checked only when the order count mode is CountDays. It must be
@@ -355,12 +353,11 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
         }
 
         [AttributeUsage(AttributeTargets.Property)]
-        public class DayCountValidation1Attribute : ValidationAttribute
+        public class DaysRangeBoundsValidationAttribute : ValidationAttribute
         {
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 if (entity.OrderedInId == CampaignOrderCount.RangeDays)
@@ -386,7 +383,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 if (entity.OrderedInId != CampaignOrderCount.RangeDays)
@@ -415,7 +411,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 KeyValuePair<TimeSpan, string> time = entity.DeliveryTimeKVP;
@@ -477,7 +472,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 if (entity.DeliveryConfigTypeId != DeliveryConfigIdEnum.Recurring)
@@ -503,7 +497,6 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
             protected override ValidationResult IsValid(object value, ValidationContext validationContext)
             {
                 var entity = (EditCampaign)validationContext.ObjectInstance;
-                var comp = (EditCampaign)validationContext.ObjectInstance;
                 var iModel = (IEditModel)validationContext.ObjectInstance;
 
                 if (entity.DeliveryConfigTypeId != DeliveryConfigIdEnum.Recurring)

@@ -288,7 +288,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons {
             _actStatCss = "hide";
             // Keep the back-office visibility, because the next line replaces Data with a fresh
             // object; it is written back once the reset is done.
-            var intnalBackOfficeVisibility = _pushCoupon.Data.Object.BackOfficeVisibility;
+            var savedBackOfficeVisibility = _pushCoupon.Data.Object.BackOfficeVisibility;
             _pushCoupon.Data = new CouponPushMeta();
             _pushCoupon.Data.Object = new CouponPushInfo();
             // Create the first dictionary, storing keys and times that a store is available for redemption
@@ -310,7 +310,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons {
             _pushCoupon.SelectedBtDay = BTValidDays.btNone;
             _pushCoupon.IsScheduled = false;
             _pushCoupon.ScheduledDate = null;
-            _pushCoupon.Data.Object.BackOfficeVisibility = intnalBackOfficeVisibility;
+            _pushCoupon.Data.Object.BackOfficeVisibility = savedBackOfficeVisibility;
             // These overwrite the default dates cleared a few lines above. Every status change
             // therefore starts from the page's default activation window.
             _pushCoupon.ActivateStartDate = _posStartDate;
@@ -468,12 +468,12 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons {
             {
                 // Only YesDefault counts as active, so YesSet codes stay out of the main table.
                 var activeCodes = couponChannel.CouponCodes.Where(x => x.CodeStatus == BoolAttribAction.YesDefault);
-                foreach (var codes in activeCodes)
+                foreach (var code in activeCodes)
                 {
                     // This stamps the prefix onto the same CouponCode objects the channel holds,
                     // so the channel lists change as well. The search below matches on prefix plus
                     // code.
-                    codes.CouponCodePrefix = couponChannel.ChannelPrefix; 
+                    code.CouponCodePrefix = couponChannel.ChannelPrefix; 
                 }
                 actives.AddRange(activeCodes);
             }

@@ -251,7 +251,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
                         cellBuilder.AddAttribute(759, "class", "d-flex justify-content-between align-items-center");
                         var _codeCtxt = _cellCtxt.DataItem as CouponCode;
                         // Uses the same lookup as the active column, but against ExpiredStores.
-                        var _allActiveStores = _codeCtxt != null
+                        var _expiredStores = _codeCtxt != null
                             ? _allStores.Where(x => _codeCtxt.ExpiredStores.Contains(x.Key)).Select(x => x.Value).ToList()
                             : new List<StoreDTO>();
                         cellBuilder.OpenElement(760, "span");
@@ -262,7 +262,7 @@ namespace App_ConsoleDx.Features.MenuManagement.Coupons
                         // whatever StoresByCouponCode does when Id is absent.
                         cellBuilder.OpenComponent<StoresByCouponCode>(763);
                         cellBuilder.AddAttribute(764, "IsActive", false);
-                        cellBuilder.AddAttribute(765, "Stores", _allActiveStores);
+                        cellBuilder.AddAttribute(765, "Stores", _expiredStores);
                         cellBuilder.CloseComponent();
                         cellBuilder.CloseElement();
                     }));

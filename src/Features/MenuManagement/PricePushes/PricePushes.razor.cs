@@ -873,15 +873,15 @@ public class PricePushes : LocalizedComponent
             {
                 // The returned push must already be in the grid, or First throws. The row is
                 // removed and re-added, so it moves to the end of the collection.
-                var delete = _pushes.First(x => x.PushId == result.PushId);
-                _pushes.Remove(delete);
+                var oldRow = _pushes.First(x => x.PushId == result.PushId);
+                _pushes.Remove(oldRow);
 
                 _pushes.Add(ConsoleModelConvertor.PricePushFromDTO(result, AppState.Culture));
             }
             else if (act.Action == PushAction.Delete)
             {
-                var delete = _pushes.First(x => x.PushId == _editPush.PushId);
-                _pushes.Remove(delete);
+                var oldRow = _pushes.First(x => x.PushId == _editPush.PushId);
+                _pushes.Remove(oldRow);
             }
             return result;
         }
@@ -904,12 +904,12 @@ public class PricePushes : LocalizedComponent
 
     #region Grid events and methods
 
-    private void BuildContextMenu(PushDTO o)
+    private void BuildContextMenu(PushDTO push)
     {
         _contextMenuItems.Clear();
         // Only price pushes get a menu. For other push types the list stays empty, and
         // ShowContextMenu shows nothing.
-        if (PushTypeResolver.GetPushType(o.PushType) == typeof(PricePushMeta))
+        if (PushTypeResolver.GetPushType(push.PushType) == typeof(PricePushMeta))
         {
             Dictionary<string, OnPushActionExecute?> pushActionHandler = new()
             {
@@ -983,8 +983,8 @@ public class PricePushes : LocalizedComponent
             PricePushFE psh = _pushes.FirstOrDefault(x => x.PushId == push.PushId);
             if (psh is null) return;
 
-            List<StoreDTO> _stores = await _storeRepo.GetStoresByBrandAsync(AppState.User.Brand.BrandId);
-            _allStores = _stores.Select(x => new KeyValuePair<string, StoreDTO>(x.StoreKey, x)).ToDictionary(y => y.Key, y => y.Value);
+            List<StoreDTO> stores = await _storeRepo.GetStoresByBrandAsync(AppState.User.Brand.BrandId);
+            _allStores = stores.Select(x => new KeyValuePair<string, StoreDTO>(x.StoreKey, x)).ToDictionary(y => y.Key, y => y.Value);
             _editPush.Store = await _storeRepo.GetStoreByKeyAsync(psh.Data.Object.StoreKey);
             List<StoreHierarchyDTO> _storeHieirarchies = await _storeHierRepo.GetStoreHierarchiesAsync();
             // Hierarchies that allow duplicates are excluded here and in Grid_CustomizeEditModel.
@@ -1006,7 +1006,7 @@ public class PricePushes : LocalizedComponent
                     // Saved item ids are ints, while tree node ids are strings. They are converted
                     // to strings so they compare with TreeViewNestedItem.Id. For example, item 42
                     // matches node "42".
-                    var _hash = _editPush.Data.Object.Items.Select(x => x.ToString()).ToList().ToHashSet();
+                    var savedItemIds = _editPush.Data.Object.Items.Select(x => x.ToString()).ToList().ToHashSet();
                     _editPush.MenuTreeDataItems.Clear();
                     // Only item nodes (second level) are matched, so a saved id that no longer
                     // exists under the loaded categories is silently not reselected.
@@ -1014,7 +1014,7 @@ public class PricePushes : LocalizedComponent
                     {
                         x.Items.ForEach(y =>
                         {
-                            if (_hash.Contains(y.Id))
+                            if (savedItemIds.Contains(y.Id))
                             {
                                 _editPush.MenuTreeDataItems.Add(y);
                             }
@@ -1045,16 +1045,16 @@ public class PricePushes : LocalizedComponent
                 // are collapsed by DistinctBy when the push is saved.
                 foreach (string storeKey in _editPush.DestinationStoresList)
                 {
-                    foreach (StoreHierarchyFolderDTO item in compareHier.HierarchyFolders)
+                    foreach (StoreHierarchyFolderDTO folder in compareHier.HierarchyFolders)
                     {
-                        var result = item.Stores.FirstOrDefault(z => z.StoreKey == storeKey);
-                        if(result is not null)
+                        var store = folder.Stores.FirstOrDefault(z => z.StoreKey == storeKey);
+                        if(store is not null)
                             treeDataItems.Add(new TreeDataItem
                             {
                                 Id = storeKey,
-                                Name = result.Name,
+                                Name = store.Name,
                                 ObjectType = ObjectType.Store,
-                                ParentId = item.StoreHierarchyFolderId
+                                ParentId = folder.StoreHierarchyFolderId
                             });
                     }
 
@@ -1101,8 +1101,8 @@ public class PricePushes : LocalizedComponent
             // Stores, hierarchies and timezones are loaded once and reused for later popups.
             if (_allStores is null || _allStores.Count == 0)
             {
-                List<StoreDTO> _stores = await _storeRepo.GetStoresByBrandAsync(AppState.User.Brand.BrandId);
-                _allStores = _stores.Select(x => new KeyValuePair<string, StoreDTO>(x.StoreKey, x)).ToDictionary(y => y.Key, y => y.Value);
+                List<StoreDTO> stores = await _storeRepo.GetStoresByBrandAsync(AppState.User.Brand.BrandId);
+                _allStores = stores.Select(x => new KeyValuePair<string, StoreDTO>(x.StoreKey, x)).ToDictionary(y => y.Key, y => y.Value);
             }
             if (_storeHierarchies is null || _storeHierarchies.Count == 0 )
             {

@@ -574,7 +574,7 @@ namespace App_ConsoleDx.Features.Reports.Core
             {
                 AppState.InProgress = true;
                 RerenderParamsSection();
-                var isTypeChanged = false;
+                var isSameReportType = false;
                 var isPosChanged = false;
                 var reportDTO = await _reportRepo.GetReport(PageIndex);
                 _reportDTO = reportDTO;
@@ -589,7 +589,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                     if (reportGroup is not null)
                     {
                         _pageTitle = Shared.Localizer.Localize(reportGroup.LocalizedName, AppState.Culture);
-                        isTypeChanged = _isPOSReport == reportGroup.IsPos;
+                        isSameReportType = _isPOSReport == reportGroup.IsPos;
                         isPosChanged = _isPOSReport && !reportGroup.IsPos;
                         _isPOSReport = reportGroup.IsPos;
                         _interfaceId = 1;
@@ -603,7 +603,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                             if (report is not null)
                             {
                                 _pageTitle = Shared.Localizer.Localize(report.LocalizedName, AppState.Culture);
-                                isTypeChanged = _isPOSReport == report.IsPos && (!(report.InterfaceId.HasValue || report.IsPos) || _interfaceId == report.InterfaceId);
+                                isSameReportType = _isPOSReport == report.IsPos && (!(report.InterfaceId.HasValue || report.IsPos) || _interfaceId == report.InterfaceId);
                                 isPosChanged = _isPOSReport && !report.IsPos;
                                 _isPOSReport = report.IsPos;
                                 _interfaceId = (int)(report.InterfaceId.HasValue ? report.InterfaceId : 1);
@@ -618,7 +618,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                     }
                 }
 
-                if (_recentPeriod is not null && isTypeChanged)
+                if (_recentPeriod is not null && isSameReportType)
                 {
                     if (_reportStoresRef is not null)
                     {
@@ -630,7 +630,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                     }
                 }
 
-                if (!isTypeChanged)
+                if (!isSameReportType)
                 {                   
                     await _resetReportAsync(isPosChanged);
                 }
@@ -843,8 +843,8 @@ namespace App_ConsoleDx.Features.Reports.Core
 
             AppState.InProgress = true;
 
-            List<string>? storesKey = null;
-            List<TreeDataItem>? storehierstoreKey = _reportStoresRef?.GetSelectedStores();
+            List<string>? storeKeys = null;
+            List<TreeDataItem>? selectedStores = _reportStoresRef?.GetSelectedStores();
 
             try
             {
@@ -854,9 +854,9 @@ namespace App_ConsoleDx.Features.Reports.Core
 
                 if (!_isPOSReport)
                 {
-                    if (storehierstoreKey is not null && storehierstoreKey.Any())
+                    if (selectedStores is not null && selectedStores.Any())
                     {
-                        storesKey = storehierstoreKey.Select(store => store.Id).ToList();
+                        storeKeys = selectedStores.Select(store => store.Id).ToList();
                     }
                     else
                     {
@@ -867,8 +867,8 @@ namespace App_ConsoleDx.Features.Reports.Core
                 {
                     if (_storeListKey is not null)
                     {
-                        storesKey = new List<string>();
-                        storesKey.Add(storekey != null ? storekey : string.Empty);
+                        storeKeys = new List<string>();
+                        storeKeys.Add(storekey != null ? storekey : string.Empty);
                     }
                     else
                     {
@@ -881,7 +881,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 var req = new ReportRequest
                 {
                     ReportId = PageIndex != null ? PageIndex : 1,
-                    StoreKeys = storesKey,
+                    StoreKeys = storeKeys,
                     StartDate1 = startDate.ToString("MM/dd/yyyy"),
                     EndDate1 = endDate.ToString("MM/dd/yyyy"),                    
                     StartDate2 = startDate.ToString("MM/dd/yyyy"),
@@ -936,7 +936,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                     Callback = EventCallback.Empty
                 }}, true);
 
-                storesKey = new List<string>();
+                storeKeys = new List<string>();
             }
             catch (ApiException ex)
             {
@@ -1083,8 +1083,8 @@ namespace App_ConsoleDx.Features.Reports.Core
             {
                 if (Convert.ToDateTime(startDate) != DateTime.Today)
                 {
-                    var today = Convert.ToDateTime(startDate).ToString("ddd");
-                    selected = $"{today} {startDate} to {endDate}";
+                    var startDayName = Convert.ToDateTime(startDate).ToString("ddd");
+                    selected = $"{startDayName} {startDate} to {endDate}";
                 }
             }
             return selected;
@@ -1236,10 +1236,10 @@ namespace App_ConsoleDx.Features.Reports.Core
                 {
                     return;
                 }
-                var reportList1 = new List<object>();
+                var sortedRows = new List<object>();
                 if (columnName != _ActiveSortColumn)
                 {
-                    reportList1 = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
+                    sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
                     _IsSortedAscending = true;
                     _ActiveSortColumn = columnName;
                 }
@@ -1247,15 +1247,15 @@ namespace App_ConsoleDx.Features.Reports.Core
                 {
                     if (_IsSortedAscending)
                     {
-                        reportList1 = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderByDescending(x => (object)((dynamic)x)[columnName])).ToList();
+                        sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderByDescending(x => (object)((dynamic)x)[columnName])).ToList();
                     }
                     else
                     {
-                        reportList1 = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
+                        sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
                     }
                     _IsSortedAscending = !_IsSortedAscending;
                 }
-                DynamicToDict(reportList1);
+                DynamicToDict(sortedRows);
                 StateHasChanged();
             }
             catch (Exception)

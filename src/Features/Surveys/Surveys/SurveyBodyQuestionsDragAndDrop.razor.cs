@@ -296,13 +296,13 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
             {
                 // This looks for this question among the triggers of questions inside blocks. Each
                 // trigger is cast to SurveyBodyItem_Question and matched by SurveyQuestionId.
-                var isTriggerOfBlock = ParentComponent.SurveyBodyComponent.Data.Body.Items.Where(x => x.Type == BodyItemType.QuestionsBlock).SelectMany(y => ((SurveyBodyItem_QuestionsBlock)y).QuestionItems).Where(x => x.Type == BodyItemType.Question).Cast<SurveyBodyItem_Question>().Where(x => x.HasTriggers.GetValueOrDefault()).SelectMany(y => y.Triggers).FirstOrDefault(x => ((SurveyBodyItem_Question)x).Question.SurveyQuestionId == Item.Question.SurveyQuestionId);
+                var blockTrigger = ParentComponent.SurveyBodyComponent.Data.Body.Items.Where(x => x.Type == BodyItemType.QuestionsBlock).SelectMany(y => ((SurveyBodyItem_QuestionsBlock)y).QuestionItems).Where(x => x.Type == BodyItemType.Question).Cast<SurveyBodyItem_Question>().Where(x => x.HasTriggers.GetValueOrDefault()).SelectMany(y => y.Triggers).FirstOrDefault(x => ((SurveyBodyItem_Question)x).Question.SurveyQuestionId == Item.Question.SurveyQuestionId);
                 // This does the same for top-level questions, keeping only follow-up trigger
                 // items. Validation applies only if one of the two searches finds this trigger
                 // attached somewhere in the body.
-                var isTriggerOfQuestion = ParentComponent.SurveyBodyComponent.Data.Body.Items.Where(x => x.Type == BodyItemType.Question).Cast<SurveyBodyItem_Question>().Where(x => x.HasTriggers.GetValueOrDefault()).SelectMany(y => y.Triggers).Where(x => x.Type == BodyItemType.FollowUpQuestionTrigger).FirstOrDefault(x => ((SurveyBodyItem_Question)x).Question.SurveyQuestionId == Item.Question.SurveyQuestionId);
+                var questionTrigger = ParentComponent.SurveyBodyComponent.Data.Body.Items.Where(x => x.Type == BodyItemType.Question).Cast<SurveyBodyItem_Question>().Where(x => x.HasTriggers.GetValueOrDefault()).SelectMany(y => y.Triggers).Where(x => x.Type == BodyItemType.FollowUpQuestionTrigger).FirstOrDefault(x => ((SurveyBodyItem_Question)x).Question.SurveyQuestionId == Item.Question.SurveyQuestionId);
 
-                if ((isTriggerOfBlock != null || isTriggerOfQuestion != null) && !IsAnItemSelected())
+                if ((blockTrigger != null || questionTrigger != null) && !IsAnItemSelected())
                 {
                     // Only types 1 and 2 reach the selection message. IsAnItemSelected returns
                     // true for every type except 3, so any other type that gets here is a rating.

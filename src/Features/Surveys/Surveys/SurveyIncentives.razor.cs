@@ -256,7 +256,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 // Stores picked by non-default incentives. Each incentive's tree hides stores
                 // claimed by the others but keeps its own picks. For example, A picks 5, B picks 7
                 // and C is default: A hides 7, B hides 5, C hides 5 and 7.
-                var defaultIncentiveFilters = Data.Incentives.Where(x => !x.IsDefault).SelectMany(x => x.SelectedHierarchyItems).ToList();
+                var nonDefaultIncentiveStores = Data.Incentives.Where(x => !x.IsDefault).SelectMany(x => x.SelectedHierarchyItems).ToList();
 
                 foreach (var incentive in Data.Incentives)
                 {
@@ -273,7 +273,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                         incentive.SelectedHierarchyItems = new List<TreeDataItem>();
                     }
 
-                    var storeIds = defaultIncentiveFilters.Where(x => !incentive.SelectedHierarchyItems.Any(y => y.Id == x.Id)).Select(x => x.Id).ToList();
+                    var storeIds = nonDefaultIncentiveStores.Where(x => !incentive.SelectedHierarchyItems.Any(y => y.Id == x.Id)).Select(x => x.Id).ToList();
                     List<StoreHierarchyFolderDTO> listItems = new List<StoreHierarchyFolderDTO>();
                     foreach (var item in _storeHierarchy.HierarchyFolders)
                     {

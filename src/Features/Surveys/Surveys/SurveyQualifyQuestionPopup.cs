@@ -184,9 +184,9 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 // type, go straight to validation.
                 if(EditSurveyModel.SurveyTypeObj.Id == 2)
                 {
-                    List<byte> activeOTAndSourceAndOSM_Ids = GetSelectedList(EditSurveyModel.OrderTypes_List, x => x.IsSelected, x => x.OrderType_.OrderTypeId);
-                    List<byte> activeOTAndSourceAndOSM_SourceIds = GetSelectedList(EditSurveyModel.OrderSources_List, x => x.IsSelected, x => x.OrderSource_.SurveyOrderSourceId);
-                    List<byte> activeOTAndSourceAndOSM_ServeIds = GetSelectedList(EditSurveyModel.OrderServingMethod_List, x => x.IsSelected, x => x.OrderServingMethod_.OrderServingMethodId);
+                    List<byte> selectedOrderTypeIds = GetSelectedList(EditSurveyModel.OrderTypes_List, x => x.IsSelected, x => x.OrderType_.OrderTypeId);
+                    List<byte> selectedOrderSourceIds = GetSelectedList(EditSurveyModel.OrderSources_List, x => x.IsSelected, x => x.OrderSource_.SurveyOrderSourceId);
+                    List<byte> selectedServingMethodIds = GetSelectedList(EditSurveyModel.OrderServingMethod_List, x => x.IsSelected, x => x.OrderServingMethod_.OrderServingMethodId);
 
                     var qualifierText = new List<string>();
 
@@ -200,7 +200,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                             {
                                 // A question is listed if any one of its order types, sources or
                                 // serving methods is not selected on the survey.
-                                if (ListHasDifference(questionItem.Question.OrderTypes.Select(x => x.OrderTypeId), activeOTAndSourceAndOSM_Ids) || ListHasDifference(questionItem.Question.SurveyOrderSources.Select(x => x.SurveyOrderSourceId), activeOTAndSourceAndOSM_SourceIds) || ListHasDifference(questionItem.Question.OrderServingMethods.Select(x => x.OrderServingMethodId), activeOTAndSourceAndOSM_ServeIds))
+                                if (ListHasDifference(questionItem.Question.OrderTypes.Select(x => x.OrderTypeId), selectedOrderTypeIds) || ListHasDifference(questionItem.Question.SurveyOrderSources.Select(x => x.SurveyOrderSourceId), selectedOrderSourceIds) || ListHasDifference(questionItem.Question.OrderServingMethods.Select(x => x.OrderServingMethodId), selectedServingMethodIds))
                                 {
                                     qualifierText.Add(CustomQuestionValidationText(questionItem));
                                 }

@@ -134,12 +134,12 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 {
                     // A stored type id that is not among the loaded survey types leaves
                     // SurveyTypeObj unchanged instead of setting it to null.
-                    var segment = _editData.SurveyTypes.Where(x => x.SurveyTypeId == _editEntity.SurveyTypeId)
+                    var surveyTypeItem = _editData.SurveyTypes.Where(x => x.SurveyTypeId == _editEntity.SurveyTypeId)
                         .Select(x => new KeyedItem<int>(){Id = x.SurveyTypeId, Name=Localizer.Localize(x.Names, AppState.Culture)})
                         .FirstOrDefault();
-                    if(segment != null)
+                    if(surveyTypeItem != null)
                     {
-                        _editEntity.SurveyTypeObj = segment;
+                        _editEntity.SurveyTypeObj = surveyTypeItem;
                     }
 
                     // Each template id is resolved against its own template list. An id with no

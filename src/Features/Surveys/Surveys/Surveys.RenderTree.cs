@@ -212,11 +212,11 @@ public partial class Surveys : LocalizedComponent
                     __builder3.AddAttribute(119, "class", "row");
                     // Width classes for the editor body and the questions panel; with the toolbar
                     // panel shown they split 75/25, otherwise the body takes the whole row.
-                    var FormStyle1 = "survey-editor-body px-2 " + (ShowToolBarPanel ? "w-75" : "w-100");
+                    var formBodyStyle = "survey-editor-body px-2 " + (ShowToolBarPanel ? "w-75" : "w-100");
                     var formViewStyle = "p-2 " + (ShowToolBarPanel ? "w-25" : "w-0");
                     __builder3.OpenComponent<DxFormLayout>(120);
                     __builder3.AddAttribute(121, "CaptionPosition", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::DevExpress.Blazor.CaptionPosition>(DevExpress.Blazor.CaptionPosition.Horizontal));
-                    __builder3.AddAttribute(122, "CssClass", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(FormStyle1));
+                    __builder3.AddAttribute(122, "CssClass", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(formBodyStyle));
                     __builder3.AddAttribute(123, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                         __builder4.OpenComponent<DxFormLayoutItem>(124);
                         __builder4.AddAttribute(125, "Caption", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(ResourceLocalizer["Survey_Name"]));

@@ -276,9 +276,9 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
             {
                 if (folder != null && folder.Stores != null)
                 {
-                    foreach (var str in folder.Stores)
+                    foreach (var store in folder.Stores)
                     {
-                        res.Add(str.StoreKey);
+                        res.Add(store.StoreKey);
                     }
                 }
             }
@@ -496,11 +496,11 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 if (exceptHierarchy.HierarchyFolders != null)
                     exceptHierarchy.HierarchyFolders.ForEach(x => allStoresCount += x.Stores != null ? x.Stores.Count : 0);
 
-                var checkedStoresCount = (List<TreeDataItem>)editModel.GetType().GetProperty(validationContext.MemberName!)!.GetValue(editModel)!;
+                var checkedItems = (List<TreeDataItem>)editModel.GetType().GetProperty(validationContext.MemberName!)!.GetValue(editModel)!;
 
                 // Only nodes of type Store count. Checked folder nodes do not, so checking a
                 // folder does not itself count toward the total.
-                int checkedStoresCountNum = checkedStoresCount != null ? (checkedStoresCount.Count(y => y.ObjectType == ObjectType.Store)) : 0;
+                int checkedStoresCount = checkedItems != null ? (checkedItems.Count(y => y.ObjectType == ObjectType.Store)) : 0;
 
                 // if all options are checked, add a validation error
                 if (exceptHierarchy != null && isCustom != null)
@@ -508,7 +508,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                     // Excluding every store would leave the survey with nowhere to run. With 5
                     // stores, checking all 5 fails and checking 4 passes. A hierarchy with 0
                     // stores never fails.
-                    if (isCustom == false && allStoresCount > 0 && allStoresCount == checkedStoresCountNum)
+                    if (isCustom == false && allStoresCount > 0 && allStoresCount == checkedStoresCount)
                         return new ValidationResult(baseEditModel.GetHostComponent().ResourceLocalizer["ValidationMsg_AtLeastOneStoreMustBeDeSelected"], new[] { validationContext.MemberName! });
                 }
 

@@ -219,35 +219,35 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 
                 // The update path sends the model objects, not just ids, for order filters. It
                 // also carries SurveyIncentiveId so existing incentives can be matched.
-                var surveyDTO1 = ConsoleModelConvertor.SurveyToDTO(editableEntity);
-                surveyDTO1.Body = ConsoleModelConvertor.SurveyBodyToDTO(editableEntity.Body);
+                var updateDto = ConsoleModelConvertor.SurveyToDTO(editableEntity);
+                updateDto.Body = ConsoleModelConvertor.SurveyBodyToDTO(editableEntity.Body);
 
                 if (isCustom == true)
                 {
-                    surveyDTO1.OrderSources = editableEntity.OrderSources_List
+                    updateDto.OrderSources = editableEntity.OrderSources_List
                         .Where(x => x.IsSelected == true)
                         .Select(x => x.OrderSource_)
                         .ToList();
 
-                    surveyDTO1.OrderServingMethods = editableEntity.OrderServingMethod_List
+                    updateDto.OrderServingMethods = editableEntity.OrderServingMethod_List
                         .Where(x => x.IsSelected == true)
                         .Select(x => x.OrderServingMethod_)
                         .ToList();
 
-                    surveyDTO1.OrderTypes = editableEntity.OrderTypes_List
+                    updateDto.OrderTypes = editableEntity.OrderTypes_List
                         .Where(x => x.IsSelected == true)
                         .Select(x => x.OrderType_)
                         .ToList();
 
-                    surveyDTO1.CustomerTypes = editableEntity.CustomerType_List
+                    updateDto.CustomerTypes = editableEntity.CustomerType_List
                         .Where(x => x.IsSelected == true)
                         .Select(x => x.CustomerType_)
                         .ToList();
                     // SelectedItems is copied into a new list, and an empty list is used when the
                     // survey is not menu-item based.
-                    surveyDTO1.Items = editableEntity.MenuItemBased == true ? editableEntity.SelectedItems.ToList() : new List<int>();
+                    updateDto.Items = editableEntity.MenuItemBased == true ? editableEntity.SelectedItems.ToList() : new List<int>();
 
-                    surveyDTO1.Stores = surveyDTO1.TriggerHierarchyId != null
+                    updateDto.Stores = updateDto.TriggerHierarchyId != null
                         ? editableEntity.SelectedCustomHierarchyItems
                             .Where(x => x.ObjectType == ObjectType.Store)
                             .Select(x => x.Id)
@@ -260,7 +260,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 // by exactly one of them.
                 if (isCustom == false)
                 {
-                    surveyDTO1.Stores = surveyDTO1.ExceptionHierarchyId != null
+                    updateDto.Stores = updateDto.ExceptionHierarchyId != null
                         ? editableEntity.SelectedPrimaryHierarchyItems
                             .Where(x => x.ObjectType == ObjectType.Store)
                             .Select(x => x.Id)
@@ -270,7 +270,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 }
 
                 // Same mapping as on create, plus SurveyIncentiveId.
-                surveyDTO1.Incentives = editableEntity.Incentives.Select(x => new SurveyIncentive_CreateDTO
+                updateDto.Incentives = editableEntity.Incentives.Select(x => new SurveyIncentive_CreateDTO
                     {
                         SurveyIncentiveId = x.SurveyIncentiveId,
                         CouponId = x.Coupon.CouponId,
@@ -296,7 +296,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 
                 // A false result leaves the displayed row unchanged, and the edit is not
                 // cancelled.
-                if (await _surveyRepo.SaveSurveyAsync(surveyDTO1))
+                if (await _surveyRepo.SaveSurveyAsync(updateDto))
                 {
                     // First throws if the edited survey is no longer in the displayed list. Only
                     // the fields shown in the grid are copied back.

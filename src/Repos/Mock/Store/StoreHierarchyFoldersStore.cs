@@ -70,7 +70,7 @@ namespace App_ConsoleDx.Repos.Mock.Store
 
             // Nested under California through its ParentId, giving a tree three levels deep in the
             // first hierarchy.
-            var northernOhio = new StoreHierarchyFolderDTO()
+            var northernCalifornia = new StoreHierarchyFolderDTO()
             {
                 StoreHierarchyFolderId = "5adb1bd6-4a8b-413f-88ec-d13493d0e722",
                 Name = "Northern",
@@ -87,7 +87,7 @@ namespace App_ConsoleDx.Repos.Mock.Store
             };
 
             // An empty child folder, kept to show a folder with no stores.
-            var southernOhio = new StoreHierarchyFolderDTO()
+            var southernCalifornia = new StoreHierarchyFolderDTO()
             {
                 StoreHierarchyFolderId = "905f53cf-1559-4b73-95f6-42f69b221984",
                 Name = "Southern",
@@ -120,7 +120,7 @@ namespace App_ConsoleDx.Repos.Mock.Store
             // Parents come before their children in this list, but the tree itself is defined by
             // ParentId, not by position in the list.
             return new List<StoreHierarchyFolderDTO>() {rootHierarchyAll, hierarchyCalifornia, hierarchyNewYork,
-                northernOhio, southernOhio, rootHierarchyAlex, rootHierarchySam};
+                northernCalifornia, southernCalifornia, rootHierarchyAlex, rootHierarchySam};
         }
     }
 }
