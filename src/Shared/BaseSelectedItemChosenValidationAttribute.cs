@@ -44,7 +44,7 @@ namespace App_ConsoleDx.Shared
                 // throw. A list of value types does not match IEnumerable<object> and yields null.
                 IEnumerable<object> valueAsEnumerable = propToValValue as IEnumerable<object>;
                 // convert to a list of baseselecteditem so it can be predictable downstream
-                List<BaseSelectedItem> baseSelectedItems = valueAsEnumerable.Cast<object>().ToList().ConvertAll(x => (App_ConsoleDx.Models.BaseSelectedItem)x);
+                List<BaseSelectedItem> baseSelectedItems = valueAsEnumerable.ToList().ConvertAll(x => (App_ConsoleDx.Models.BaseSelectedItem)x);
 
                 // The constructor argument is a resource key, not the message itself. The
                 // localized text may contain {0}, which receives DisplayName.

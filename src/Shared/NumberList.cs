@@ -10,8 +10,7 @@ public static class NumberList
 
         for (int day = 1; day <= daysInMonth; day++)
         {
-            var dayString = GetDayString(day);
-            numberDictionary.Add(day, dayString);
+            numberDictionary.Add(day, GetDayString(day));
         }
 
         return numberDictionary;

@@ -55,8 +55,6 @@ public static class Utils
         var latestTZInfo = TimeZoneInfo.FindSystemTimeZoneById(ianaTimezoneId);
 
         // Get offset relative to UTC
-        var offset = latestTZInfo.GetUtcOffset(DateTime.UtcNow);
-
-        return offset;
+        return latestTZInfo.GetUtcOffset(DateTime.UtcNow);
     }
 }

@@ -25,11 +25,10 @@ namespace App_ConsoleDx.Components.Abstract
         /// </summary>
         protected string GetCultureName(string languageCode)
         {
-            var cultureName = string.Empty;
             var culture = appState.Cultures.FirstOrDefault(x => x.CultureCode == languageCode);
             
             if (culture == null)
-                return cultureName;
+                return string.Empty;
 
             return culture.Name;
         }

@@ -61,9 +61,7 @@ namespace App_ConsoleDx.Features.StoreHierarchy
         {
             if (DataSource == null) return;
 
-            var _filteredDataSource = DataSource;
-
-            await jsRuntime.InvokeVoidAsync("renderStoreListHierEdit", _key.ToString(), _filteredDataSource);
+            await jsRuntime.InvokeVoidAsync("renderStoreListHierEdit", _key.ToString(), DataSource);
             
             // The flag is cleared only after a successful call, so a failed or skipped draw is
             // tried again on the next parameter set; a null source returns early and leaves it

@@ -320,7 +320,7 @@ public class StoreUsers : ComponentBase
             {
                 // Users are matched by Id, not by reference, so the selected users still count as
                 // matches after the list has been rebuilt.
-                userList = userList.Where(x => ((List<User>)_selectedDataItems.Select(z => (User)z).ToList()).Any(y => y.Id == x.Id)).ToList();
+                userList = userList.Where(x => _selectedDataItems.Select(z => (User)z).ToList().Any(y => y.Id == x.Id)).ToList();
             }
             else
                 userList = userList.Where(x =>

@@ -409,8 +409,7 @@ public partial class Users : LocalizedComponent
         {
             // Swaps the user's role entries for the matching instances from _allRoles, so a role
             // selector can match them to its items. Roles not found in _allRoles are dropped.
-            var editUserRoles = _allRoles.Where(x => _editUser.Roles.Any(y => y.Id == x.Id)).ToList();
-            _editUser.Roles = editUserRoles;
+            _editUser.Roles = _allRoles.Where(x => _editUser.Roles.Any(y => y.Id == x.Id)).ToList();
             // Resolves the stored POS level id to an entry in _permLevelsPOS, which was loaded for
             // this user just before editing. If there is no match, the field stays null and the
             // Required rule blocks saving.

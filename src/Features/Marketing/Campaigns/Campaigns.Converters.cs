@@ -54,7 +54,6 @@ public partial class Campaigns : LocalizedComponent
                 if (edit.RecObj.RecurrecyWeekly != null)
                 {
                     edit._recurWeeks = edit.RecObj.RecurrecyWeekly.EveryWeeks ?? default(int);
-                    edit._recurWeeklyDayCheckbox = new List<DayWeekCheckBox>();
                     // One checkbox for each of the seven DayOfWeek values, ticked where the stored
                     // DaysOfWeek contains that day, so the list always holds every day in enum
                     // order.
@@ -260,13 +259,11 @@ public partial class Campaigns : LocalizedComponent
             {
                 // A null day count shows as 0; the plural is used only above 1, e.g. 14 gives "Not
                 // Ordered In 14 days" and 1 gives "1 day".
-                string result = $"Not Ordered In {dayCount.GetValueOrDefault()} {(dayCount > 1 ? "days" : "day")}";
-                return result;
+                return $"Not Ordered In {dayCount.GetValueOrDefault()} {(dayCount > 1 ? "days" : "day")}";
             }
             else
             {
-                string result = $"Ordered in {dayCount.GetValueOrDefault()} {(dayCount > 1 ? "days" : "day")} ";
-                return result;
+                return $"Ordered in {dayCount.GetValueOrDefault()} {(dayCount > 1 ? "days" : "day")} ";
             }
         }
         return "";

@@ -131,8 +131,6 @@ public partial class CouponManagement
     {
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var _ = (PushCoupon)validationContext.ObjectInstance;
-
             // The attribute may only be placed on PushCoupon properties, or the cast throws.
             // Data.Object must also be set before validation runs, because it is read without a
             // null check.
@@ -159,8 +157,6 @@ public partial class CouponManagement
     {
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var _ = (PushCoupon)validationContext.ObjectInstance;
-
             var model = (PushCoupon)validationContext.ObjectInstance;
             var modelEdit = (IEditModel)validationContext.ObjectInstance;
 
@@ -184,8 +180,6 @@ public partial class CouponManagement
     {
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var _ = (PushCoupon)validationContext.ObjectInstance;
-
             var model = (PushCoupon)validationContext.ObjectInstance;
             var modelEdit = (IEditModel)validationContext.ObjectInstance;
 
@@ -208,8 +202,6 @@ public partial class CouponManagement
     {
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var _ = (PushCoupon)validationContext.ObjectInstance;
-
             var model = (PushCoupon)validationContext.ObjectInstance;
             var modelEdit = (IEditModel)validationContext.ObjectInstance;
 
@@ -246,8 +238,6 @@ public partial class CouponManagement
     {
         protected override ValidationResult? IsValid(object? value, ValidationContext validationContext)
         {
-            var _ = (PushCoupon)validationContext.ObjectInstance;
-
             var model = (PushCoupon)validationContext.ObjectInstance;
             var modelEdit = (IEditModel)validationContext.ObjectInstance;
 

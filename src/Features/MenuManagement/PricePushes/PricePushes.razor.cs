@@ -603,9 +603,8 @@ public class PricePushes : LocalizedComponent
         {
             AppState.InProgress = true;
             // Pushes are loaded for the user's brand only and converted with the current culture.
-            var pushes = (await _pushRepo.GetPricePushesByBrandIdAsync(AppState.User.Brand.BrandId))
+            _allPushes = (await _pushRepo.GetPricePushesByBrandIdAsync(AppState.User.Brand.BrandId))
                 .Select(x => ConsoleModelConvertor.PricePushFromDTO(x, AppState.Culture)).ToList();
-            _allPushes = pushes;
             // The grid binds to an observable copy, so adds and removes show without reloading.
             _pushes = new ObservableCollection<PricePushFE>(_allPushes);
             // Every enum value is mapped to its localized description for the target type combo
@@ -1200,9 +1199,8 @@ public class PricePushes : LocalizedComponent
         savedEntity.Data.Object.StoreKey = (_editPush.Store?.StoreKey ?? string.Empty);
         savedEntity.Data.Object.PriceGroupId = _editPush.priceGroup.PriceGroupId;
         // The price group must still be in _priceGroupDict, which holds the groups of the
-        // currently selected store. A missing id throws KeyNotFoundException. The cast keeps the
-        // object typed as the base PriceGroupDTO.
-        savedEntity.Data.Object.PriceGroup = (PriceGroupDTO)_priceGroupDict[_editPush.priceGroup.PriceGroupId];
+        // currently selected store. A missing id throws KeyNotFoundException.
+        savedEntity.Data.Object.PriceGroup = _priceGroupDict[_editPush.priceGroup.PriceGroupId];
         savedEntity.Data.Object.PriceGroupType = _menuTypeObj.Key;
         return savedEntity;
     }

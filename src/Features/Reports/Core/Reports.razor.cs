@@ -191,14 +191,14 @@ namespace App_ConsoleDx.Features.Reports.Core
                         {
                             paramsBuilder.OpenComponent<ReportParamMenu>(44);
                             paramsBuilder.AddAttribute(45, "Param", param);
-                            paramsBuilder.AddAttribute(46, "Container", (IParamsContainer)this);
+                            paramsBuilder.AddAttribute(46, "Container", this);
                             paramsBuilder.CloseComponent();
                         }
                         if (param.ParamType == ReportParamEnum.MenuItem)
                         {
                             paramsBuilder.OpenComponent<ReportParamMenuItem>(47);
                             paramsBuilder.AddAttribute(48, "Param", param);
-                            paramsBuilder.AddAttribute(49, "Container", (IParamsContainer)this);
+                            paramsBuilder.AddAttribute(49, "Container", this);
                             paramsBuilder.CloseComponent();
                         }
                     }
@@ -243,7 +243,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 builder.AddAttribute(76, "PosWeekStartTypeChanged", EventCallback.Factory.Create<short>(this, SetWeeklyStartDay));
                 builder.AddAttribute(77, "ReportPeriodRef", _reportPeriodRef);
                 builder.AddAttribute(78, "IsPosReport", _isPOSReport);
-                builder.AddAttribute(79, "Container", (IParamsContainer)this);
+                builder.AddAttribute(79, "Container", this);
                 builder.AddAttribute(80, "StoreListKey", _storeListKey);
                 builder.AddAttribute(81, "StoreListKeyChanged", EventCallback.Factory.Create<StoreDTOList>(this, value => _storeListKey = value));
                 builder.AddComponentReferenceCapture(82, value => _reportStoresRef = (ReportStores)value);
@@ -576,8 +576,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 RerenderParamsSection();
                 var isSameReportType = false;
                 var isPosChanged = false;
-                var reportDTO = await _reportRepo.GetReport(PageIndex);
-                _reportDTO = reportDTO;
+                _reportDTO = await _reportRepo.GetReport(PageIndex);
                 _rpHasFilter = _reportDTO?.HasFilter ?? false;
                 _typeId = _reportDTO?.TypeId;
                 _storeKey = _storeListKey?.StoreKey ?? string.Empty;

@@ -68,8 +68,7 @@ public abstract class ReportParamBase<T, TListItem> : ComponentBase, IReportPara
     /// </summary>
     public string GetParameterValue()
     {
-        var tList = GetValue();
-        return JsonConvert.SerializeObject(tList);
+        return JsonConvert.SerializeObject(GetValue());
     }
     protected TListItem SingleSelectedItem
     {

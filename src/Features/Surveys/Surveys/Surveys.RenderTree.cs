@@ -189,7 +189,7 @@ public partial class Surveys : LocalizedComponent
                     __builder3.AddAttribute(111, "CellDisplayTemplate", (global::Microsoft.AspNetCore.Components.RenderFragment<global::DevExpress.Blazor.GridDataColumnCellDisplayTemplateContext>)((DevExpress.Blazor.GridDataColumnCellDisplayTemplateContext _context) => (__builder4) => {
                         // New rows have no key yet, so the menu trigger is shown only for rows
                         // that already carry a SurveyId.
-                        if ((object)_context.Value != null)
+                        if (_context.Value != null)
                         {
                             __builder4.OpenElement(112, "span");
                             __builder4.AddAttribute(113, "class", "icon-more-horiz");

@@ -284,8 +284,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
             }
             // A store that sits in several folders is added once. For example, folders {s1, s2}
             // and {s2} give [s1, s2]. Null folders and folders with null Stores add nothing.
-            res = res.Distinct().ToList();
-            return res;
+            return res.Distinct().ToList();
         }
 
         private void InviteTemplateChanged(EmailTemplateDTO t)
@@ -354,7 +353,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 // cast throws. Any other value passes.
                 if (Utils.IsList(vlistObj))
                 {
-                    var vlist = (vlistObj as IEnumerable<object>)!.Cast<object>().ToList().ConvertAll(x => (BaseSelectedItem)x);
+                    var vlist = (vlistObj as IEnumerable<object>)!.ToList().ConvertAll(x => (BaseSelectedItem)x);
                     var vlst = vlist.Where(x => x.IsSelected).ToList();
                     int cnt = vlst.Count;
 

@@ -99,8 +99,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
 
         private async Task LoadEditData()
         {
-            var editData = await _surveyRepo.GetSurveyEditDataAsync(AppState?.User?.Brand?.BrandId);
-            _editData = editData;
+            _editData = await _surveyRepo.GetSurveyEditDataAsync(AppState?.User?.Brand?.BrandId);
             // Store hierarchies are sorted by name here so every list bound to them shows the same
             // order.
             _editData.StoreHierarchies = _editData.StoreHierarchies.OrderBy(x => x.Name).ToList();

@@ -51,13 +51,11 @@ public static partial class CampaignStore {
     /// </summary>
     public static List<CampaignDTO> CampaignsList { 
         get { 
-            List<CampaignDTO>? _l1 = 
-                    JsonConvert.DeserializeObject<List<CampaignDTO>>(_campaignsListJson);
             // The null-forgiving operator only silences the compiler. Json.NET returns null when
             // the text is the JSON literal null, and it throws on malformed text. The embedded
             // string here is a non-empty array, so a null result would mean someone edited the
             // JSON, not that the data came back empty.
-            return _l1!;
+            return JsonConvert.DeserializeObject<List<CampaignDTO>>(_campaignsListJson)!;
         } }
     
     /// <summary>
@@ -67,9 +65,7 @@ public static partial class CampaignStore {
     /// </summary>
     public static CampaignEditDataDTO CampaignEditData { 
         get { 
-            CampaignEditDataDTO? _l1 = 
-                    JsonConvert.DeserializeObject<CampaignEditDataDTO>(_campaignEditDataJson);
-            return _l1!;
+            return JsonConvert.DeserializeObject<CampaignEditDataDTO>(_campaignEditDataJson)!;
         } }
     
     /// <summary>
@@ -79,9 +75,7 @@ public static partial class CampaignStore {
     /// </summary>
     public static CampaignDTO CreateCampaignSpecObj { 
         get { 
-            CampaignDTO? _l1 = 
-                    JsonConvert.DeserializeObject<CampaignDTO>(_campaignCreateSpecJson);
-            return _l1!;
+            return JsonConvert.DeserializeObject<CampaignDTO>(_campaignCreateSpecJson)!;
         } }
     
     /// <summary>
@@ -91,9 +85,7 @@ public static partial class CampaignStore {
     /// </summary>
     public static List<CampaignPerformanceRun> campaignPerformanceRuns { 
         get { 
-            List<CampaignPerformanceRun>? _l1 = JsonConvert.
-                DeserializeObject<List<CampaignPerformanceRun>>(_campaignSchedRunPerformanceJson);
-            return _l1!;
+            return JsonConvert.DeserializeObject<List<CampaignPerformanceRun>>(_campaignSchedRunPerformanceJson)!;
         } }
     
     /// <summary>
@@ -102,9 +94,7 @@ public static partial class CampaignStore {
     /// </summary>
     public static List<CampaignPerformanceRun> campaignPastRuns { 
         get { 
-            List<CampaignPerformanceRun>? _l1 = JsonConvert.
-                DeserializeObject<List<CampaignPerformanceRun>>(_campaignPastRunJson);
-            return _l1!;
+            return JsonConvert.DeserializeObject<List<CampaignPerformanceRun>>(_campaignPastRunJson)!;
         } }
     
     /// <summary>
@@ -115,9 +105,7 @@ public static partial class CampaignStore {
     /// </summary>
     public static CampaignDTO CreateCampaignRecObj { 
         get { 
-            CampaignDTO? _l1 = 
-                    JsonConvert.DeserializeObject<CampaignDTO>(_campaignCreateRecJson);
-            return _l1!;
+            return JsonConvert.DeserializeObject<CampaignDTO>(_campaignCreateRecJson)!;
         } }
 
     #endregion
