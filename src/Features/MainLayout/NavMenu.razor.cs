@@ -64,9 +64,9 @@ public partial class NavMenu: LocalizedComponent
             })
             .OrderBy(x => x.Caption)
             .ToList();
-        // Id "6" is the dashboards entry; it is pulled out of the alphabetical order and placed
-        // first. If no item has that Id, the sorted order is left as is.
-        var dashboards = _sideBarMenuItems.FirstOrDefault(x => x.Id == "6");
+        // The dashboards entry (Id "6") is pulled out of the alphabetical order and placed first.
+        // If no item has that Id, the sorted order is left as is.
+        var dashboards = _sideBarMenuItems.FirstOrDefault(x => x.Id == AppConsts.DASHBOARD_ID);
 
         if (dashboards != null)
         {

@@ -179,12 +179,12 @@ public partial class Campaigns : LocalizedComponent
 
     #region "Events"
     /// <summary>
-    /// Type 1 selects e-mail; any other value selects text, so the two flags are never both set
+    /// CAMPAIGN_COMM_METHOD_TYPE_EMAIL selects e-mail; any other value selects text, so the two flags are never both set
     /// here.
     /// </summary>
     private void SelectCommMethod(int type)
     {
-        if (type == 1)
+        if (type == AppConsts.CAMPAIGN_COMM_METHOD_TYPE_EMAIL)
         {
             _editCamp.IsEmail = true;
             _editCamp.IsText = false;
@@ -197,11 +197,11 @@ public partial class Campaigns : LocalizedComponent
     }
 
     /// <summary>
-    /// Type 1 selects single-use coupons; any other value selects a coupon code.
+    /// CAMPAIGN_COUPON_CONFIG_SINGLE selects single-use coupons; any other value selects a coupon code.
     /// </summary>
     private void SelectCouponMethod(int type)
     {
-        if (type == 1)
+        if (type == AppConsts.CAMPAIGN_COUPON_CONFIG_SINGLE)
         {
             _editCamp.IsSingleUseCoupon = true;
             _editCamp.IsCouponCode = false;

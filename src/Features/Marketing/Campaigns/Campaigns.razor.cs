@@ -340,27 +340,27 @@ namespace App_ConsoleDx.Features.Marketing.Campaigns
 
             switch (occurs) 
             {
-                // Button ids 1 to 4 stand for Daily, Weekly, Monthly and Yearly, in that order.
+                // Each button id is the RecurrOccurencyEnum value of its pattern.
                 case RecurrOccurencyEnum.Daily: 
-                    if(id == 1)
+                    if(id == (int)RecurrOccurencyEnum.Daily)
                     {
                         return "btn-Active";
                     }
                     break;
                 case RecurrOccurencyEnum.Weekly:
-                    if (id == 2)
+                    if (id == (int)RecurrOccurencyEnum.Weekly)
                     {
                         return "btn-Active";
                     }
                     break;
                 case RecurrOccurencyEnum.Monthly:
-                    if (id == 3)
+                    if (id == (int)RecurrOccurencyEnum.Monthly)
                     {
                         return "btn-Active";
                     }
                     break;
                 case RecurrOccurencyEnum.Yearly:
-                    if (id == 4)
+                    if (id == (int)RecurrOccurencyEnum.Yearly)
                     {
                         return "btn-Active";
                     }

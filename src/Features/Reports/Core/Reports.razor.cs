@@ -228,7 +228,7 @@ namespace App_ConsoleDx.Features.Reports.Core
             builder.OpenElement(63, "div");
             builder.AddAttribute(64, "class", "rp-container");
 
-            if (_interfaceId != 5)
+            if (_interfaceId != AppConsts.REPORT_PERIOD_INTERFACE_BTN)
             {
                 builder.OpenComponent<ReportStores>(66);
                 builder.AddAttribute(67, "ClearReportData", EventCallback.Factory.Create<Task>(this, ClearReportData));
@@ -530,7 +530,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 builder.CloseElement();
                 builder.CloseElement();
             }
-            else if (_interfaceId != 5)
+            else if (_interfaceId != AppConsts.REPORT_PERIOD_INTERFACE_BTN)
             {
                 builder.AddMarkupContent(218, "<div class=\"rp-content\">No Data</div>");
             }
@@ -591,7 +591,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                         isSameReportType = _isPOSReport == reportGroup.IsPos;
                         isPosChanged = _isPOSReport && !reportGroup.IsPos;
                         _isPOSReport = reportGroup.IsPos;
-                        _interfaceId = 1;
+                        _interfaceId = AppConsts.REPORT_PERIOD_INTERFACE_DEFAULT;
                     }
 
                     foreach (var reports in _reportGroupDTO.Select(x => x.Reports))
@@ -605,7 +605,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                                 isSameReportType = _isPOSReport == report.IsPos && (!(report.InterfaceId.HasValue || report.IsPos) || _interfaceId == report.InterfaceId);
                                 isPosChanged = _isPOSReport && !report.IsPos;
                                 _isPOSReport = report.IsPos;
-                                _interfaceId = (int)(report.InterfaceId.HasValue ? report.InterfaceId : 1);
+                                _interfaceId = (int)(report.InterfaceId.HasValue ? report.InterfaceId : AppConsts.REPORT_PERIOD_INTERFACE_DEFAULT);
                                 _repParams = string.IsNullOrEmpty(report.Params) ? new List<ReportParameter>() : GetReportParams(report.Params);
                                 if (_repParams.Any())
                                 {
@@ -920,7 +920,7 @@ namespace App_ConsoleDx.Features.Reports.Core
 
                 _filterFromReport = filter;
 
-                if (_interfaceId == 5 || _interfaceId == 6)
+                if (_interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_BTN || _interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_DEFAULT_BTN)
                 {
                     await GenerateAndDownloadCSVAsync();
                     _reportData = null;
@@ -952,7 +952,7 @@ namespace App_ConsoleDx.Features.Reports.Core
 
         private async Task GenerateAndDownloadCSVAsync()
         {
-            if (_interfaceId == 5 || _interfaceId == 6)
+            if (_interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_BTN || _interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_DEFAULT_BTN)
             {
                 StringBuilder rawText = new StringBuilder();
                 if (_reportData is null)
@@ -1294,7 +1294,7 @@ namespace App_ConsoleDx.Features.Reports.Core
 
         private string TitlePeriodStyle()
         {
-            if (_interfaceId == 0 || _interfaceId == 4)
+            if (_interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_NONE || _interfaceId == AppConsts.REPORT_PERIOD_INTERFACE_NO_PERIOD_REQUIRED)
             {
                 return " width:50%; text-align:center;visibility: collapse;";
             }

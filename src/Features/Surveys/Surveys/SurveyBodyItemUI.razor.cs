@@ -16,6 +16,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using Lib_Common.Shared.Model;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
@@ -514,7 +515,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 // clears the message and adds no border class.
                 if (SurveyBodyComponent.SurveysComponent._editEntity != null
                     && SurveyBodyComponent.SurveysComponent._editEntity.SurveyTypeObj != null
-                    && SurveyBodyComponent.SurveysComponent._editEntity.SurveyTypeObj.Id == 2) // NG Type
+                    && SurveyBodyComponent.SurveysComponent._editEntity.SurveyTypeObj.Id == (int)SurveyTypeEnum.Item) // NG Type
                 {
                     // Selected Channels
 

@@ -14,6 +14,7 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using System.Linq.Expressions;
+using Lib_Common.Shared.Model;
 using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
@@ -179,7 +180,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 return;
             }
 
-            var isCustom = Data.SurveyTypeObj.Id == 2;
+            var isCustom = Data.SurveyTypeObj.Id == (int)SurveyTypeEnum.Item;
             var listToUse = isCustom ? Data.SelectedCustomHierarchyItems : Data.SelectedPrimaryHierarchyItems;
             var filterListIds = listToUse.Where(x => x.ObjectType == ObjectType.Store).Select(x => x.Id).ToList();
             var excludeOnly = !isCustom;

@@ -11,6 +11,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using System.Net;
 using System.Text;
+using Lib_Common.Shared.Model;
 using static App_ConsoleDx.Features.Surveys.Surveys.Surveys;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
@@ -182,7 +183,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
             {
                 // Only surveys whose type Id is 2 are checked. Other types, or a missing model or
                 // type, go straight to validation.
-                if(EditSurveyModel.SurveyTypeObj.Id == 2)
+                if(EditSurveyModel.SurveyTypeObj.Id == (int)SurveyTypeEnum.Item)
                 {
                     List<byte> selectedOrderTypeIds = GetSelectedList(EditSurveyModel.OrderTypes_List, x => x.IsSelected, x => x.OrderType_.OrderTypeId);
                     List<byte> selectedOrderSourceIds = GetSelectedList(EditSurveyModel.OrderSources_List, x => x.IsSelected, x => x.OrderSource_.SurveyOrderSourceId);

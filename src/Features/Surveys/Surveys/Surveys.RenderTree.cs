@@ -8,6 +8,7 @@ using Lib_Common.Shared.Dto;
 using Lib_Common.Shared.Model.Localization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
+using Lib_Common.Shared.Model;
 using ContextMenuItemClickEventArgs = DevExpress.Blazor.ContextMenuItemClickEventArgs;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys;
@@ -375,7 +376,7 @@ public partial class Surveys : LocalizedComponent
                             {
                                 // This block holds the three email template pickers, all disabled
                                 // while the method is unchecked.
-                                if (item.DeliveryMethod_.DeliveryMethodId == 1)
+                                if (item.DeliveryMethod_.DeliveryMethodId == (int)DeliveryMethodType.Email)
                                 {
                                     __builder5.OpenComponent<DxFormLayoutItem>(269);
                                     __builder5.AddAttribute(270, "ColSpanXl", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Int32>(4));
@@ -439,7 +440,7 @@ public partial class Surveys : LocalizedComponent
                                 // This block lists one receipt text box per language entry in
                                 // MessageReceipt; boxes are disabled while the method is
                                 // unchecked.
-                                if (item.DeliveryMethod_.DeliveryMethodId == 2)
+                                if (item.DeliveryMethod_.DeliveryMethodId == (int)DeliveryMethodType.MessageReceipt)
                                 {
                                     __builder5.OpenComponent<DxFormLayoutItem>(335);
                                     __builder5.AddAttribute(336, "ColSpanXl", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Int32>(8));
@@ -493,8 +494,8 @@ public partial class Surveys : LocalizedComponent
                                     __builder5.CloseComponent();
                                 }
                                 // Every other delivery method id shares this text layout.
-                                if (item.DeliveryMethod_.DeliveryMethodId != 1 && item.DeliveryMethod_.DeliveryMethodId !=
-                                2)
+                                if (item.DeliveryMethod_.DeliveryMethodId != (int)DeliveryMethodType.Email && item.DeliveryMethod_.DeliveryMethodId !=
+                                (int)DeliveryMethodType.MessageReceipt)
                                 {
                                     __builder5.OpenComponent<DxFormLayoutItem>(367);
                                     __builder5.AddAttribute(368, "ColSpanMd", (object)global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Int32>(12));

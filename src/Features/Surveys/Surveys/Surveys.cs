@@ -16,6 +16,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.JSInterop;
+using Lib_Common.Shared.Model;
 
 namespace App_ConsoleDx.Features.Surveys.Surveys
 {
@@ -75,7 +76,7 @@ namespace App_ConsoleDx.Features.Surveys.Surveys
                 return null;
             }
 
-            return _editEntity.SurveyTypeObj.Id == 2;
+            return _editEntity.SurveyTypeObj.Id == (int)SurveyTypeEnum.Item;
         }
 
 
