@@ -420,7 +420,7 @@ namespace App_ConsoleDx.Features.EmailTemplates
             // Tag names are compared exactly as split on ",". For example, "A, B" gives "A" and "
             // B", and " B" matches no tag named "B".
             var tagsNames = _template.TemplateTagNames.Split(",");
-            // Tags must already be loaded (line 346) for this filter to find anything.
+            // Tags must already be loaded (above) for this filter to find anything.
             _template.SelectedTags = _template.Tags.Where(t => tagsNames.Contains(t.Name));
 
             // Design JSON and HTML each take the first body for their culture, or null when there
