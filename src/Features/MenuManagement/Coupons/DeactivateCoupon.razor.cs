@@ -190,6 +190,10 @@ public class DeactivateCoupon : ComponentBase
         catch (ApiException e)
         {
             apiExHandler.HandleApiException(e);
+            // The dialog still shows below, so a first open whose load failed needs an entity and
+            // context to render.
+            _entity ??= new();
+            _editContext ??= new(_entity);
         }
         finally
         {
