@@ -127,6 +127,11 @@ public class UsersTests
         Menu(page, "test2@on.com", "Suspend");
         Yes(page);
         page.WaitForAssertion(() => Assert.Equal(UserStatus.Suspended, Users(ctx).First(u => u.Email == "test2@on.com").UserStatus));
+
+        var db = ctx.Server.Services.GetRequiredService<ConsoleServer.Db>();
+        lock (db.Lock) db.Users.RemoveAll(u => u.Email == "test2@on.com");
+        page.Act(() => page.FindAll("tr").First(r => r.TextContent.Contains("test2@on.com")).QuerySelector(".icon-more-horiz")!.Click());
+        page.WaitForAssertion(() => Assert.Contains("The requested item was not found.", page.Find(".msgbox").TextContent));
     }
 
     [Fact]

@@ -170,16 +170,23 @@ public partial class Users : LocalizedComponent
         // Throws if the id is not in _users. The row click always passes the Id of a row that is
         // shown.
         _contextMenuUser = _users.First(x => x.Id == id);
-        // Fetches the full user from the server each time the menu opens, so the edit form starts
-        // from current data rather than from the grid row.
-        var user = ConsoleModelConvertor.UserFromDTO(await userRepo.GetUserByIdAsync(id));
-        _editUser = new UserEditModel(user);
+        try
+        {
+            // Fetches the full user from the server each time the menu opens, so the edit form starts
+            // from current data rather than from the grid row.
+            var user = ConsoleModelConvertor.UserFromDTO(await userRepo.GetUserByIdAsync(id));
+            _editUser = new UserEditModel(user);
 
-        // Edits are blocked unless the signed-in user has more permissions than the target. This
-        // flag also disables the menu actions that change data, and it hides the validation popup.
-        _isReadOnly = !appState.User.HasMorePermissionsThanUser(_editUser);
+            // Edits are blocked unless the signed-in user has more permissions than the target. This
+            // flag also disables the menu actions that change data, and it hides the validation popup.
+            _isReadOnly = !appState.User.HasMorePermissionsThanUser(_editUser);
 
-        await _contextMenu.ShowAsync(e);
+            await _contextMenu.ShowAsync(e);
+        }
+        catch (ApiException apiEx)
+        {
+            apiExHandler.HandleApiException(apiEx);
+        }
 
     }
 
