@@ -152,4 +152,16 @@ public class StoreHierarchyTests
 
         Assert.Equal("1400609", Assert.Single(selected).Id);
     }
+
+    [Fact]
+    public async Task MockReposListTheSampleHierarchiesWithTheirStores()
+    {
+        var services = new ServiceCollection();
+        Program.AddMockRepos(services);
+
+        var hierarchies = await services.BuildServiceProvider().GetRequiredService<IStoreHierarchyRepo>().GetStoreHierarchiesAsync();
+
+        var california = hierarchies.SelectMany(h => h.HierarchyFolders).Single(f => f.Name == "California");
+        Assert.Equal(new[] { "61wz", "1096284", "1114506", "1171401" }, california.Stores.Select(s => s.StoreKey));
+    }
 }

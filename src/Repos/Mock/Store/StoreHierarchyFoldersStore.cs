@@ -34,9 +34,10 @@ namespace App_ConsoleDx.Repos.Mock.Store
             };
 
 
-            // Each store lookup uses First, so a StoreKey missing from StoresStore.Stores throws
-            // InvalidOperationException while the list is being built. That means every key here
-            // must exist in that source.
+            // Stores come from StoresStore.Stores by key. That sample holds other shops, so a key it
+            // lacks gets a store of its own with that key as its name.
+            static StoreDTO Store(string key) => StoresStore.Stores.FirstOrDefault(x => x.StoreKey == key) ?? new StoreDTO { StoreKey = key, Name = key };
+
             var hierarchyCalifornia = new StoreHierarchyFolderDTO()
             {
                 StoreHierarchyFolderId = "c8c28706-3918-494f-a9a1-abe3471ebe9c",
@@ -45,10 +46,10 @@ namespace App_ConsoleDx.Repos.Mock.Store
                 StoreHierarchyId = "18e50fef-d87a-45df-b3da-2e1dfb43b4bd",
                 Stores = new List<StoreDTO>()
                 {
-                    StoresStore.Stores.First(x=>x.StoreKey == "61wz"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "1096284"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "1114506"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "1171401")
+                    Store("61wz"),
+                    Store("1096284"),
+                    Store("1114506"),
+                    Store("1171401")
                 }
             };
 
@@ -62,9 +63,9 @@ namespace App_ConsoleDx.Repos.Mock.Store
                 StoreHierarchyId = "18e50fef-d87a-45df-b3da-2e1dfb43b4bd",
                 Stores = new List<StoreDTO>()
                 {
-                    StoresStore.Stores.First(x=>x.StoreKey == "1171401"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "1400609"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "1433195")
+                    Store("1171401"),
+                    Store("1400609"),
+                    Store("1433195")
                 }
             };
 
@@ -78,11 +79,11 @@ namespace App_ConsoleDx.Repos.Mock.Store
                 StoreHierarchyId = "18e50fef-d87a-45df-b3da-2e1dfb43b4bd",
                 Stores = new List<StoreDTO>()
                 {
-                    StoresStore.Stores.First(x=>x.StoreKey == "1497879"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "2624246"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "2751860"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "2873589"),
-                    StoresStore.Stores.First(x=>x.StoreKey == "2923632")
+                    Store("1497879"),
+                    Store("2624246"),
+                    Store("2751860"),
+                    Store("2873589"),
+                    Store("2923632")
                 }
             };
 
