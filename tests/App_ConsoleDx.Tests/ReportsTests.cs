@@ -1,3 +1,4 @@
+using System.Globalization;
 using App_ConsoleDx.Features.MainLayout;
 using App_ConsoleDx.Features.Reports.Core;
 using App_ConsoleDx.Models.Misc;
@@ -66,32 +67,47 @@ public class ReportsTests
     [Fact]
     public void RunsForTwoStoresOverAPeriodAndSorts()
     {
-        using var ctx = new ConsoleTestContext();
-        var page = Open(ctx, 101, "Sales Summary");
-        SelectStores(ctx, page, "61wz", "1096284");
+        var culture = CultureInfo.CurrentCulture;
+        // A day-first culture, as a browser set to English (UK) gives.
+        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+        try
+        {
+            using var ctx = new ConsoleTestContext();
+            var page = Open(ctx, 101, "Sales Summary");
+            SelectStores(ctx, page, "61wz", "1096284");
 
-        Period(page, "Last Week");
+            Period(page, "Last Week");
 
-        page.WaitForAssertion(() => Assert.Equal(14, Rows(page).Count), Wait);
-        Assert.Contains("Hillside", page.Markup);
-        Assert.Contains("Harbor", page.Markup);
-        Do(page, () => page.FindAll("th").First(h => h.TextContent == "Orders"), e => e.Click());
+            page.WaitForAssertion(() => Assert.Equal(14, Rows(page).Count), Wait);
+            var period = page.FindAll("th").Select(h => h.TextContent.Split(' ')).First(p => p.Length == 4 && p[2] == "to");
+            Assert.Equal(DateTime.ParseExact(period[1], "MM/dd/yyyy", CultureInfo.InvariantCulture).ToString("ddd"), period[0]);
+            Assert.Contains("Hillside", page.Markup);
+            Assert.Contains("Harbor", page.Markup);
+            Do(page, () => page.FindAll("th").First(h => h.TextContent == "Orders"), e => e.Click());
 
-        var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
-        Assert.Equal(orders.Order(), orders);
+            var orders = Rows(page).Select(r => int.Parse(r[1])).ToList();
+            Assert.Equal(orders.Order(), orders);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
     public void CsvReportIsDownloaded()
     {
         using var ctx = new ConsoleTestContext();
+        var db = ctx.Server.Services.GetRequiredService<ConsoleServer.Db>();
+        lock (db.Lock) db.Stores.First(s => s.StoreKey == "1096284").Name = "Harbor \"Dock\" Side";
         var page = Open(ctx, 102, "Sales Export");
-        SelectStores(ctx, page, "61wz");
+        SelectStores(ctx, page, "61wz", "1096284");
 
         Period(page, "Today");
 
         page.WaitForAssertion(() => ctx.JSInterop.VerifyInvoke("downloadCSVFile"), Wait);
         Assert.Contains(ctx.JSInterop.Invocations["appendCSVContentToDownload"], i => ((string)i.Arguments[0]!).Contains("\"Hillside\""));
+        Assert.Contains(ctx.JSInterop.Invocations["appendCSVContentToDownload"], i => ((string)i.Arguments[0]!).Contains("\"Harbor \"\"Dock\"\" Side\""));
     }
 
     [Fact]

@@ -316,7 +316,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                 foreach (var f in _reportData)
                 {
                     firstCol = 0;
-                    if (string.IsNullOrEmpty(_ActiveSortColumn) && f.Data != null)
+                    if (f.Data != null)
                     {
                         DynamicToDict(f.Data.ToList());
                     }
@@ -966,11 +966,11 @@ namespace App_ConsoleDx.Features.Reports.Core
                     if (rd != null)
                     {
 
-                        foreach (var rHeader in rd.Headers)
+                        foreach (var rHeader in rd.Headers ?? new())
                         {
                             foreach (var header in rHeader)
                             {
-                                rawText.Append($"\"{header.HText}\",");//add header to csv
+                                rawText.Append($"\"{header.HText?.Replace("\"", "\"\"")}\",");//add header to csv
                             }
                         }
 
@@ -990,11 +990,11 @@ namespace App_ConsoleDx.Features.Reports.Core
 
                                         if (keyValue.Key == "c1")
                                         {
-                                            rawText.Append($"\n\"{keyValue.Value}\",");//add value to csv
+                                            rawText.Append($"\n\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
                                         }
                                         else
                                         {
-                                            rawText.Append($"\"{keyValue.Value}\",");//add value to csv
+                                            rawText.Append($"\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
                                         }
 
 
@@ -1016,11 +1016,11 @@ namespace App_ConsoleDx.Features.Reports.Core
                                         {
                                             if (keyValue.Key == "c1")
                                             {
-                                                rawText.Append($"\n\"{keyValue.Value}\",");//add value to csv
+                                                rawText.Append($"\n\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
                                             }
                                             else
                                             {
-                                                rawText.Append($"\"{keyValue.Value}\",");//add value to csv
+                                                rawText.Append($"\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
                                             }
                                         }
                                     }
@@ -1080,9 +1080,9 @@ namespace App_ConsoleDx.Features.Reports.Core
             string selected = string.Empty;
             if (startDate != null && endDate != null)
             {
-                if (Convert.ToDateTime(startDate) != DateTime.Today)
+                if (DateTime.ParseExact(startDate, "MM/dd/yyyy", CultureInfo.CurrentCulture) != DateTime.Today)
                 {
-                    var startDayName = Convert.ToDateTime(startDate).ToString("ddd");
+                    var startDayName = DateTime.ParseExact(startDate, "MM/dd/yyyy", CultureInfo.CurrentCulture).ToString("ddd");
                     selected = $"{startDayName} {startDate} to {endDate}";
                 }
             }
@@ -1195,9 +1195,9 @@ namespace App_ConsoleDx.Features.Reports.Core
         {
             string tsValue = string.Empty;
             TimeSpan t = TimeSpan.FromSeconds(Convert.ToDouble(value));
-            if (t.Hours != 0)
+            if (t.TotalHours >= 1)
             {
-                tsValue = t.ToString(@"hh\:mm\:ss");
+                tsValue = ((int)t.TotalHours).ToString("00") + t.ToString(@"\:mm\:ss");
             }
             else
             {
@@ -1235,10 +1235,10 @@ namespace App_ConsoleDx.Features.Reports.Core
                 {
                     return;
                 }
-                var sortedRows = new List<object>();
+                // Each section's rows are sorted within that section, and the render lists them under it.
                 if (columnName != _ActiveSortColumn)
                 {
-                    sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
+                    _reportData.ForEach(r => r.Data = r.Data?.OrderBy(x => (object)((dynamic)x)[columnName]).ToList());
                     _IsSortedAscending = true;
                     _ActiveSortColumn = columnName;
                 }
@@ -1246,15 +1246,14 @@ namespace App_ConsoleDx.Features.Reports.Core
                 {
                     if (_IsSortedAscending)
                     {
-                        sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderByDescending(x => (object)((dynamic)x)[columnName])).ToList();
+                        _reportData.ForEach(r => r.Data = r.Data?.OrderByDescending(x => (object)((dynamic)x)[columnName]).ToList());
                     }
                     else
                     {
-                        sortedRows = ((_reportData.SelectMany(r => r.Data)).AsEnumerable().OrderBy(x => (object)((dynamic)x)[columnName])).ToList();
+                        _reportData.ForEach(r => r.Data = r.Data?.OrderBy(x => (object)((dynamic)x)[columnName]).ToList());
                     }
                     _IsSortedAscending = !_IsSortedAscending;
                 }
-                DynamicToDict(sortedRows);
                 StateHasChanged();
             }
             catch (Exception)
