@@ -191,7 +191,7 @@ public class ReportContextMenu : LocalizedComponent
     /// button.
     /// </summary>
     [JSInvokable]
-    private void ErrorBox(string text)
+    public void ErrorBox(string text)
     {
         List<MessageBoxButtonArgs> buttons = new List<MessageBoxButtonArgs>();
         buttons.Add(new MessageBoxButtonArgs() { Caption = "Ok", IsPrimary = true, Callback = EventCallback.Empty });
