@@ -164,14 +164,14 @@ public class CouponsTests
         using var ctx = new ConsoleTestContext(ConsoleTestContext.AdminId, "132");
         Pushed(ctx);
         var unreadable = new StoreHierarchyDTO { StoreHierarchyId = "99", Name = "Unreadable", Shared = true, HierarchyFolders = null! };
-        Db(ctx).StoreHierarchies.Add(unreadable);
+        lock (Db(ctx).Lock) Db(ctx).StoreHierarchies.Add(unreadable);
         var page = Open(ctx);
         page.WaitForElement(".grd tbody .icon-more-horiz").Click();
         page.WaitForAssertion(() => page.FindAll("#coupon-push-ctxt-menu button").First(b => b.TextContent.Contains("Deactivate Coupon")).Click());
         page.WaitForAssertion(() => Assert.Contains("The server ran into an error.", page.Find(".msgbox").TextContent));
         page.WaitForAssertion(() => page.FindAll(".dxbl-popup button").First(b => b.TextContent == "Cancel").Click());
 
-        Db(ctx).StoreHierarchies.Remove(unreadable);
+        lock (Db(ctx).Lock) Db(ctx).StoreHierarchies.Remove(unreadable);
         page.Act(() => page.Find(".grd tbody .icon-more-horiz").Click());
         page.WaitForAssertion(() => page.FindAll("#coupon-push-ctxt-menu button").First(b => b.TextContent.Contains("Deactivate Coupon")).Click());
         page.WaitForAssertion(() => Assert.Contains("All Stores", page.Find(".dxbl-popup select").InnerHtml));

@@ -970,7 +970,7 @@ namespace App_ConsoleDx.Features.Reports.Core
                         {
                             foreach (var header in rHeader)
                             {
-                                rawText.Append($"\"{header.HText?.Replace("\"", "\"\"")}\",");//add header to csv
+                                rawText.Append(CsvCell(header.HText));//add header to csv
                             }
                         }
 
@@ -990,11 +990,11 @@ namespace App_ConsoleDx.Features.Reports.Core
 
                                         if (keyValue.Key == "c1")
                                         {
-                                            rawText.Append($"\n\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
+                                            rawText.Append("\n" + CsvCell(keyValue.Value));//add value to csv
                                         }
                                         else
                                         {
-                                            rawText.Append($"\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
+                                            rawText.Append(CsvCell(keyValue.Value));//add value to csv
                                         }
 
 
@@ -1016,11 +1016,11 @@ namespace App_ConsoleDx.Features.Reports.Core
                                         {
                                             if (keyValue.Key == "c1")
                                             {
-                                                rawText.Append($"\n\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
+                                                rawText.Append("\n" + CsvCell(keyValue.Value));//add value to csv
                                             }
                                             else
                                             {
-                                                rawText.Append($"\"{keyValue.Value?.Replace("\"", "\"\"")}\",");//add value to csv
+                                                rawText.Append(CsvCell(keyValue.Value));//add value to csv
                                             }
                                         }
                                     }
@@ -1036,6 +1036,11 @@ namespace App_ConsoleDx.Features.Reports.Core
             }
         }
 
+
+        /// <summary>
+        /// One CSV cell and its separating comma: the value in quotes, with each quote inside it doubled.
+        /// </summary>
+        private static string CsvCell(string? value) => $"\"{value?.Replace("\"", "\"\"")}\",";
 
         /// <summary>
         /// appends the csv as streaming download 
@@ -1080,9 +1085,10 @@ namespace App_ConsoleDx.Features.Reports.Core
             string selected = string.Empty;
             if (startDate != null && endDate != null)
             {
-                if (DateTime.ParseExact(startDate, "MM/dd/yyyy", CultureInfo.CurrentCulture) != DateTime.Today)
+                var start = DateTime.ParseExact(startDate, "MM/dd/yyyy", CultureInfo.CurrentCulture);
+                if (start != DateTime.Today)
                 {
-                    var startDayName = DateTime.ParseExact(startDate, "MM/dd/yyyy", CultureInfo.CurrentCulture).ToString("ddd");
+                    var startDayName = start.ToString("ddd");
                     selected = $"{startDayName} {startDate} to {endDate}";
                 }
             }
